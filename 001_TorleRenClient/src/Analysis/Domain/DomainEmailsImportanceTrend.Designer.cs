@@ -1,0 +1,99 @@
+namespace TorleRen.Client.Analysis.Domain
+{
+    using System.Drawing;
+    using System.Windows.Forms;
+
+    using TorleRen.Client.WPFClient;
+    using TorleRen.Utils;
+    using TorleRen.Utils.Enums;
+    using TorleRen.Client.Logic;
+    using System.Data;
+
+    public class DomainEmailsImportanceTrend : BaseAnalysis
+    {
+        #region Fields (2)
+
+        private System.ComponentModel.IContainer components = null;
+        private TorleRen.Client.WPFClient.TrendChart emailChart;
+
+        #endregion Fields
+
+        #region Constructors
+
+        public DomainEmailsImportanceTrend()
+        {
+            InitializeComponent();
+        }
+
+        #endregion Constructors
+
+        #region Methods
+
+        public override void Init(TorleRen.Common.AnalysisDetails settings)
+        {
+            _trendChart = emailChart;
+            base.Init(settings);
+
+            DataTable dt = TorleRenLogic.Instance().RecivedEmailTrendByDomainCategories(_ChartSettings.StartDate, _ChartSettings.EndDate);
+            DataTable dtCat = TorleRenLogic.Instance().GetCategories();
+
+            _ChartUISettings = new ChartUISettings();
+            _ChartUISettings.UIType = ChartUIType.Trend;
+            _ChartUISettings.AnalysisType = AnalysisType.EmailTrend;
+            _ChartUISettings.RuleApplyTo = RuleApplyTo.Importance;
+            this.emailChart.ColoringModel = ChartColoringModel.Category;
+            emailChart.Init(_ChartUISettings, "Date", "Number");
+
+            if (dtCat != null && dtCat.Rows.Count > 0 && dt != null)
+            {
+                foreach (DataRow dr in dtCat.Rows)
+                {
+                    DataView dv = new DataView(dt);
+                    dv.RowFilter = "Name = '" + ((string)dr["Name"] ?? string.Empty).Replace("'", "''") + "'";
+                    this.emailChart.AddSeries(dv, (string)dr["Name"]);
+                }
+
+                this.emailChart.ChartTitle = ResourceManager.GetString(ResourcesStrings.mAnalysis_Type_Emails_Importance_Trend);
+            }
+
+            this.emailChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.mAnalysis_Type_XAxis_Title);
+            this.emailChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.mAnalysis_Type_YAxis_Title);
+
+            this.emailChart.Bind();
+        }
+
+        //<summary>
+        // Clean up any resources being used.
+        //</summary>
+        //<param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        //<summary>
+        // Required method for Designer support - do not modify
+        // the contents of this method with the code editor.
+        //</summary>
+        private void InitializeComponent()
+        {
+            this.emailChart = new TorleRen.Client.WPFClient.TrendChart();
+            this.SuspendLayout();
+            // 
+            // DomainEmailsImportanceTrend
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Name = "DomainEmailsImportanceTrend";
+            this.Size = new System.Drawing.Size(500, 375);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion Methods
+    }
+}

@@ -1,0 +1,102 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Text;
+using System.Windows.Forms;
+
+using TorleRen.Client.Logic;
+using TorleRen.Client.WPFClient;
+using TorleRen.Common;
+using TorleRen.Utils.Enums;
+using TorleRen.Utils;
+
+namespace TorleRen.Client.Analysis
+{
+    public class ToWhoISendEmailsWithLotsOfParticipants : BaseAnalysis
+    {
+        private System.ComponentModel.IContainer components;
+        private TorleRen.Client.WPFClient.ColumnAndPieChart emailChart;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+        
+        private void InitializeComponent()
+        {
+            emailChart = new TorleRen.Client.WPFClient.ColumnAndPieChart();
+            this.SuspendLayout();
+            // 
+            // ToWhoISendEmailsWithLotsOfParticipants
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Name = "ToWhoISendEmailsWithLotsOfParticipants";
+            this.Size = new System.Drawing.Size(500, 375);
+            this.ResumeLayout(false);
+
+        }
+        #endregion
+        public ToWhoISendEmailsWithLotsOfParticipants()
+        {
+            InitializeComponent();            
+        }
+
+        #region Public Methods
+        /// <summary>
+        /// InitChart
+        /// </summary>
+        /// <param name="settings"></param>
+        public override void Init(AnalysisDetails settings)
+        {
+            // Set before base.Init so the base holds this chart for the whole of its own setup.
+            _columnAndPieChart = emailChart;
+            base.Init(settings);
+            _ChartUISettings = new ChartUISettings();
+            // Setup the UI type
+            _ChartUISettings.UIType = ChartUIType.CHART_UI_BAR;
+            _ChartUISettings.AnalysisType = AnalysisType.ANALYSIS_EMAIL;
+            _ChartUISettings.RuleApplyTo = RuleApplyTo.RULE_APPLY_RECIPIENT;
+            _ChartUISettings.ShowIgnoreMeeting = false;
+            _ChartUISettings.ShowIgnoreUser = true;
+
+            // The chart is bound to the Name, Number and ID columns, so the data must carry
+            // columns with these names.
+            emailChart.Init(_ChartUISettings, m_Data, "Name", "Number", "ID");
+            // The participant threshold is read only once, here. A later change to
+            // ManyEmailParticipants shows in the title only after the next Init.
+            emailChart.ChartTitle = String.Format(ResourceManager.GetString(ResourcesStrings.ToWhomISendEmailsManyParticipants), GlobalSettings.AnalysisOptions.ManyEmailParticipants.ToString());
+            emailChart.ChartUpdated += new ColumnAndPieChart.ChartUpdatedHandler(chart_ChartUpdated);
+            emailChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.CHART_AXIS_TITLE_ORGANIZATION);
+            emailChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.CHART_AXIS_TITLE_NUMBER_OF_EMAILS); 
+        }
+
+        /// <summary>
+        /// GetData
+        /// </summary>
+        /// <param name="settings"></param>
+        public override void GetData(object settings)
+        {
+            // Settings must be an AnalysisDetails, and its start and end dates bound the messages
+            // queried.
+            m_Data = TorleRenLogic.Instance().ToWhomISendEmailsWithMoreThanXRecipients((settings as AnalysisDetails).StartDate, (settings as AnalysisDetails).EndDate);
+        }
+        #endregion
+
+        #region Private Methods
+        /// <summary>
+        /// Any chart change reloads the whole analysis, and the event arguments are not read.
+        /// </summary>
+        private void chart_ChartUpdated(object sender, TorleRen.WPFClient.ChartUpdatedArgs cu)
+        {
+            OnReloadAnalysis();
+        }
+        #endregion        
+    }
+}

@@ -1,0 +1,10 @@
+namespace TorleRen.Common
+{
+    /// <summary>
+    /// A main form that is set up by calling Init.
+    /// </summary>
+    public interface IMainForm
+    {
+        void Init();
+    }
+}
