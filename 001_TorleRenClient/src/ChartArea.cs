@@ -17,7 +17,7 @@ using TorleRen.Client.WPFClient;
 using TorleRen.Common;
 using TorleRen.Outlook.Logic;
 using TorleRen.Utils;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using Microsoft.Office.Interop.Outlook;
 using TorleRen.WPFClient;
 using Exception = System.Exception;

@@ -6,7 +6,7 @@ using System.Diagnostics;
 
 using TorleRen.Utils;
 using TorleRen.Client.Utils;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using TorleRen.Common;
 using TorleRen.Data;
 using TorleRen.Client.Controls;

@@ -10,7 +10,7 @@ using Outlook = Microsoft.Office.Interop.Outlook;
 using TorleRen.Client.Logic;
 using TorleRen.Common;
 using TorleRen.Utils;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using TorleRen.Client.Controls;
 using TorleRen.Outlook.Logic;
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using TorleRen.Common;
 using TorleRen.Utils;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 
 namespace TorleRen.Data
 {

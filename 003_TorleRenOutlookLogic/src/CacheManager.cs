@@ -7,8 +7,8 @@ using System.IO;
 using TorleRen.Common;
 using TorleRen.Data;
 using TorleRen.Utils;
-using TorleRen.Utils.Enums;
-using TorleRen.Utils.GlobalSettings;
+using static TorleRen.Utils.Enums;
+using static TorleRen.Utils.GlobalSettings;
 using Newtonsoft.Json;
 
 namespace TorleRen.Outlook.Logic

@@ -11,7 +11,7 @@ namespace TorleRen.Outlook.Logic
     using TorleRen.Data;
     using TorleRen.Common.Rules.RuleConditions;
     using TorleRen.Utils;
-    using TorleRen.Utils.Enums;
+    using static TorleRen.Utils.Enums;
     using TorleRen.Common.Rules.RuleActions;
     using TorleRen.WebCommon.Responses;
     using TorleRen.Common.Rules;

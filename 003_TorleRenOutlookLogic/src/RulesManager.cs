@@ -6,7 +6,7 @@ using System.Linq;
 using System.Threading;
 using Microsoft.Office.Interop.Outlook;
 using TorleRen.Utils;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using Newtonsoft.Json;
 using TorleRen.Common;
 using Exception = System.Exception;

@@ -14,7 +14,9 @@ namespace TorleRen.WebCommon
             /// <summary>Standard license level.</summary>
             Standard = 0,
             /// <summary>Professional license level.</summary>
-            Professional = 1
+            Professional = 1,
+            /// <summary>The free version, with limited features.</summary>
+            LimitedVersion = 2
         }
         /// <summary>An enumeration definning license activation level.</summary>
         public enum LicenseActivationLevel
@@ -22,7 +24,9 @@ namespace TorleRen.WebCommon
             /// <summary>Trial activation.</summary>
             Trial = 0,
             /// <summary>Full activation.</summary>
-            Full = 1
+            Full = 1,
+            /// <summary>Activation that covers several accounts.</summary>
+            MultipleAccounts = 2
         }
         /// <summary>
         /// Numbers start at 1, so a default of zero matches no operation.

@@ -15,9 +15,9 @@ namespace TorleRen.WebCommon
         /// </summary>
         public void Initialize(String product, TorleRen.WebCommon.Enums.LicenseLevel licenseLevel, String clientIdentity, String userName)
         {
-            // UserName and LicenseActivationLevel are not set here; the userName argument is
-            // ignored, so UserName stays empty and activation stays Trial.
+            // LicenseActivationLevel is not set here, so activation stays Trial.
             this.ClientIdentity = clientIdentity;
+            this.UserName = userName;
             this.LicenseLevel = licenseLevel;
             this.Product = product;
         }

@@ -26,8 +26,8 @@ namespace TorleRen.WebCommon
         public LicenseResponse(String product, TorleRen.WebCommon.Enums.LicenseLevel licenseLevel, String clientIdentity, String authenticatedLicenseString, String userName, TorleRen.WebCommon.Enums.LicenseActivationLevel licenseAccLevel)
         {
             // The passed clientIdentity is hashed into a new ClientIdentity, so it must be the
-            // pre-certification value for the signature to match.
-            this.ComputeClientIdentity(licenseLevel, product, clientIdentity, userName, licenseAccLevel);
+            // pre-certification value for the signature to match; it is lower-cased as the server does.
+            this.ComputeClientIdentity(licenseLevel, product, clientIdentity.ToLower(), userName, licenseAccLevel);
             // Throws FormatException when the string is not valid Base64.
             this.AuthenticatedLicense = Convert.FromBase64String(authenticatedLicenseString);
         }

@@ -1,6 +1,6 @@
 using System;
 
-namespace TorleRen.WebCommon
+namespace TorleRen.WebCommon.Exceptions
 {
 	
 	public class InvalidLicenseException : Exception

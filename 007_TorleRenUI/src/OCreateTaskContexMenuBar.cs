@@ -4,7 +4,7 @@ using System.Text;
 using Microsoft.Office.Interop.Outlook;
 using Microsoft.Office.Core;
 using TorleRen.Utils;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
 using Application = Microsoft.Office.Interop.Outlook.Application;

@@ -18,7 +18,7 @@ using System.Windows.Forms;
 using TorleRen.Outlook.Logic;
 using TorleRen.Client.Controls;
 using System.Linq;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 
 namespace TorleRen.UI
 {

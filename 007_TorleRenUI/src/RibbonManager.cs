@@ -19,7 +19,7 @@ using TorleRen.Client.Settings;
 using TorleRen.Common;
 using TorleRen.Outlook.Logic;
 using TorleRen.Utils;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using Microsoft.Office.Core;
 using Newtonsoft.Json;
 using Word = Microsoft.Office.Interop.Word;

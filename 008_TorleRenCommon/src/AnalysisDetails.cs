@@ -2,7 +2,7 @@ namespace TorleRen.Common
 {
     using System;
     using TorleRen.Utils;
-    using TorleRen.Utils.Enums;
+    using static TorleRen.Utils.Enums;
 
     /// <summary>
     /// Analysis details
@@ -29,7 +29,7 @@ namespace TorleRen.Common
         /// <summary>
         /// Analysis Mode
         /// </summary>
-        private AnalysisModes m_AnalysisMode = AnalysisModes.ReportView;
+        private AnalysisModes m_AnalysisMode = AnalysisModes.Analytics;
 
         /// <summary>
         /// Domain

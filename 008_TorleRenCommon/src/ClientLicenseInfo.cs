@@ -1,6 +1,6 @@
 using System;
-using TorleRen.WebCommon.Enums;
-using TorleRen.Utils.GlobalSettings;
+using static TorleRen.WebCommon.Enums;
+using static TorleRen.Utils.GlobalSettings;
 
 namespace TorleRen.Common
 {

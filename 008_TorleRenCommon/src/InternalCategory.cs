@@ -13,8 +13,8 @@ namespace TorleRen.Common
         /// <summary>
         /// Sentinel categories with negative importance so they sort below any real category.
         /// </summary>
-        public static InternalCategory IGNORE_CATEGORY = new InternalCategory("Ignore", ResourceManager.GetString(Resources.Ignore), 0, 0,-2);
-        public static InternalCategory NO_SELECTION_CATEGORY = new InternalCategory("NoSelection", ResourceManager.GetString(Resources.NoSelection), 0, 0,-1);
+        public static InternalCategory IGNORE_CATEGORY = new InternalCategory("Ignore", ResourceManager.GetString(Resources.IGNORE), 0, 0,-2);
+        public static InternalCategory NO_SELECTION_CATEGORY = new InternalCategory("NoSelection", ResourceManager.GetString(Resources.NO_SELECTION), 0, 0,-1);
 
         private string _CategoryId;
         private string _Name;

@@ -2,7 +2,7 @@ namespace TorleRen.Common
 {
     using System.Collections;
     using System.Collections.Generic;
-    using TorleRen.Utils.Enums;
+    using static TorleRen.Utils.Enums;
     using Microsoft.Office.Interop.Outlook;
 
     /// <summary>
@@ -157,7 +157,7 @@ namespace TorleRen.Common
                     }
                     returnValue = returnValue + "Domain: " + displainValue;
                     break;
-                case RuleApplyTo.FromSingle:
+                case RuleApplyTo.Sender:
                     string from = "";
                     foreach (InternalRecipient recipient in _FromRecipients)
                     {
@@ -166,7 +166,7 @@ namespace TorleRen.Common
 
                     returnValue = returnValue + "Assigned From Senders: " + from;
                     break;
-                case RuleApplyTo.RecipientSingle:
+                case RuleApplyTo.AnyParticipant:
                     string recipients = "";
                     // Hashtable order is not insertion order, so the address list may come out in
                     // a different order from run to run.
@@ -214,7 +214,7 @@ namespace TorleRen.Common
             {
                 _Subjects.Add(ruleDef.Subject);
             }            
-            if (_ApplyRuleTo == RuleApplyTo.FromSingle)
+            if (_ApplyRuleTo == RuleApplyTo.Sender)
             {
                 _FromRecipients.Add(ruleDef.User);
             }

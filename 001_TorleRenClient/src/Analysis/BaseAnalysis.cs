@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using TorleRen.Common;
 using TorleRen.Client.WPFClient;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using System.Data;
 using TorleRen.Client.Controls;
 using TorleRen.Client.Properties;

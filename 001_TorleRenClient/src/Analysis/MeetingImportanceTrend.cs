@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using TorleRen.Client.Logic;
 using TorleRen.WPFClient;
 using TorleRen.Utils;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using TorleRen.Common;
 
 namespace TorleRen.Client.Analysis

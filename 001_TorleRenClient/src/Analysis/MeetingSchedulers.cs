@@ -7,7 +7,7 @@ using TorleRen.Client.Grids;
 using TorleRen.Client.Logic;
 using TorleRen.Common;
 using TorleRen.Utils;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 
 namespace TorleRen.Client.Analysis
 {

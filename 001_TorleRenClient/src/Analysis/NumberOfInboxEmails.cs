@@ -4,7 +4,7 @@ using System.Data;
 
 using TorleRen.Common;
 using TorleRen.Utils;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using TorleRen.Client.WPFClient;
 using TorleRen.Client.Logic;
 using TorleRen.Client;

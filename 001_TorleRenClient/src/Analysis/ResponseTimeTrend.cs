@@ -6,7 +6,7 @@ using InLook.ExceptionHandling;
 
 using TorleRen.Common;
 using TorleRen.Utils;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using TorleRen.Client.Logic;
 using TorleRen.Client.WPFClient;
 

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using TorleRen.Client.Logic;
 using TorleRen.Client.WPFClient;
 using TorleRen.Common;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using TorleRen.Utils;
 
 namespace TorleRen.Client.Analysis

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using TorleRen.Client.Configuration.ConfigurationWizard;
 using TorleRen.Outlook.Logic;
 using TorleRen.Utils;

@@ -15,7 +15,7 @@ using TorleRen.Utils;
 using TorleRen.Client.Logic;
 using TorleRen.Client.Controls;
 using TorleRen.Common;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using TorleRen.Outlook.Logic;
 
 

@@ -6,7 +6,7 @@ using System.ComponentModel;
 using TorleRen.Common;
 using TorleRen.Client.Logic;
 using TorleRen.Client.Controls;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using TorleRen.Client;
 
 namespace TorleRen.Client.Grids

@@ -9,7 +9,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using TorleRen.Client;
 using TorleRen.Utils;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using Outlook = Microsoft.Office.Interop.Outlook;
 using TorleRen.Common;
 

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using TorleRen.Client.Controls;
 using TorleRen.Outlook.Logic;
 using TorleRen.Utils;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 
 namespace TorleRen.Client.Settings
 {

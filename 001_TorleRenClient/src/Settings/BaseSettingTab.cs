@@ -2,7 +2,7 @@
 
 using System;
 using System.Windows.Forms;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 
 #endregion
 

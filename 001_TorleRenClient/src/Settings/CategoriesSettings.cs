@@ -9,7 +9,7 @@ using System.Drawing;
 
 using Microsoft.Office.Interop.Outlook;
 using TorleRen.Utils;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 
 namespace TorleRen.Client.Settings
 {

@@ -7,7 +7,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using TorleRen.Outlook.Logic;
-using TorleRen.WebCommon.Enums;
+using static TorleRen.WebCommon.Enums;
 
 namespace TorleRen.Client.Settings
 {

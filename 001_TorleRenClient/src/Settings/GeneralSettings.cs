@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using TorleRen.Utils;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using TorleRen.Client.Controls;
 
 namespace TorleRen.Client.Settings

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using TorleRen.Client.Controls;
 using TorleRen.Utils;
 using TorleRen.Utils.Settings;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using TorleRen.Outlook.Logic;
 using TorleRen.Outlook.Logic.ArchiveLeftPane;
 

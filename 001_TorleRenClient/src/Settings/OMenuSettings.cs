@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Microsoft.Office.Core;
 
 using TorleRen.Utils;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 
 namespace TorleRen.Client.Settings
 {

@@ -1,5 +1,5 @@
 using System;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 
 namespace TorleRen.WPFClient
 {

@@ -1,9 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using TorleRen.Outlook.Logic;
-using TorleRen.WebCommon.Enums;
+using static TorleRen.WebCommon.Enums;
 
 namespace TorleRen.WPFClient
 {

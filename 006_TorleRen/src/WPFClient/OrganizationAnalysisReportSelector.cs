@@ -5,7 +5,7 @@ namespace TorleRen.WPFClient
     using System.Windows.Controls;
     using System.Windows.Media.Animation;
 
-    using TorleRen.Utils.Enums;
+    using static TorleRen.Utils.Enums;
 
     using Telerik.Windows.Controls;
 

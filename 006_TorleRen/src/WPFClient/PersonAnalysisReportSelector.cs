@@ -6,7 +6,7 @@ namespace TorleRen.WPFClient
 {
     using System;
 
-    using TorleRen.Utils.Enums;
+    using static TorleRen.Utils.Enums;
 
     using Telerik.Windows.Controls;
 

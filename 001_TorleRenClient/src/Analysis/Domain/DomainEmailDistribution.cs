@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using TorleRen.Utils;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using TorleRen.Client.Logic;
 using TorleRen.Client.Settings;
 using TorleRen.Client.WPFClient;

@@ -5,7 +5,7 @@ namespace TorleRen.Client.Analysis.Domain
 
     using TorleRen.Client.WPFClient;
     using TorleRen.Utils;
-    using TorleRen.Utils.Enums;
+    using static TorleRen.Utils.Enums;
     using TorleRen.Client.Logic;
     using System.Data;
 

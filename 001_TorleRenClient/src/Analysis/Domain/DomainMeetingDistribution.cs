@@ -7,7 +7,7 @@ using TorleRen.Client.Grids;
 using TorleRen.Client.Logic;
 using TorleRen.WPFClient;
 using TorleRen.Utils;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using TorleRen.Common;
 using TorleRen.Client.WPFClient;
 

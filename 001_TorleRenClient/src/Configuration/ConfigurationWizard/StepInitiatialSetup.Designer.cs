@@ -18,7 +18,7 @@ using ThreadState = System.Threading.ThreadState;
 using OutlookSecurity = TorleRen.Outlook.Logic.Setup.OutlookSecurity;
 using ResourceManager = TorleRen.Utils.ResourceManager;
 using TorleRen.WPFClient;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 namespace TorleRen.Client.Configuration.ConfigurationWizard
 {
     public partial class StepInitiatialSetup : InlookWizardStep 

@@ -6,7 +6,7 @@ using TorleRen.Client.Controls;
 using TorleRen.Client.Grids;
 using TorleRen.Client.Logic;
 using TorleRen.Utils;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using TorleRen.Common;
 
 namespace TorleRen.Client.Configuration.ConfigurationWizard

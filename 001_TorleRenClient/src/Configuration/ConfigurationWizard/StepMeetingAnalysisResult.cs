@@ -5,7 +5,7 @@ using TorleRen.Common;
 using TorleRen.Utils;
 using TorleRen.Client.Controls;
 using TorleRen.Client.Analysis;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 
 namespace TorleRen.Client.Configuration.ConfigurationWizard
 {

@@ -9,7 +9,7 @@ using TorleRen.Utils;
 using TorleRen.Utils.Configuration;
 using TorleRen.Utils.UserEvents;
 using Microsoft.Office.Interop.Outlook;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using TorleRen.Common.Data;
 using TorleRen.Client.IOperationsProcessor;
 

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using TorleRen.Client.Logic;
 using TorleRen.Common;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using TorleRen.Utils;
 
 namespace TorleRen.Client.Grids.Domain

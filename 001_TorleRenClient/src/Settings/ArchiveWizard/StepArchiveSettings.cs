@@ -3,7 +3,7 @@ namespace TorleRen.Client.Settings.ArchiveWizard
 	using TorleRen.Client.Controls;
 	using TorleRen.Outlook.Logic;
 	using TorleRen.Utils;
-	using TorleRen.Utils.Enums;
+	using static TorleRen.Utils.Enums;
 
 	using System.Windows.Forms;
 	public partial class StepArchiveSettings : InlookWizardStep

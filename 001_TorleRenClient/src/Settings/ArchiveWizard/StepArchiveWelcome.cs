@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Resources;
 
 using TorleRen.Utils;
-using TorleRen.Utils.Enums;
+using static TorleRen.Utils.Enums;
 using TorleRen.Common;
 using TorleRen.Common.DataObjects;
 using TorleRen.Client.Logic;
