@@ -324,7 +324,7 @@ namespace TorleRen.Outlook.Logic
             {
                 if (fld != null)
                 {
-                    Marshal.FinalReleaseComObject(fld);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(fld);
                 }
             }
             return null;
@@ -404,8 +404,8 @@ namespace TorleRen.Outlook.Logic
                     // int.MaxValue asks for every row in one call.
                     var results = tblR.GetArray(int.MaxValue) as object[,];
 
-                    Marshal.FinalReleaseComObject(tblR);
-                    Marshal.FinalReleaseComObject(tbl);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(tblR);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(tbl);
                     
                     return results;
                 }
@@ -418,7 +418,7 @@ namespace TorleRen.Outlook.Logic
             {
                 if (fld != null)
                 {
-                    Marshal.FinalReleaseComObject(fld);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(fld);
                 }
             }
         }
@@ -463,7 +463,7 @@ namespace TorleRen.Outlook.Logic
                                         rawMailingList = myItem.RequiredAttendees;
                                         break;
                                 }
-                                Marshal.FinalReleaseComObject(myItem);
+                                TorleRen.Utils.ComUtils.FinalReleaseComObject(myItem);
                             }
                         }
 
@@ -640,7 +640,7 @@ namespace TorleRen.Outlook.Logic
                                             }
                                             finally
                                             {
-                                                Marshal.FinalReleaseComObject(exception);
+                                                TorleRen.Utils.ComUtils.FinalReleaseComObject(exception);
                                             }
                                         }
                                     }
@@ -679,7 +679,7 @@ namespace TorleRen.Outlook.Logic
                                 {
                                     if (recAppointment != null)
                                     {
-                                        Marshal.FinalReleaseComObject(recAppointment);
+                                        TorleRen.Utils.ComUtils.FinalReleaseComObject(recAppointment);
                                     }
                                     // A full collection runs after each occurrence to free COM
                                     // wrappers during long series. This costs time in proportion
@@ -750,11 +750,11 @@ namespace TorleRen.Outlook.Logic
                 {
                     if (recPat != null)
                     {
-                        Marshal.FinalReleaseComObject(recPat);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(recPat);
                     }
                     if (app != null)
                     {
-                        Marshal.FinalReleaseComObject(app);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(app);
                     }
                 }
             }

@@ -42,7 +42,7 @@ namespace TorleRen.Outlook.Logic
                 if (exchangeSyncFolder != null)
                 {
                     _ExchSyncFolderId = exchangeSyncFolder.EntryID;
-                    Marshal.FinalReleaseComObject(exchangeSyncFolder);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(exchangeSyncFolder);
                 }
             }
             catch { }
@@ -183,7 +183,7 @@ namespace TorleRen.Outlook.Logic
                                     // no try, that error goes to the outer catch and is rethrown.
                                     _SharedCalendarFolders.Add(navFolder.Folder.EntryID, new InternalFolder(navFolder.Folder as Folder, true, navFolder.DisplayName, GetLastIndexDate(navFolder.Folder.EntryID)));
                                 }
-                                Marshal.FinalReleaseComObject(navFolder);
+                                TorleRen.Utils.ComUtils.FinalReleaseComObject(navFolder);
                             }
                         }
                     }
@@ -199,7 +199,7 @@ namespace TorleRen.Outlook.Logic
                                         && !AddInManager.IsConnectedToExchange)
                                     {
                                         //do not add exchange folders since no connectin exists
-                                        Marshal.FinalReleaseComObject(navFolder);
+                                        TorleRen.Utils.ComUtils.FinalReleaseComObject(navFolder);
                                         continue;
                                     }
 
@@ -220,7 +220,7 @@ namespace TorleRen.Outlook.Logic
                             }
                             if (navFolder != null)
                             {
-                                Marshal.FinalReleaseComObject(navFolder);
+                                TorleRen.Utils.ComUtils.FinalReleaseComObject(navFolder);
                             }
                         }
                     }
@@ -239,11 +239,11 @@ namespace TorleRen.Outlook.Logic
             {
                 if (navigationPane != null)
                 {
-                    Marshal.FinalReleaseComObject(navigationPane);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(navigationPane);
                 }
                 if (cal != null)
                 {
-                    Marshal.FinalReleaseComObject(cal);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(cal);
                 }
             }
         }
@@ -278,7 +278,7 @@ namespace TorleRen.Outlook.Logic
                         // Try to see if there are more folders.
                         EnumerateInternalFolders(fnext, indent + 1);
                         // Release the COM object we created.
-                        Marshal.FinalReleaseComObject(fnext);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(fnext);
                     }
                 }
 
@@ -320,9 +320,9 @@ namespace TorleRen.Outlook.Logic
                             }
                             EnumerateInternalFolders(rootFolder, indent + 1);
                         }
-                        Marshal.FinalReleaseComObject(rootFolder);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(rootFolder);
                     }
-                    Marshal.FinalReleaseComObject(store);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(store);
                 }
                 LogWriter.GetLogger().WriteInfo("End FoldersManager EnumerateMailFolders");
             }
@@ -396,7 +396,7 @@ namespace TorleRen.Outlook.Logic
                         folder = new InternalFolder(inboxFolder, false, string.Empty, DateTime.Now);
                     }
                     ApplyCurrentRulesToFolder(folder, GlobalSettings.GeneralOptions.LastShutdownDate, DateTime.Now);
-                    Marshal.FinalReleaseComObject(inboxFolder);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(inboxFolder);
                 }
                 GlobalSettings.GeneralOptions.LastShutdownDate = DateTime.Now;
                 LogWriter.GetLogger().WriteInfo("End FoldersManager ApplyRulesOnFolders");
@@ -439,7 +439,7 @@ namespace TorleRen.Outlook.Logic
                 LogWriter.GetLogger().WriteInfo(String.Format("End FoldersManager ApplyCurrentRulesToFolder"));
                 if (oFolder != null)
                 {
-                    Marshal.FinalReleaseComObject(oFolder);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(oFolder);
                 }
             }
         }
@@ -527,11 +527,11 @@ namespace TorleRen.Outlook.Logic
             {
                 if (parentFolder != null)
                 {
-                    Marshal.FinalReleaseComObject(parentFolder);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(parentFolder);
                 }
                 if (inboxFolder != null)
                 {
-                    Marshal.FinalReleaseComObject(inboxFolder);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(inboxFolder);
                 }
             }
         }
@@ -608,7 +608,7 @@ namespace TorleRen.Outlook.Logic
                                         {
                                             LogWriter.GetLogger().WriteError(String.Format("FoldersManager DefferedFolderManagerTimerCallback Failed to Move Mail Item with subject {0}", mItem.Subject), ex);
                                         }
-                                        Marshal.FinalReleaseComObject(mItem);
+                                        TorleRen.Utils.ComUtils.FinalReleaseComObject(mItem);
                                     }
                                     LogWriter.GetLogger().WriteInfo(String.Format("FoldersManager DefferedFolderManagerTimerCallback Folder {0} moved {1} items to Inbox", dueFolder.Name, movedItemsCount.ToString()));
                                     // The folder and its cache row are removed only when nothing
@@ -628,7 +628,7 @@ namespace TorleRen.Outlook.Logic
                                     {
                                         LogWriter.GetLogger().WriteWarning(String.Format("FoldersManager DefferedFolderManagerTimerCallback Tried to move all items from Folder {0} but moved items index {1} and original count of items in folder {2} do not match", dueFolder.Name, movedItemsCount.ToString(), dueFolder.Items.Count.ToString()));
                                     }
-                                    Marshal.FinalReleaseComObject(dueFolder);
+                                    TorleRen.Utils.ComUtils.FinalReleaseComObject(dueFolder);
                                 }
                                 else
                                 {
@@ -672,7 +672,7 @@ namespace TorleRen.Outlook.Logic
                 // released here when the loop ends.
                 if (inboxFolder != null)
                 {
-                    Marshal.FinalReleaseComObject(inboxFolder);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(inboxFolder);
                 }
             }
         }
@@ -717,7 +717,7 @@ namespace TorleRen.Outlook.Logic
                                 f.Delete();
                                 AddInManager.Instance.CacheManagerProp.DeleteFolder(folder.EntryID);
                             }
-                            Marshal.FinalReleaseComObject(f);
+                            TorleRen.Utils.ComUtils.FinalReleaseComObject(f);
                         }
                     }
                     catch (Exception ex)
@@ -783,7 +783,7 @@ namespace TorleRen.Outlook.Logic
                             }
                         }
 
-                        Marshal.FinalReleaseComObject(f);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(f);
                     }
                 }
                 catch (Exception ex)
@@ -806,7 +806,7 @@ namespace TorleRen.Outlook.Logic
                 Folder f = _Application.Session.GetFolderFromID(folderEntryId, folderStoreId) as Folder;
                 if (f != null)
                 {
-                    Marshal.FinalReleaseComObject(f);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(f);
                     return true;
                 }
                 return false;

@@ -134,10 +134,10 @@ namespace TorleRen.Outlook.Logic
 
                         mailItem.Move(archiveFolder);
 
-                        Marshal.FinalReleaseComObject(mailItem);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(mailItem);
                     }
                     LogWriter.GetLogger().WriteInfo(string.Format("InboxCleaner ManualArchiveSpecificMailItem Mail Archived to Folder {0}", archiveFolder.Name)); 
-                    Marshal.FinalReleaseComObject(archiveFolder);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(archiveFolder);
                 }
 
                 LogWriter.GetLogger().WriteInfo("End InboxCleaner ManualArchiveSpecificMailItem");
@@ -177,7 +177,7 @@ namespace TorleRen.Outlook.Logic
 
                                 mailItem.Move(archiveFolder);
 
-                                Marshal.FinalReleaseComObject(mailItem);
+                                TorleRen.Utils.ComUtils.FinalReleaseComObject(mailItem);
                             }
                             LogWriter.GetLogger().WriteInfo(string.Format("InboxCleaner ManualArchiveMultipleMailItems Mail Archived to Folder {0}", archiveFolder.Name));
                         }
@@ -205,7 +205,7 @@ namespace TorleRen.Outlook.Logic
                 // call.
                 if (archiveFolder != null)
                 {
-                    Marshal.FinalReleaseComObject(archiveFolder);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(archiveFolder);
                 }
             }
         }
@@ -366,7 +366,7 @@ namespace TorleRen.Outlook.Logic
             {
                 if (archiveFolder != null)
                 {
-                    Marshal.FinalReleaseComObject(archiveFolder);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(archiveFolder);
                 }
             }
         }
@@ -621,17 +621,17 @@ namespace TorleRen.Outlook.Logic
             {
                 if (exchangeAddressList != null)
                 {
-                    Marshal.FinalReleaseComObject(exchangeAddressList);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(exchangeAddressList);
                 }
 
                 if (exchangeAddressEntry != null)
                 {
-                    Marshal.FinalReleaseComObject(exchangeAddressEntry);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(exchangeAddressEntry);
                 }
 
                 if (exchangeUser != null)
                 {
-                    Marshal.FinalReleaseComObject(exchangeUser);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(exchangeUser);
                 }
             }
         }
@@ -689,12 +689,12 @@ namespace TorleRen.Outlook.Logic
             {
                 if (contactsFolder != null)
                 {
-                    Marshal.FinalReleaseComObject(contactsFolder);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(contactsFolder);
                 }
 
                 if (oItems != null)
                 {
-                    Marshal.FinalReleaseComObject(oItems);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(oItems);
                 }
             }
         }
@@ -889,14 +889,14 @@ namespace TorleRen.Outlook.Logic
                         InternalCleanFolderRecursive(f);
                         if (f != null)
                         {
-                            Marshal.FinalReleaseComObject(f);
+                            TorleRen.Utils.ComUtils.FinalReleaseComObject(f);
                         }
                     }
                 }
 
                 if (inboxFolder != null)
                 {
-                    Marshal.FinalReleaseComObject(inboxFolder);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(inboxFolder);
                 }
             }
             catch (Exception ex)
@@ -982,7 +982,7 @@ namespace TorleRen.Outlook.Logic
                 _IsCleaning = false;
                 if (archiveFolder != null)
                 {
-                    Marshal.FinalReleaseComObject(archiveFolder);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(archiveFolder);
                 }
             }
         }
@@ -1049,7 +1049,7 @@ namespace TorleRen.Outlook.Logic
                         LogWriter.GetLogger().WriteInfo(string.Format("InboxCleaner UpdateInboxMail reporting {0}", inboxFolder.Items.Count.ToString()));
                         if (inboxFolder != null)
                         {
-                            Marshal.FinalReleaseComObject(inboxFolder);
+                            TorleRen.Utils.ComUtils.FinalReleaseComObject(inboxFolder);
                         }
                     }
                     LogWriter.GetLogger().WriteInfo("End InboxCleaner InboxCleanerTimerCallback Iteration");
@@ -1155,7 +1155,7 @@ namespace TorleRen.Outlook.Logic
             {
                 if (oItems != null)
                 {
-                    Marshal.FinalReleaseComObject(oItems);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(oItems);
                 }
             }
         }
@@ -1221,7 +1221,7 @@ namespace TorleRen.Outlook.Logic
                             return true;
                         }
                     }
-                    Marshal.FinalReleaseComObject(store);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(store);
                 }
                 catch (Exception ex)
                 {
@@ -1290,13 +1290,13 @@ namespace TorleRen.Outlook.Logic
                         if (mailItem != null)
                         {
                             mailItem.Move(subFolder);
-                            Marshal.FinalReleaseComObject(mailItem);
+                            TorleRen.Utils.ComUtils.FinalReleaseComObject(mailItem);
                         }
 
                         // When the level 1 mode is Flat, subFolder is the root folder f that was
                         // passed in. Releasing it here releases the caller's folder too, and the
                         // caller also releases it later.
-                        Marshal.FinalReleaseComObject(subFolder);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(subFolder);
                     }
                 }
                 catch (AccessViolationException addr)
@@ -1348,7 +1348,7 @@ namespace TorleRen.Outlook.Logic
 
                 if (inboxFolder != null)
                 {
-                    Marshal.FinalReleaseComObject(inboxFolder);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(inboxFolder);
                 }
 
                 LogWriter.GetLogger().WriteInfo("End InboxCleaner ReturnItemsToInbox");
@@ -1361,7 +1361,7 @@ namespace TorleRen.Outlook.Logic
             {
                 if (sourceFolder != null)
                 {
-                    Marshal.FinalReleaseComObject(sourceFolder);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(sourceFolder);
                 }
             }
         }
@@ -1387,7 +1387,7 @@ namespace TorleRen.Outlook.Logic
                                 }
                                 if (item != null)
                                 {
-                                    Marshal.FinalReleaseComObject(item);
+                                    TorleRen.Utils.ComUtils.FinalReleaseComObject(item);
                                 }
                                 
                             }
@@ -1395,7 +1395,7 @@ namespace TorleRen.Outlook.Logic
                             InternalMoveItemsToInboxFolder(folder, targetFolder);
                         }
                         
-                        Marshal.FinalReleaseComObject(folder);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(folder);
                     }
                     return;
                 }
@@ -1410,7 +1410,7 @@ namespace TorleRen.Outlook.Logic
                     }
                     if (item != null)
                     {
-                        Marshal.FinalReleaseComObject(item);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(item);
                     }
                 }
 

@@ -203,7 +203,7 @@ namespace TorleRen.Outlook.Logic
                 {
                     // The folder is released even on failure, so no COM reference to it outlives
                     // this call.
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(currentFolder);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(currentFolder);
                 }
             }
         }
@@ -240,7 +240,7 @@ namespace TorleRen.Outlook.Logic
                             }
                             // The explicitly opened mail item is released at once, because one is
                             // opened per truncated field.
-                            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(explicitMail);
+                            TorleRen.Utils.ComUtils.FinalReleaseComObject(explicitMail);
                         }
                     }
                     if (parseRecipients)
@@ -427,7 +427,7 @@ namespace TorleRen.Outlook.Logic
                 {
                     // The table is released in every path, including the early return for an empty
                     // folder, where it is still null.
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(outlookOutput);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(outlookOutput);
                 }
             }
         }

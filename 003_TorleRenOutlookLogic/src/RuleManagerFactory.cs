@@ -79,7 +79,7 @@ namespace TorleRen.Outlook.Logic
                 }
                 finally
                 {
-                    Marshal.FinalReleaseComObject(item);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(item);
                 }
             }
             return categoryId;
@@ -166,7 +166,7 @@ namespace TorleRen.Outlook.Logic
             {
                 if(recip != null)
                 {
-                    Marshal.FinalReleaseComObject(recip);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(recip);
                 }
             }
             LogWriter.GetLogger().WriteTrace("End BaseManager FillRpctDetails");
@@ -253,12 +253,12 @@ namespace TorleRen.Outlook.Logic
             {
                 if(dummyMail != null)
                 {
-                    Marshal.FinalReleaseComObject(dummyMail);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(dummyMail);
                 }
 
                 if(recipient != null)
                 {
-                    Marshal.FinalReleaseComObject(recipient);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(recipient);
                 }
             }
             return recips;
@@ -376,7 +376,7 @@ namespace TorleRen.Outlook.Logic
                             {
                                 if(cItem != null)
                                 {
-                                    Marshal.FinalReleaseComObject(cItem);
+                                    TorleRen.Utils.ComUtils.FinalReleaseComObject(cItem);
                                 }
                             }
                             break;
@@ -454,12 +454,12 @@ namespace TorleRen.Outlook.Logic
                                 {
                                     if(exdl != null)
                                     {
-                                        Marshal.FinalReleaseComObject(exdl);
+                                        TorleRen.Utils.ComUtils.FinalReleaseComObject(exdl);
                                     }
 
                                     if(exList != null)
                                     {
-                                        Marshal.FinalReleaseComObject(exList);
+                                        TorleRen.Utils.ComUtils.FinalReleaseComObject(exList);
                                     }
                                 }
                             }
@@ -509,7 +509,7 @@ namespace TorleRen.Outlook.Logic
                 {
                     if(ae != null)
                     {
-                        Marshal.FinalReleaseComObject(ae);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(ae);
                     }
                 }
 
@@ -616,7 +616,7 @@ namespace TorleRen.Outlook.Logic
                             }
                             break;
                         }
-                        Marshal.FinalReleaseComObject(rp);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(rp);
                     }
 
                     if (!isMatch)
@@ -650,15 +650,15 @@ namespace TorleRen.Outlook.Logic
                 {
                     if(appItem != null)
                     {
-                        Marshal.FinalReleaseComObject(appItem);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(appItem);
                     }
                     if(mItem != null)
                     {
-                        Marshal.FinalReleaseComObject(mItem);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(mItem);
                     }
                     if(recipsTmp != null)
                     {
-                        Marshal.FinalReleaseComObject(recipsTmp);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(recipsTmp);
                     }
                 }
 

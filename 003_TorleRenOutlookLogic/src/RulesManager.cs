@@ -117,7 +117,7 @@ namespace TorleRen.Outlook.Logic
                 {
                     outlookCategories.Add(category.Color.ToString(), category.Color);
                 }
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(category);
+                TorleRen.Utils.ComUtils.FinalReleaseComObject(category);
             }
 
             LogWriter.GetLogger().WriteInfo(string.Format("RulesManager GetAvailableCategories Outlook currently used categories {0}",
@@ -156,7 +156,7 @@ namespace TorleRen.Outlook.Logic
                                                                   (int)category.ShortcutKey,
                                                                   -1));
                 }
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(category);
+                TorleRen.Utils.ComUtils.FinalReleaseComObject(category);
             }
 
             return tmpOutlookCategories;
@@ -406,7 +406,7 @@ namespace TorleRen.Outlook.Logic
             {
                 if (outlookCategory != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(outlookCategory);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(outlookCategory);
                 }
             }
 
@@ -459,7 +459,7 @@ namespace TorleRen.Outlook.Logic
                         // Replaces the placeholder ID (CreateCategory sets it to the name) with
                         // the ID Outlook assigned.
                         newCategory.CategoryId = outlookCategory.CategoryID;
-                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(outlookCategory);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(outlookCategory);
 
                         LogWriter.GetLogger().WriteInfo(string.Format("successfully added catgeroy {0}", newCategory));
                         _InstalledCategoriesByName.Add(newCategory.Name,
@@ -499,7 +499,7 @@ namespace TorleRen.Outlook.Logic
                             InstallSearchFolder(newCategory.Name);
                         }
 
-                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(outlookCategory);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(outlookCategory);
                         return newCategory.CategoryId;
                     }
                 }
@@ -587,7 +587,7 @@ namespace TorleRen.Outlook.Logic
             {
                 if (outlookCategory != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(outlookCategory);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(outlookCategory);
                 }
             }
         }
@@ -608,7 +608,7 @@ namespace TorleRen.Outlook.Logic
             {
                 if (outlookCategory != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(outlookCategory);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(outlookCategory);
                 }
             }
         }
@@ -628,7 +628,7 @@ namespace TorleRen.Outlook.Logic
                     LogWriter.GetLogger().WriteInfo(string.Format("successfully removed catgeroy {0}", cName));
                     if (outlookCategory != null)
                     {
-                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(outlookCategory);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(outlookCategory);
                     }
                     return true;
                 }
@@ -675,7 +675,7 @@ namespace TorleRen.Outlook.Logic
                     cat = category;
                     return true;
                 }
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(category);
+                TorleRen.Utils.ComUtils.FinalReleaseComObject(category);
             }
             return false;
         }
@@ -690,7 +690,7 @@ namespace TorleRen.Outlook.Logic
                     cat = category;
                     return true;
                 }
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(category);
+                TorleRen.Utils.ComUtils.FinalReleaseComObject(category);
             }
             return false;
         }
@@ -740,7 +740,7 @@ namespace TorleRen.Outlook.Logic
                                 }
                                 if (tmpStore != null)
                                 {
-                                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(tmpStore);
+                                    TorleRen.Utils.ComUtils.FinalReleaseComObject(tmpStore);
                                 }
                             }
                             catch (Exception ex)
@@ -760,7 +760,7 @@ namespace TorleRen.Outlook.Logic
 
                     if (calendarFolder != null)
                     {
-                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(calendarFolder);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(calendarFolder);
                     }
 
 
@@ -823,7 +823,7 @@ namespace TorleRen.Outlook.Logic
                             (p as AppointmentItem).Categories = string.Empty;
                             (p as AppointmentItem).Save();
                         }
-                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(p);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(p);
                     }
                 }
             }
@@ -836,11 +836,11 @@ namespace TorleRen.Outlook.Logic
             {
                 if (search != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(search);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(search);
                 }
                 if (tmpFolder != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(tmpFolder);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(tmpFolder);
                 }
             }
         }
@@ -1433,7 +1433,7 @@ namespace TorleRen.Outlook.Logic
                                                     }
                                                     finally
                                                     {
-                                                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(appt);
+                                                        TorleRen.Utils.ComUtils.FinalReleaseComObject(appt);
                                                     }
                                                 }
                                             }
@@ -1449,7 +1449,7 @@ namespace TorleRen.Outlook.Logic
 
                                 if (tmpCalOutlookFolder != null)
                                 {
-                                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(tmpCalOutlookFolder);
+                                    TorleRen.Utils.ComUtils.FinalReleaseComObject(tmpCalOutlookFolder);
                                 }
                             }
                         }
@@ -1585,7 +1585,7 @@ namespace TorleRen.Outlook.Logic
                                                     }
                                                     finally
                                                     {
-                                                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(meetingItem);
+                                                        TorleRen.Utils.ComUtils.FinalReleaseComObject(meetingItem);
                                                     }
                                                 }
                                             }
@@ -1604,7 +1604,7 @@ namespace TorleRen.Outlook.Logic
                                 {
                                     if (tmpOutlookFolder != null)
                                     {
-                                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(tmpOutlookFolder);
+                                        TorleRen.Utils.ComUtils.FinalReleaseComObject(tmpOutlookFolder);
                                     }
                                 }
                             }
@@ -1749,7 +1749,7 @@ namespace TorleRen.Outlook.Logic
                                                 }
                                                 finally
                                                 {
-                                                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(mail);
+                                                    TorleRen.Utils.ComUtils.FinalReleaseComObject(mail);
                                                 }
                                             }
                                         }
@@ -1770,7 +1770,7 @@ namespace TorleRen.Outlook.Logic
                             {
                                 if (tmpOutlookFolder != null)
                                 {
-                                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(tmpOutlookFolder);
+                                    TorleRen.Utils.ComUtils.FinalReleaseComObject(tmpOutlookFolder);
                                 }
                             }
                         }
@@ -1823,7 +1823,7 @@ namespace TorleRen.Outlook.Logic
                         }
                         if (tmpRecipient != null)
                         {
-                            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(tmpRecipient);
+                            TorleRen.Utils.ComUtils.FinalReleaseComObject(tmpRecipient);
                         }
                     }
 
@@ -2387,11 +2387,11 @@ namespace TorleRen.Outlook.Logic
             {
                 if (outlookItems != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(outlookItems);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(outlookItems);
                 }
                 if (sourceFolder != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(sourceFolder);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(sourceFolder);
                 }
             }
             return items;
@@ -2431,7 +2431,7 @@ namespace TorleRen.Outlook.Logic
                         }
                         else
                         {
-                            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(srchFolder);
+                            TorleRen.Utils.ComUtils.FinalReleaseComObject(srchFolder);
 
                         }
                     }
@@ -2477,11 +2477,11 @@ namespace TorleRen.Outlook.Logic
             {
                 if (advSrc != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(advSrc);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(advSrc);
                 }
                 if (inbox != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(inbox);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(inbox);
                 }
 
             }
@@ -2507,7 +2507,7 @@ namespace TorleRen.Outlook.Logic
                         LogWriter.GetLogger().WriteInfo(string.Format("OutlookUIManager FindSearchFolders Found Search Folder {0}", folder.Name));
                         return folder;
                     }
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(folder);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(folder);
                 }
             }
             catch (Exception ex)
@@ -2518,7 +2518,7 @@ namespace TorleRen.Outlook.Logic
             {
                 if (srchFolders != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(srchFolders);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(srchFolders);
                 }
             }
             return null;

@@ -61,7 +61,7 @@ namespace TorleRen.UI
                 // This releases the wrapper that _SelectedFolder also points to, because the
                 // assignment above copies the reference. Later clicks on this instance then use a
                 // released object.
-                Marshal.FinalReleaseComObject(folder);
+                TorleRen.Utils.ComUtils.FinalReleaseComObject(folder);
             }
             catch (System.Exception ex)
             {

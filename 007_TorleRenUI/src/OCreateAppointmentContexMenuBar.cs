@@ -57,7 +57,7 @@ namespace TorleRen.UI
                                 OutlookUtils.CreateAppointment(header, msgItem.Subject, msgItem.Body, msgItem.Categories, cleanCb, msgItem);
                             }
 
-                            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(item);
+                            TorleRen.Utils.ComUtils.FinalReleaseComObject(item);
                         }
                         break;
                 }

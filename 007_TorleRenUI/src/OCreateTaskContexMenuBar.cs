@@ -65,7 +65,7 @@ namespace TorleRen.UI
 
                             // Releases each COM item right after use so Outlook does not keep the
                             // selected items alive until garbage collection.
-                            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(appItem);
+                            TorleRen.Utils.ComUtils.FinalReleaseComObject(appItem);
                         }
                         break;
 
@@ -89,7 +89,7 @@ namespace TorleRen.UI
                             
                             // Runs for every selected object, including those that are not
                             // MailItem, so skipped items are released too.
-                            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(item);
+                            TorleRen.Utils.ComUtils.FinalReleaseComObject(item);
                         }
                         break;
                 }

@@ -113,12 +113,12 @@ namespace TorleRen.UI
                                     (item as MailItem).Move(destFolder);
                                 }
 
-                                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(item);
+                                TorleRen.Utils.ComUtils.FinalReleaseComObject(item);
                             }
 
                             // The destination folder is released once, after all moves, because
                             // every move in the loop uses it.
-                            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(destFolder);
+                            TorleRen.Utils.ComUtils.FinalReleaseComObject(destFolder);
                         }
                         break;
                 }

@@ -179,7 +179,7 @@ namespace TorleRen.UI
                             // FinalReleaseComObject drops every reference this runtime callable
                             // wrapper holds. Any other managed reference to the same control
                             // becomes unusable.
-                            Marshal.FinalReleaseComObject(toolBarControl);
+                            TorleRen.Utils.ComUtils.FinalReleaseComObject(toolBarControl);
                         }
                     }
                 }
@@ -246,17 +246,17 @@ namespace TorleRen.UI
                 // here.
                 if (oMailItem != null)
                 {
-                    Marshal.FinalReleaseComObject(oMailItem);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(oMailItem);
                 }
 
                 if (mailDoc != null)
                 {
-                    Marshal.FinalReleaseComObject(mailDoc);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(mailDoc);
                 }
 
                 if (oInspector != null)
                 {
-                    Marshal.FinalReleaseComObject(oInspector);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(oInspector);
                 }
             }
         }
@@ -321,7 +321,7 @@ namespace TorleRen.UI
                     }
                 }
 
-                Marshal.FinalReleaseComObject(obj);
+                TorleRen.Utils.ComUtils.FinalReleaseComObject(obj);
             }
 
             // With nothing collected (archive mode, or no mail selected) no suggestion form opens.
@@ -374,7 +374,7 @@ namespace TorleRen.UI
                         // released below is not needed for it to find the mail again later.
                         del = new CleanItemCallback(mailItem.EntryID, (mailItem.Parent as Folder).StoreID, CleanMailItem);
                         OutlookUtils.CreateAppointment(mailHeader, mailItem.Subject, mailItem.Body, mailItem.Categories, del, mailItem);
-                        Marshal.FinalReleaseComObject(mailItem);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(mailItem);
                     }
                 }
 
@@ -420,7 +420,7 @@ namespace TorleRen.UI
                                 OutlookUtils.CreateTask(mailHeader1, appointment.Subject, appointment.Body, appointment.Categories, appointment.Start, assign, null, appointment);
                             }
 
-                            Marshal.FinalReleaseComObject(appointment);
+                            TorleRen.Utils.ComUtils.FinalReleaseComObject(appointment);
                         }
                         
                         break;
@@ -441,7 +441,7 @@ namespace TorleRen.UI
                                 OutlookUtils.CreateAppointment(mailHeader, mailItem.Subject, mailItem.Body, mailItem.Categories, del, mailItem);
                             }
 
-                            Marshal.FinalReleaseComObject(mailItem);
+                            TorleRen.Utils.ComUtils.FinalReleaseComObject(mailItem);
                         }
                         
                         break;

@@ -260,11 +260,11 @@ namespace TorleRen.UI
                     Outlook.MailItem mailItem = (Outlook.MailItem)catchItem;
                     if (!(((mailItem.Parent as Outlook.Folder).Store) as Outlook.Store).IsConversationEnabled)
                     {
-                        Marshal.FinalReleaseComObject(mailItem);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(mailItem);
                         return false;
                     }
                 }
-                Marshal.FinalReleaseComObject(catchItem);
+                TorleRen.Utils.ComUtils.FinalReleaseComObject(catchItem);
             }
             return true;
         }
@@ -353,7 +353,7 @@ namespace TorleRen.UI
 
                 if (catchItem != null)
                 {
-                    Marshal.FinalReleaseComObject(catchItem);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(catchItem);
                 }
             }
 
@@ -384,7 +384,7 @@ namespace TorleRen.UI
                 {
                     if (catchItem != null)
                     {
-                        Marshal.FinalReleaseComObject(catchItem);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(catchItem);
                     }
                 }
 
@@ -767,7 +767,7 @@ namespace TorleRen.UI
                         // not the item's parent, so this assumes the appointment lives in that
                         // folder.
                         List<InternalRecipient> requiredRecipiendAddress = ThisAddIn._UIManager.AddInManagerProp.CalendarManagerProp.FillRpctDetails(OutlookUtils.OutlookApplication.ActiveExplorer().CurrentFolder as Outlook.Folder, (OutlookUtils.OutlookApplication.ActiveExplorer().CurrentFolder as Outlook.Folder).StoreID, AI.EntryID, AI.Organizer, false, 0, Outlook.OlItemType.olAppointmentItem, false, AI.Organizer);
-                        Marshal.FinalReleaseComObject(comItemSelection);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
                         foreach (InternalRecipient recipient in requiredRecipiendAddress)
                         {
                             if (!recipientsForRule.Contains(recipient.Address))
@@ -803,7 +803,7 @@ namespace TorleRen.UI
                         // For mail, the rule subject is the sent-on-behalf-of name, not the sender
                         // name used for meeting items below.
                         List<InternalRecipient> requiredRecipiendAddress = ThisAddIn._UIManager.AddInManagerProp.CalendarManagerProp.FillRpctDetails(MI.Parent as Outlook.Folder, (MI.Parent as Outlook.Folder).StoreID, MI.EntryID, MI.SentOnBehalfOfName, false, 0, Outlook.OlItemType.olMailItem, false, MI.SentOnBehalfOfName);
-                        Marshal.FinalReleaseComObject(comItemSelection);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
                         foreach (InternalRecipient recipient in requiredRecipiendAddress)
                         {
                             if (!recipientsForRule.Contains(recipient.Address))
@@ -834,7 +834,7 @@ namespace TorleRen.UI
                         Hashtable recipientsForRule = new Hashtable();
                         Outlook.MeetingItem MI = (Outlook.MeetingItem)comItemSelection;
                         List<InternalRecipient> requiredRecipiendAddress = ThisAddIn._UIManager.AddInManagerProp.CalendarManagerProp.FillRpctDetails(MI.Parent as Outlook.Folder, (MI.Parent as Outlook.Folder).StoreID, MI.EntryID, MI.SenderName, false, 0, Outlook.OlItemType.olAppointmentItem, false, MI.SenderName);
-                        Marshal.FinalReleaseComObject(comItemSelection);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
                         foreach (InternalRecipient recipient in requiredRecipiendAddress)
                         {
                             if (!recipientsForRule.Contains(recipient.Address))
@@ -860,7 +860,7 @@ namespace TorleRen.UI
                             defaultRules.Add(new RuleDefinition(AnalysisType.Calendar, recipient, category, isDomain ? RuleApplyTo.DomainLevel : RuleApplyTo.UserLevel, string.Empty, typeof(Microsoft.Office.Interop.Outlook.MeetingItem)));
                         }
                     }
-                    Marshal.FinalReleaseComObject(comItemSelection);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
 
 
                 }
@@ -908,7 +908,7 @@ namespace TorleRen.UI
                                                    AI.RecurrenceState == Outlook.OlRecurrenceState.olApptNotRecurring ? string.Empty : AI.GetRecurrencePattern().RecurrenceType.ToString());
 
                         OutlookUtils.CreateTask(appHeader, AI.Subject, AI.Body, AI.Categories, AI.Start, assignTask, null, comItemSelection);
-                        Marshal.FinalReleaseComObject(comItemSelection);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
                     }
                     else if (comItemSelection is Outlook.MailItem)
                     {
@@ -921,9 +921,9 @@ namespace TorleRen.UI
                         // DateTime.MinValue is passed as the start for mail-based tasks;
                         // appointment-based tasks pass the appointment start instead.
                         OutlookUtils.CreateTask(mailHeader, MI.Subject, MI.Body, MI.Categories, DateTime.MinValue, assignTask, callback, comItemSelection);
-                        Marshal.FinalReleaseComObject(comItemSelection);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
                     }
-                    Marshal.FinalReleaseComObject(comItemSelection);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
 
 
                 }
@@ -989,11 +989,11 @@ namespace TorleRen.UI
                             recuringMettingIgnored = CacheManager.GetCacheManager().UpdateAppointmentIgnoreState(AI.EntryID, true);
                         }
 
-                        Marshal.FinalReleaseComObject(comItemSelection);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
                     }
 
 
-                    Marshal.FinalReleaseComObject(comItemSelection);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
 
 
                 }
@@ -1034,9 +1034,9 @@ namespace TorleRen.UI
                         string mailHeader = OutlookUtils.GenerateItemHeader(MI.SentOnBehalfOfName, MI.SentOn, MI.To, MI.Subject, MI.Categories);
                         CleanItemCallback callback = new CleanItemCallback(MI.EntryID, (MI.Parent as Outlook.Folder).StoreID, CleanMailItem);
                         OutlookUtils.CreateAppointment(mailHeader, MI.Subject, MI.Body, MI.Categories, callback, comItemSelection);
-                        Marshal.FinalReleaseComObject(comItemSelection);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
                     }
-                    Marshal.FinalReleaseComObject(comItemSelection);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
 
 
                 }
@@ -1118,14 +1118,14 @@ namespace TorleRen.UI
                         {
                             (comItemSelection as Outlook.MailItem).Move(TargetFolder);
                         }
-                        Marshal.FinalReleaseComObject(comItemSelection);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
                     }
                     // An open inspector is closed with save after its item has been moved.
                     if (control.Context is Outlook.Inspector)
                     {
                         (control.Context as Outlook.Inspector).Close(Outlook.OlInspectorClose.olSave);
                     }
-                    Marshal.FinalReleaseComObject(TargetFolder);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(TargetFolder);
                 }
             }
             catch (Exception ex)
@@ -1162,7 +1162,7 @@ namespace TorleRen.UI
                         itemsToArchiveS.Add(PrepareCleanMailItem(comItemSelection as Outlook.MailItem, true));
 
                     }
-                    Marshal.FinalReleaseComObject(comItemSelection);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
                 }
 
                 if (itemsToArchiveS.Count > 0)
@@ -1226,11 +1226,11 @@ namespace TorleRen.UI
                                 EnumerateConversation(item, conv);
                             }
 
-                            Marshal.FinalReleaseComObject(item);
+                            TorleRen.Utils.ComUtils.FinalReleaseComObject(item);
                         }
                         
                     }
-                    Marshal.FinalReleaseComObject(comItemSelection);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
                 }
 
             }
@@ -1343,7 +1343,7 @@ namespace TorleRen.UI
                             }
                             ((Outlook.MailItem)((Outlook.Inspector)control.Context).CurrentItem).Save();
                             if(userP!=null)
-                                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(userP);
+                                TorleRen.Utils.ComUtils.FinalReleaseComObject(userP);
                         }
                     }
                 }
@@ -1384,7 +1384,7 @@ namespace TorleRen.UI
                                 Outlook.TaskItem task = (Outlook.TaskItem)OutlookUtils.OutlookApplication.Session.GetItemFromID(data.MailItemEntryID, data.MailItemStoreID);
                                 task.Display(false);
                                 if(task!=null)
-                                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(task);
+                                    TorleRen.Utils.ComUtils.FinalReleaseComObject(task);
                             }else
                             {
                                 DalbenexMessageBox.ShowInformationMessageBox(ResourcesStrings.NOTE_WAS_REMOVED_MESSAGE, OutlookWin32Window.GetOutlookWindow());
@@ -1397,14 +1397,14 @@ namespace TorleRen.UI
                         finally
                         {
                             if (userProp != null)
-                                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(userProp);
+                                TorleRen.Utils.ComUtils.FinalReleaseComObject(userProp);
                         }
 
                         
                         
                     }
                     if (mItm != null)
-                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(mItm);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(mItm);
                 }
 
             }
@@ -1435,7 +1435,7 @@ namespace TorleRen.UI
                     finally
                     {
                         if (userProp != null)
-                            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(userProp);
+                            TorleRen.Utils.ComUtils.FinalReleaseComObject(userProp);
                     }
                 }
             }
@@ -1478,7 +1478,7 @@ namespace TorleRen.UI
                         cleanSuccess = CleanMailItem(comItemSelection as Outlook.MailItem, false);
                        
                     }
-                    Marshal.FinalReleaseComObject(comItemSelection);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
                 }
                 if (control.Context is Outlook.Inspector)
                 {
@@ -1563,7 +1563,7 @@ namespace TorleRen.UI
             {
                 Outlook.MAPIFolder currentFolder = control.Context as Outlook.Folder;
                 AddInManager.Instance.InboxCleanerProp.ReturnItemsToInbox(currentFolder as Outlook.Folder);
-                Marshal.FinalReleaseComObject(currentFolder);
+                TorleRen.Utils.ComUtils.FinalReleaseComObject(currentFolder);
 
             }
             catch (Exception ex)
@@ -1609,7 +1609,7 @@ namespace TorleRen.UI
                 // Rules run over the configured analysis window, from that many days before now up
                 // to now.
                 AddInManager.Instance.FoldersManagerProp.ApplyCurrentRulesToFolder(new InternalFolder(currentFolder as Outlook.Folder, false),DateTime.Now.AddDays(-GlobalSettings.AnalysisOptions.AnalyzeDurationInDays), DateTime.Now);
-                Marshal.FinalReleaseComObject(currentFolder);
+                TorleRen.Utils.ComUtils.FinalReleaseComObject(currentFolder);
             }
             catch (Exception ex)
             {
@@ -1863,7 +1863,7 @@ namespace TorleRen.UI
                 {
                     isInboxFolder = true;
                 }
-                Marshal.FinalReleaseComObject(inboxFolder);
+                TorleRen.Utils.ComUtils.FinalReleaseComObject(inboxFolder);
             }
             return !isInboxFolder; //only show when not inbox folder
         }
@@ -2022,13 +2022,13 @@ namespace TorleRen.UI
             finally
             {
                 if (myMailItem != null)
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(myMailItem);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(myMailItem);
 
                 if (wordEditor != null)
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(wordEditor);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(wordEditor);
 
                 if (insp != null)
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(insp);
+                    TorleRen.Utils.ComUtils.FinalReleaseComObject(insp);
             }
 
         }
@@ -2396,7 +2396,7 @@ namespace TorleRen.UI
                           
                     }
                     if(userP!=null)
-                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(userP);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(userP);
                 }
             }
         }
@@ -2446,8 +2446,8 @@ namespace TorleRen.UI
                         mailItem.Save();
                         LogWriter.GetLogger().WriteInfo(string.Format("RibbonManager _Application_ItemSend Creating Task with data {0}", userProp.Value));
 
-                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(userProp);
-                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(mailItem);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(userProp);
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(mailItem);
 
                         LogWriter.GetLogger().WriteInfo("End RibbonManager _Application_ItemSend Creating Task");
                     }

@@ -96,12 +96,12 @@ namespace TorleRen.Client.Settings
 
                 // The control is released here, so the nodes must not be used to reach the toolbar
                 // after saving.
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(ctr);
+                TorleRen.Utils.ComUtils.FinalReleaseComObject(ctr);
             }
 
             if (_Bar != null)
             {
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_Bar);
+                TorleRen.Utils.ComUtils.FinalReleaseComObject(_Bar);
             }
         }
 
