@@ -30,6 +30,24 @@ namespace Microsoft.Office.Interop.Outlook
     public enum OlDefaultFolders
     {
         olFolderDeletedItems = 3, olFolderOutbox = 4, olFolderSentMail = 5, olFolderInbox = 6, olFolderCalendar = 9,
-        olFolderContacts = 10, olFolderJournal = 11, olFolderNotes = 12, olFolderTasks = 13, olFolderDrafts = 16
+        olFolderContacts = 10, olFolderJournal = 11, olFolderNotes = 12, olFolderTasks = 13, olFolderDrafts = 16, olFolderSyncIssues = 20
     }
+    public enum OlNavigationModuleType { olModuleMail = 0, olModuleCalendar = 1, olModuleContacts = 2, olModuleTasks = 3, olModuleJournal = 4, olModuleNotes = 5, olModuleFolderList = 6, olModuleShortcuts = 7, olModuleSolutions = 8 }
+    public enum OlGroupType { olCustomFoldersGroup = 0, olMyFoldersGroup = 1, olPeopleFoldersGroup = 2, olOtherFoldersGroup = 3, olFavoriteFoldersGroup = 4, olRoomsGroup = 5, olReadOnlyGroup = 6 }
+    public enum OlShowItemCount { olNoItemCount = 0, olShowUnreadItemCount = 1, olShowTotalItemCount = 2 }
+    public enum OlMeetingStatus { olNonMeeting = 0, olMeeting = 1, olMeetingReceived = 3, olMeetingCanceled = 5, olMeetingReceivedAndCanceled = 7 }
+    public enum OlTableContents { olUserItems = 0, olHiddenItems = 1 }
+    public enum OlAddressEntryUserType
+    {
+        olExchangeUserAddressEntry = 0, olExchangeDistributionListAddressEntry = 1, olExchangePublicFolderAddressEntry = 2, olExchangeAgentAddressEntry = 3,
+        olExchangeOrganizationAddressEntry = 4, olExchangeRemoteUserAddressEntry = 5, olOutlookContactAddressEntry = 10, olOutlookDistributionListAddressEntry = 11,
+        olLdapAddressEntry = 20, olSmtpAddressEntry = 30, olOtherAddressEntry = 40
+    }
+    public enum OlExchangeConnectionMode
+    {
+        olNoExchange = 0, olOffline = 100, olCachedOffline = 200, olDisconnected = 300, olCachedDisconnected = 400,
+        olCachedConnectedHeaders = 500, olCachedConnectedDrizzle = 600, olCachedConnectedFull = 700, olOnline = 800
+    }
+    public enum OlUserPropertyType { olText = 1 }
+    public enum OlFormatText { olFormatTextText = 1 }
 }
