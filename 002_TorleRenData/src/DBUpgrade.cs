@@ -16,8 +16,41 @@ namespace TorleRen.Data
             Initialize();
         }
 
+        /// <summary>
+        /// Creates every table the add-in uses that the database does not hold yet (the schema
+        /// shipped in this assembly), so a new, empty database file works on first use.
+        /// </summary>
         private void Initialize()
         {
+            SQLiteConnection Conn = null;
+            try
+            {
+                TorleRen.Utils.LogWriter.GetLogger().WriteInfo("Begin DBUpgrade Initialize");
+                string strSQL;
+                using (StreamReader reader = new StreamReader(typeof(DBUpgrade).Assembly.GetManifestResourceStream("TorleRen.Data.Schema.sql")))
+                {
+                    strSQL = reader.ReadToEnd();
+                }
+
+                Conn = new SQLiteConnection(TorleRen.Utils.PluginCustomConfiguration.ConnectionString);
+                Conn.Open();
+                using (SQLiteTransaction tran = Conn.BeginTransaction())
+                {
+                    SQLiteCommand cmd = new SQLiteCommand(strSQL, Conn);
+                    cmd.ExecuteNonQuery();
+                    tran.Commit();
+                }
+                TorleRen.Utils.LogWriter.GetLogger().WriteInfo("End DBUpgrade Initialize");
+            }
+            catch (Exception ex)
+            {
+                TorleRen.Utils.LogWriter.GetLogger().WriteError("DBUpgrade Initialize failed", ex);
+            }
+            finally
+            {
+                if (Conn != null && Conn.State != System.Data.ConnectionState.Closed)
+                    Conn.Close();
+            }
         }
         
         /// <summary>
@@ -332,19 +365,18 @@ namespace TorleRen.Data
                                             // follow the column order of the new Folders table
                                             // exactly.
                                             SQLiteCommand com = new SQLiteCommand("INSERT INTO Folders VALUES (@entryId,@name,@description,@fullFolderPath,@folderType,@storeId,@isShared,@sharedFolderName,@lastIndexDate,@isDeffered)", cn);
-                                            // Every value is sent as text. Booleans become "True"
-                                            // or "False", and LastIndexDate is formatted in the
-                                            // current culture.
+                                            // The flags and LastIndexDate keep their types, so
+                                            // IsDeffered = 1 and the date comparisons match.
                                             com.Parameters.AddWithValue("@entryId", Convert.ToString(dr.EntryID));
                                             com.Parameters.AddWithValue("@name", Convert.ToString(dr.Name));
                                             com.Parameters.AddWithValue("@description", description);
                                             com.Parameters.AddWithValue("@fullFolderPath", Convert.ToString(dr.FullFolderPath));
                                             com.Parameters.AddWithValue("@folderType", Convert.ToString(dr.FolderType));
                                             com.Parameters.AddWithValue("@storeId", Convert.ToString(dr.StoreId));
-                                            com.Parameters.AddWithValue("@isShared", Convert.ToString(dr.IsShared));
+                                            com.Parameters.AddWithValue("@isShared", dr.IsShared);
                                             com.Parameters.AddWithValue("@sharedFolderName", Convert.ToString(dr.SharedFolderName));
-                                            com.Parameters.AddWithValue("@lastIndexDate", Convert.ToString(dr.LastIndexDate));
-                                            com.Parameters.AddWithValue("@isDeffered", Convert.ToString(dr.IsDeffered));
+                                            com.Parameters.AddWithValue("@lastIndexDate", dr.LastIndexDate);
+                                            com.Parameters.AddWithValue("@isDeffered", dr.IsDeffered);
                                             com.ExecuteNonQuery();
                                             tran.Commit();
                                         }

@@ -261,7 +261,7 @@ namespace TorleRen.Data {
 
                 if (anlysisType == Utils.Enums.AnalysisType.Email)
                     rowsAffectedMail = crta.UpdateUserMailImportance(importance, mailAddress);
-                else if (anlysisType == Utils.Enums.AnalysisType.Appointment)
+                else if (anlysisType == Utils.Enums.AnalysisType.Calendar)
                     rowsAffectedCalendar = crta.UpdateUserCalendarImportance(importance, mailAddress);
 
                 if (rowsAffectedMail > 0 || rowsAffectedCalendar > 0)
@@ -768,10 +768,10 @@ namespace TorleRen.Data {
                 UserArchivedFoldersDataTable dt = this.uafta.GetUserSpecificArchiveInfo(folderId, storeId, userMailAddress);
                 if (dt.Rows.Count > 0) {
                     int _NumOfEmails = (int)(dt.Rows[0] as UserArchivedFoldersRow).NumberOfEmails;
-                    this.uafta.Update(_NumOfEmails + 1, folderId, folderName, userMailAddress, DateTime.Now, storeId, folderId, userMailAddress, storeId);
+                    this.uafta.Update(folderId, userMailAddress, storeId, _NumOfEmails + 1, folderName, DateTime.Now, folderId, userMailAddress, storeId);
                 }
                 else 
-                    this.uafta.Insert(1, folderId, folderName, userMailAddress, DateTime.Now, storeId);
+                    this.uafta.Insert(folderId, userMailAddress, storeId, 1, folderName, DateTime.Now);
                    
             }
             catch (Exception e) {

@@ -1,0 +1,4376 @@
+#pragma warning disable 1591
+
+namespace TorleRen.Data {
+    
+    
+    public partial class TorleRenDS : global::System.Data.DataSet {
+        
+        private global::System.Data.SchemaSerializationMode _schemaSerializationMode = global::System.Data.SchemaSerializationMode.IncludeSchema;
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public TorleRenDS() {
+            this.BeginInit();
+            this.InitClass();
+            global::System.ComponentModel.CollectionChangeEventHandler schemaChangedHandler = new global::System.ComponentModel.CollectionChangeEventHandler(this.SchemaChanged);
+            base.Tables.CollectionChanged += schemaChangedHandler;
+            base.Relations.CollectionChanged += schemaChangedHandler;
+            this.EndInit();
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        protected TorleRenDS(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
+                base(info, context, false) {
+            if ((this.IsBinarySerialized(info, context) == true)) {
+                this.InitVars(false);
+                global::System.ComponentModel.CollectionChangeEventHandler schemaChangedHandler1 = new global::System.ComponentModel.CollectionChangeEventHandler(this.SchemaChanged);
+                this.Tables.CollectionChanged += schemaChangedHandler1;
+                this.Relations.CollectionChanged += schemaChangedHandler1;
+                return;
+            }
+            string strSchema = ((string)(info.GetValue("XmlSchema", typeof(string))));
+            if ((this.DetermineSchemaSerializationMode(info, context) == global::System.Data.SchemaSerializationMode.IncludeSchema)) {
+                global::System.Data.DataSet ds = new global::System.Data.DataSet();
+                ds.ReadXmlSchema(new global::System.Xml.XmlTextReader(new global::System.IO.StringReader(strSchema)));
+                if ((ds.Tables["CachedRecipients"] != null)) {
+                    base.Tables.Add(new CachedRecipientsDataTable(ds.Tables["CachedRecipients"]));
+                }
+                if ((ds.Tables["CalendarIndex"] != null)) {
+                    base.Tables.Add(new CalendarIndexDataTable(ds.Tables["CalendarIndex"]));
+                }
+                if ((ds.Tables["Categories"] != null)) {
+                    base.Tables.Add(new CategoriesDataTable(ds.Tables["Categories"]));
+                }
+                if ((ds.Tables["DomainItems"] != null)) {
+                    base.Tables.Add(new DomainItemsDataTable(ds.Tables["DomainItems"]));
+                }
+                if ((ds.Tables["Folders"] != null)) {
+                    base.Tables.Add(new FoldersDataTable(ds.Tables["Folders"]));
+                }
+                if ((ds.Tables["InboxMails"] != null)) {
+                    base.Tables.Add(new InboxMailsDataTable(ds.Tables["InboxMails"]));
+                }
+                if ((ds.Tables["tblRule"] != null)) {
+                    base.Tables.Add(new tblRuleDataTable(ds.Tables["tblRule"]));
+                }
+                if ((ds.Tables["UserArchivedFolders"] != null)) {
+                    base.Tables.Add(new UserArchivedFoldersDataTable(ds.Tables["UserArchivedFolders"]));
+                }
+                if ((ds.Tables["tblDomainInfo"] != null)) {
+                    base.Tables.Add(new tblDomainInfoDataTable(ds.Tables["tblDomainInfo"]));
+                }
+                if ((ds.Tables["tblMailItemsCategories"] != null)) {
+                    base.Tables.Add(new tblMailItemsCategoriesDataTable(ds.Tables["tblMailItemsCategories"]));
+                }
+                if ((ds.Tables["tblAggregatedMeetings"] != null)) {
+                    base.Tables.Add(new tblAggregatedMeetingsDataTable(ds.Tables["tblAggregatedMeetings"]));
+                }
+                if ((ds.Tables["tblAggregatedEmails"] != null)) {
+                    base.Tables.Add(new tblAggregatedEmailsDataTable(ds.Tables["tblAggregatedEmails"]));
+                }
+                if ((ds.Tables["SubjectArchiveFolders"] != null)) {
+                    base.Tables.Add(new SubjectArchiveFoldersDataTable(ds.Tables["SubjectArchiveFolders"]));
+                }
+                if ((ds.Tables["tblSettings"] != null)) {
+                    base.Tables.Add(new tblSettingsDataTable(ds.Tables["tblSettings"]));
+                }
+                if ((ds.Tables["MailIndex"] != null)) {
+                    base.Tables.Add(new MailIndexDataTable(ds.Tables["MailIndex"]));
+                }
+                if ((ds.Tables["Recipients"] != null)) {
+                    base.Tables.Add(new RecipientsDataTable(ds.Tables["Recipients"]));
+                }
+                this.DataSetName = ds.DataSetName;
+                this.Prefix = ds.Prefix;
+                this.Namespace = ds.Namespace;
+                this.Locale = ds.Locale;
+                this.CaseSensitive = ds.CaseSensitive;
+                this.EnforceConstraints = ds.EnforceConstraints;
+                this.Merge(ds, false, global::System.Data.MissingSchemaAction.Add);
+                this.InitVars();
+            }
+            else {
+                this.ReadXmlSchema(new global::System.Xml.XmlTextReader(new global::System.IO.StringReader(strSchema)));
+            }
+            this.GetSerializationData(info, context);
+            global::System.ComponentModel.CollectionChangeEventHandler schemaChangedHandler = new global::System.ComponentModel.CollectionChangeEventHandler(this.SchemaChanged);
+            base.Tables.CollectionChanged += schemaChangedHandler;
+            this.Relations.CollectionChanged += schemaChangedHandler;
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public CachedRecipientsDataTable CachedRecipients {
+            get {
+                return this.tableCachedRecipients;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public CalendarIndexDataTable CalendarIndex {
+            get {
+                return this.tableCalendarIndex;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public CategoriesDataTable Categories {
+            get {
+                return this.tableCategories;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public DomainItemsDataTable DomainItems {
+            get {
+                return this.tableDomainItems;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public FoldersDataTable Folders {
+            get {
+                return this.tableFolders;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public InboxMailsDataTable InboxMails {
+            get {
+                return this.tableInboxMails;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public tblRuleDataTable tblRule {
+            get {
+                return this.tabletblRule;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public UserArchivedFoldersDataTable UserArchivedFolders {
+            get {
+                return this.tableUserArchivedFolders;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public tblDomainInfoDataTable tblDomainInfo {
+            get {
+                return this.tabletblDomainInfo;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public tblMailItemsCategoriesDataTable tblMailItemsCategories {
+            get {
+                return this.tabletblMailItemsCategories;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public tblAggregatedMeetingsDataTable tblAggregatedMeetings {
+            get {
+                return this.tabletblAggregatedMeetings;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public tblAggregatedEmailsDataTable tblAggregatedEmails {
+            get {
+                return this.tabletblAggregatedEmails;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public SubjectArchiveFoldersDataTable SubjectArchiveFolders {
+            get {
+                return this.tableSubjectArchiveFolders;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public tblSettingsDataTable tblSettings {
+            get {
+                return this.tabletblSettings;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public MailIndexDataTable MailIndex {
+            get {
+                return this.tableMailIndex;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public RecipientsDataTable Recipients {
+            get {
+                return this.tableRecipients;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.BrowsableAttribute(true)]
+        [global::System.ComponentModel.DesignerSerializationVisibilityAttribute(global::System.ComponentModel.DesignerSerializationVisibility.Visible)]
+        public override global::System.Data.SchemaSerializationMode SchemaSerializationMode {
+            get {
+                return this._schemaSerializationMode;
+            }
+            set {
+                this._schemaSerializationMode = value;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.DesignerSerializationVisibilityAttribute(global::System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public new global::System.Data.DataTableCollection Tables {
+            get {
+                return base.Tables;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.DesignerSerializationVisibilityAttribute(global::System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public new global::System.Data.DataRelationCollection Relations {
+            get {
+                return base.Relations;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public override global::System.Data.DataSet Clone() {
+            TorleRenDS cln = ((TorleRenDS)(base.Clone()));
+            cln.InitVars();
+            cln.SchemaSerializationMode = this.SchemaSerializationMode;
+            return cln;
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        protected override global::System.Xml.Schema.XmlSchema GetSchemaSerializable() {
+            global::System.IO.MemoryStream stream = new global::System.IO.MemoryStream();
+            this.WriteXmlSchema(new global::System.Xml.XmlTextWriter(stream, null));
+            stream.Position = 0;
+            return global::System.Xml.Schema.XmlSchema.Read(new global::System.Xml.XmlTextReader(stream), null);
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        internal void InitVars() {
+            this.InitVars(true);
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        internal void InitVars(bool initTable) {
+            this.tableCachedRecipients = ((CachedRecipientsDataTable)(base.Tables["CachedRecipients"]));
+            if ((initTable == true)) {
+                if ((this.tableCachedRecipients != null)) {
+                    this.tableCachedRecipients.InitVars();
+                }
+            }
+            this.tableCalendarIndex = ((CalendarIndexDataTable)(base.Tables["CalendarIndex"]));
+            if ((initTable == true)) {
+                if ((this.tableCalendarIndex != null)) {
+                    this.tableCalendarIndex.InitVars();
+                }
+            }
+            this.tableCategories = ((CategoriesDataTable)(base.Tables["Categories"]));
+            if ((initTable == true)) {
+                if ((this.tableCategories != null)) {
+                    this.tableCategories.InitVars();
+                }
+            }
+            this.tableDomainItems = ((DomainItemsDataTable)(base.Tables["DomainItems"]));
+            if ((initTable == true)) {
+                if ((this.tableDomainItems != null)) {
+                    this.tableDomainItems.InitVars();
+                }
+            }
+            this.tableFolders = ((FoldersDataTable)(base.Tables["Folders"]));
+            if ((initTable == true)) {
+                if ((this.tableFolders != null)) {
+                    this.tableFolders.InitVars();
+                }
+            }
+            this.tableInboxMails = ((InboxMailsDataTable)(base.Tables["InboxMails"]));
+            if ((initTable == true)) {
+                if ((this.tableInboxMails != null)) {
+                    this.tableInboxMails.InitVars();
+                }
+            }
+            this.tabletblRule = ((tblRuleDataTable)(base.Tables["tblRule"]));
+            if ((initTable == true)) {
+                if ((this.tabletblRule != null)) {
+                    this.tabletblRule.InitVars();
+                }
+            }
+            this.tableUserArchivedFolders = ((UserArchivedFoldersDataTable)(base.Tables["UserArchivedFolders"]));
+            if ((initTable == true)) {
+                if ((this.tableUserArchivedFolders != null)) {
+                    this.tableUserArchivedFolders.InitVars();
+                }
+            }
+            this.tabletblDomainInfo = ((tblDomainInfoDataTable)(base.Tables["tblDomainInfo"]));
+            if ((initTable == true)) {
+                if ((this.tabletblDomainInfo != null)) {
+                    this.tabletblDomainInfo.InitVars();
+                }
+            }
+            this.tabletblMailItemsCategories = ((tblMailItemsCategoriesDataTable)(base.Tables["tblMailItemsCategories"]));
+            if ((initTable == true)) {
+                if ((this.tabletblMailItemsCategories != null)) {
+                    this.tabletblMailItemsCategories.InitVars();
+                }
+            }
+            this.tabletblAggregatedMeetings = ((tblAggregatedMeetingsDataTable)(base.Tables["tblAggregatedMeetings"]));
+            if ((initTable == true)) {
+                if ((this.tabletblAggregatedMeetings != null)) {
+                    this.tabletblAggregatedMeetings.InitVars();
+                }
+            }
+            this.tabletblAggregatedEmails = ((tblAggregatedEmailsDataTable)(base.Tables["tblAggregatedEmails"]));
+            if ((initTable == true)) {
+                if ((this.tabletblAggregatedEmails != null)) {
+                    this.tabletblAggregatedEmails.InitVars();
+                }
+            }
+            this.tableSubjectArchiveFolders = ((SubjectArchiveFoldersDataTable)(base.Tables["SubjectArchiveFolders"]));
+            if ((initTable == true)) {
+                if ((this.tableSubjectArchiveFolders != null)) {
+                    this.tableSubjectArchiveFolders.InitVars();
+                }
+            }
+            this.tabletblSettings = ((tblSettingsDataTable)(base.Tables["tblSettings"]));
+            if ((initTable == true)) {
+                if ((this.tabletblSettings != null)) {
+                    this.tabletblSettings.InitVars();
+                }
+            }
+            this.tableMailIndex = ((MailIndexDataTable)(base.Tables["MailIndex"]));
+            if ((initTable == true)) {
+                if ((this.tableMailIndex != null)) {
+                    this.tableMailIndex.InitVars();
+                }
+            }
+            this.tableRecipients = ((RecipientsDataTable)(base.Tables["Recipients"]));
+            if ((initTable == true)) {
+                if ((this.tableRecipients != null)) {
+                    this.tableRecipients.InitVars();
+                }
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        private void InitClass() {
+            this.DataSetName = "TorleRenDS";
+            this.Prefix = "";
+            this.Namespace = "http://tempuri.org/TorleRenDS.xsd";
+            this.EnforceConstraints = true;
+            this.SchemaSerializationMode = global::System.Data.SchemaSerializationMode.IncludeSchema;
+            this.tableCachedRecipients = new CachedRecipientsDataTable();
+            base.Tables.Add(this.tableCachedRecipients);
+            this.tableCalendarIndex = new CalendarIndexDataTable();
+            base.Tables.Add(this.tableCalendarIndex);
+            this.tableCategories = new CategoriesDataTable();
+            base.Tables.Add(this.tableCategories);
+            this.tableDomainItems = new DomainItemsDataTable();
+            base.Tables.Add(this.tableDomainItems);
+            this.tableFolders = new FoldersDataTable();
+            base.Tables.Add(this.tableFolders);
+            this.tableInboxMails = new InboxMailsDataTable();
+            base.Tables.Add(this.tableInboxMails);
+            this.tabletblRule = new tblRuleDataTable();
+            base.Tables.Add(this.tabletblRule);
+            this.tableUserArchivedFolders = new UserArchivedFoldersDataTable();
+            base.Tables.Add(this.tableUserArchivedFolders);
+            this.tabletblDomainInfo = new tblDomainInfoDataTable();
+            base.Tables.Add(this.tabletblDomainInfo);
+            this.tabletblMailItemsCategories = new tblMailItemsCategoriesDataTable();
+            base.Tables.Add(this.tabletblMailItemsCategories);
+            this.tabletblAggregatedMeetings = new tblAggregatedMeetingsDataTable();
+            base.Tables.Add(this.tabletblAggregatedMeetings);
+            this.tabletblAggregatedEmails = new tblAggregatedEmailsDataTable();
+            base.Tables.Add(this.tabletblAggregatedEmails);
+            this.tableSubjectArchiveFolders = new SubjectArchiveFoldersDataTable();
+            base.Tables.Add(this.tableSubjectArchiveFolders);
+            this.tabletblSettings = new tblSettingsDataTable();
+            base.Tables.Add(this.tabletblSettings);
+            this.tableMailIndex = new MailIndexDataTable();
+            base.Tables.Add(this.tableMailIndex);
+            this.tableRecipients = new RecipientsDataTable();
+            base.Tables.Add(this.tableRecipients);
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        private void SchemaChanged(object sender, global::System.ComponentModel.CollectionChangeEventArgs e) {
+            if ((e.Action == global::System.ComponentModel.CollectionChangeAction.Remove)) {
+                this.InitVars();
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public static global::System.Xml.Schema.XmlSchemaComplexType GetTypedDataSetSchema(global::System.Xml.Schema.XmlSchemaSet xs) {
+            TorleRenDS ds = new TorleRenDS();
+            global::System.Xml.Schema.XmlSchemaComplexType type = new global::System.Xml.Schema.XmlSchemaComplexType();
+            global::System.Xml.Schema.XmlSchemaSequence sequence = new global::System.Xml.Schema.XmlSchemaSequence();
+            global::System.Xml.Schema.XmlSchemaAny any = new global::System.Xml.Schema.XmlSchemaAny();
+            any.Namespace = ds.Namespace;
+            sequence.Items.Add(any);
+            type.Particle = sequence;
+            global::System.Xml.Schema.XmlSchema dsSchema = ds.GetSchemaSerializable();
+            if (xs.Contains(dsSchema.TargetNamespace)) {
+                global::System.IO.MemoryStream s1 = new global::System.IO.MemoryStream();
+                global::System.IO.MemoryStream s2 = new global::System.IO.MemoryStream();
+                try {
+                    global::System.Xml.Schema.XmlSchema schema = null;
+                    dsSchema.Write(s1);
+                    for (global::System.Collections.IEnumerator schemas = xs.Schemas(dsSchema.TargetNamespace).GetEnumerator(); schemas.MoveNext(); ) {
+                        schema = ((global::System.Xml.Schema.XmlSchema)(schemas.Current));
+                        s2.SetLength(0);
+                        schema.Write(s2);
+                        if ((s1.Length == s2.Length)) {
+                            s1.Position = 0;
+                            s2.Position = 0;
+                            for (; ((s1.Position != s1.Length) 
+                                        && (s1.ReadByte() == s2.ReadByte())); ) {
+                                ;
+                            }
+                            if ((s1.Position == s1.Length)) {
+                                return type;
+                            }
+                        }
+                    }
+                }
+                finally {
+                    if ((s1 != null)) {
+                        s1.Close();
+                    }
+                    if ((s2 != null)) {
+                        s2.Close();
+                    }
+                }
+            }
+            xs.Add(dsSchema);
+            return type;
+        }
+        
+        public delegate void CachedRecipientsRowChangeEventHandler(object sender, CachedRecipientsRowChangeEvent e);
+        
+        public delegate void CalendarIndexRowChangeEventHandler(object sender, CalendarIndexRowChangeEvent e);
+        
+        public delegate void CategoriesRowChangeEventHandler(object sender, CategoriesRowChangeEvent e);
+        
+        public delegate void DomainItemsRowChangeEventHandler(object sender, DomainItemsRowChangeEvent e);
+        
+        public delegate void FoldersRowChangeEventHandler(object sender, FoldersRowChangeEvent e);
+        
+        public delegate void InboxMailsRowChangeEventHandler(object sender, InboxMailsRowChangeEvent e);
+        
+        public delegate void tblRuleRowChangeEventHandler(object sender, tblRuleRowChangeEvent e);
+        
+        public delegate void UserArchivedFoldersRowChangeEventHandler(object sender, UserArchivedFoldersRowChangeEvent e);
+        
+        public delegate void tblDomainInfoRowChangeEventHandler(object sender, tblDomainInfoRowChangeEvent e);
+        
+        public delegate void tblMailItemsCategoriesRowChangeEventHandler(object sender, tblMailItemsCategoriesRowChangeEvent e);
+        
+        public delegate void tblAggregatedMeetingsRowChangeEventHandler(object sender, tblAggregatedMeetingsRowChangeEvent e);
+        
+        public delegate void tblAggregatedEmailsRowChangeEventHandler(object sender, tblAggregatedEmailsRowChangeEvent e);
+        
+        public delegate void SubjectArchiveFoldersRowChangeEventHandler(object sender, SubjectArchiveFoldersRowChangeEvent e);
+        
+        public delegate void tblSettingsRowChangeEventHandler(object sender, tblSettingsRowChangeEvent e);
+        
+        public delegate void MailIndexRowChangeEventHandler(object sender, MailIndexRowChangeEvent e);
+        
+        public delegate void RecipientsRowChangeEventHandler(object sender, RecipientsRowChangeEvent e);
+        
+        /// <summary>
+        ///Represents the strongly named DataTable class.
+        ///</summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        [global::System.Serializable()]
+        public partial class CachedRecipientsDataTable : global::System.Data.TypedTableBase<CachedRecipientsRow> {
+            
+            private global::System.Data.DataColumn columnID;
+            
+            private global::System.Data.DataColumn columnRecipientInfo;
+            
+            private global::System.Data.DataColumn columnFullName;
+            
+            private global::System.Data.DataColumn columnMailAddress;
+            
+            private global::System.Data.DataColumn columnIgnore;
+            
+            private global::System.Data.DataColumn columnMailImportance;
+            
+            private global::System.Data.DataColumn columnCalendarImportance;
+            
+            private global::System.Data.DataColumn columnDomain;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public CachedRecipientsDataTable() {
+                this.TableName = "CachedRecipients";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal CachedRecipientsDataTable(global::System.Data.DataTable table) {
+                this.TableName = table.TableName;
+                if ((table.CaseSensitive != table.DataSet.CaseSensitive)) {
+                    this.CaseSensitive = table.CaseSensitive;
+                }
+                if ((table.Locale.ToString() != table.DataSet.Locale.ToString())) {
+                    this.Locale = table.Locale;
+                }
+                if ((table.Namespace != table.DataSet.Namespace)) {
+                    this.Namespace = table.Namespace;
+                }
+                this.Prefix = table.Prefix;
+                this.MinimumCapacity = table.MinimumCapacity;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected CachedRecipientsDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
+                this.InitVars();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn IDColumn {
+                get {
+                    return this.columnID;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn RecipientInfoColumn {
+                get {
+                    return this.columnRecipientInfo;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn FullNameColumn {
+                get {
+                    return this.columnFullName;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn MailAddressColumn {
+                get {
+                    return this.columnMailAddress;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn IgnoreColumn {
+                get {
+                    return this.columnIgnore;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn MailImportanceColumn {
+                get {
+                    return this.columnMailImportance;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn CalendarImportanceColumn {
+                get {
+                    return this.columnCalendarImportance;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn DomainColumn {
+                get {
+                    return this.columnDomain;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.ComponentModel.Browsable(false)]
+            public int Count {
+                get {
+                    return this.Rows.Count;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public CachedRecipientsRow this[int index] {
+                get {
+                    return ((CachedRecipientsRow)(this.Rows[index]));
+                }
+            }
+            
+            public event CachedRecipientsRowChangeEventHandler CachedRecipientsRowChanging;
+            
+            public event CachedRecipientsRowChangeEventHandler CachedRecipientsRowChanged;
+            
+            public event CachedRecipientsRowChangeEventHandler CachedRecipientsRowDeleting;
+            
+            public event CachedRecipientsRowChangeEventHandler CachedRecipientsRowDeleted;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void AddCachedRecipientsRow(CachedRecipientsRow row) {
+                this.Rows.Add(row);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public CachedRecipientsRow AddCachedRecipientsRow(string ID, string RecipientInfo, string FullName, string MailAddress, bool Ignore, int MailImportance, int CalendarImportance, string Domain) {
+                CachedRecipientsRow rowCachedRecipientsRow = ((CachedRecipientsRow)(this.NewRow()));
+                object[] columnValuesArray = new object[] {
+                        ID,
+                        RecipientInfo,
+                        FullName,
+                        MailAddress,
+                        Ignore,
+                        MailImportance,
+                        CalendarImportance,
+                        Domain};
+                rowCachedRecipientsRow.ItemArray = columnValuesArray;
+                this.Rows.Add(rowCachedRecipientsRow);
+                return rowCachedRecipientsRow;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public override global::System.Data.DataTable Clone() {
+                CachedRecipientsDataTable cln = ((CachedRecipientsDataTable)(base.Clone()));
+                cln.InitVars();
+                return cln;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataTable CreateInstance() {
+                return new CachedRecipientsDataTable();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal void InitVars() {
+                this.columnID = base.Columns["ID"];
+                this.columnRecipientInfo = base.Columns["RecipientInfo"];
+                this.columnFullName = base.Columns["FullName"];
+                this.columnMailAddress = base.Columns["MailAddress"];
+                this.columnIgnore = base.Columns["Ignore"];
+                this.columnMailImportance = base.Columns["MailImportance"];
+                this.columnCalendarImportance = base.Columns["CalendarImportance"];
+                this.columnDomain = base.Columns["Domain"];
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            private void InitClass() {
+                this.columnID = new global::System.Data.DataColumn("ID", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnID);
+                this.columnRecipientInfo = new global::System.Data.DataColumn("RecipientInfo", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnRecipientInfo);
+                this.columnFullName = new global::System.Data.DataColumn("FullName", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnFullName);
+                this.columnMailAddress = new global::System.Data.DataColumn("MailAddress", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnMailAddress);
+                this.columnIgnore = new global::System.Data.DataColumn("Ignore", typeof(bool), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnIgnore);
+                this.columnMailImportance = new global::System.Data.DataColumn("MailImportance", typeof(int), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnMailImportance);
+                this.columnCalendarImportance = new global::System.Data.DataColumn("CalendarImportance", typeof(int), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnCalendarImportance);
+                this.columnDomain = new global::System.Data.DataColumn("Domain", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnDomain);
+                this.columnID.AllowDBNull = false;
+                this.columnIgnore.AllowDBNull = false;
+                this.columnMailImportance.AllowDBNull = false;
+                this.columnCalendarImportance.AllowDBNull = false;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public CachedRecipientsRow NewCachedRecipientsRow() {
+                return ((CachedRecipientsRow)(this.NewRow()));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+                return new CachedRecipientsRow(builder);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Type GetRowType() {
+                return typeof(CachedRecipientsRow);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanged(e);
+                if ((this.CachedRecipientsRowChanged != null)) {
+                    this.CachedRecipientsRowChanged(this, new CachedRecipientsRowChangeEvent(((CachedRecipientsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanging(e);
+                if ((this.CachedRecipientsRowChanging != null)) {
+                    this.CachedRecipientsRowChanging(this, new CachedRecipientsRowChangeEvent(((CachedRecipientsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleted(e);
+                if ((this.CachedRecipientsRowDeleted != null)) {
+                    this.CachedRecipientsRowDeleted(this, new CachedRecipientsRowChangeEvent(((CachedRecipientsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleting(e);
+                if ((this.CachedRecipientsRowDeleting != null)) {
+                    this.CachedRecipientsRowDeleting(this, new CachedRecipientsRowChangeEvent(((CachedRecipientsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void RemoveCachedRecipientsRow(CachedRecipientsRow row) {
+                this.Rows.Remove(row);
+            }
+        }
+        
+        /// <summary>
+        ///Represents the strongly named DataTable class.
+        ///</summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        [global::System.Serializable()]
+        public partial class CalendarIndexDataTable : global::System.Data.TypedTableBase<CalendarIndexRow> {
+            
+            private global::System.Data.DataColumn columnEntryID;
+            
+            private global::System.Data.DataColumn columnSubject;
+            
+            private global::System.Data.DataColumn columnCreationTime;
+            
+            private global::System.Data.DataColumn columnMessageClass;
+            
+            private global::System.Data.DataColumn columnIsRecurring;
+            
+            private global::System.Data.DataColumn columnStartTime;
+            
+            private global::System.Data.DataColumn columnEndTime;
+            
+            private global::System.Data.DataColumn columnDuration;
+            
+            private global::System.Data.DataColumn columnImportance;
+            
+            private global::System.Data.DataColumn columnParentFolderEntryId;
+            
+            private global::System.Data.DataColumn columnParentFolderStoreId;
+            
+            private global::System.Data.DataColumn columnMeetingOrganizer;
+            
+            private global::System.Data.DataColumn columnNumberOfOccurrences;
+            
+            private global::System.Data.DataColumn columnBusyStatus;
+            
+            private global::System.Data.DataColumn columnSensitivity;
+            
+            private global::System.Data.DataColumn columnAllDayEvent;
+            
+            private global::System.Data.DataColumn columnIgnore;
+            
+            private global::System.Data.DataColumn columnConversationIndex;
+            
+            private global::System.Data.DataColumn columnConversationTopic;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public CalendarIndexDataTable() {
+                this.TableName = "CalendarIndex";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal CalendarIndexDataTable(global::System.Data.DataTable table) {
+                this.TableName = table.TableName;
+                if ((table.CaseSensitive != table.DataSet.CaseSensitive)) {
+                    this.CaseSensitive = table.CaseSensitive;
+                }
+                if ((table.Locale.ToString() != table.DataSet.Locale.ToString())) {
+                    this.Locale = table.Locale;
+                }
+                if ((table.Namespace != table.DataSet.Namespace)) {
+                    this.Namespace = table.Namespace;
+                }
+                this.Prefix = table.Prefix;
+                this.MinimumCapacity = table.MinimumCapacity;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected CalendarIndexDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
+                this.InitVars();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn EntryIDColumn {
+                get {
+                    return this.columnEntryID;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn SubjectColumn {
+                get {
+                    return this.columnSubject;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn CreationTimeColumn {
+                get {
+                    return this.columnCreationTime;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn MessageClassColumn {
+                get {
+                    return this.columnMessageClass;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn IsRecurringColumn {
+                get {
+                    return this.columnIsRecurring;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn StartTimeColumn {
+                get {
+                    return this.columnStartTime;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn EndTimeColumn {
+                get {
+                    return this.columnEndTime;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn DurationColumn {
+                get {
+                    return this.columnDuration;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ImportanceColumn {
+                get {
+                    return this.columnImportance;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ParentFolderEntryIdColumn {
+                get {
+                    return this.columnParentFolderEntryId;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ParentFolderStoreIdColumn {
+                get {
+                    return this.columnParentFolderStoreId;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn MeetingOrganizerColumn {
+                get {
+                    return this.columnMeetingOrganizer;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn NumberOfOccurrencesColumn {
+                get {
+                    return this.columnNumberOfOccurrences;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn BusyStatusColumn {
+                get {
+                    return this.columnBusyStatus;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn SensitivityColumn {
+                get {
+                    return this.columnSensitivity;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn AllDayEventColumn {
+                get {
+                    return this.columnAllDayEvent;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn IgnoreColumn {
+                get {
+                    return this.columnIgnore;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ConversationIndexColumn {
+                get {
+                    return this.columnConversationIndex;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ConversationTopicColumn {
+                get {
+                    return this.columnConversationTopic;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.ComponentModel.Browsable(false)]
+            public int Count {
+                get {
+                    return this.Rows.Count;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public CalendarIndexRow this[int index] {
+                get {
+                    return ((CalendarIndexRow)(this.Rows[index]));
+                }
+            }
+            
+            public event CalendarIndexRowChangeEventHandler CalendarIndexRowChanging;
+            
+            public event CalendarIndexRowChangeEventHandler CalendarIndexRowChanged;
+            
+            public event CalendarIndexRowChangeEventHandler CalendarIndexRowDeleting;
+            
+            public event CalendarIndexRowChangeEventHandler CalendarIndexRowDeleted;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void AddCalendarIndexRow(CalendarIndexRow row) {
+                this.Rows.Add(row);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public CalendarIndexRow AddCalendarIndexRow(string EntryID, string Subject, System.DateTime CreationTime, string MessageClass, bool IsRecurring, System.DateTime StartTime, System.DateTime EndTime, decimal Duration, int Importance, string ParentFolderEntryId, string ParentFolderStoreId, string MeetingOrganizer, decimal NumberOfOccurrences, short BusyStatus, short Sensitivity, bool AllDayEvent, bool Ignore, string ConversationIndex, string ConversationTopic) {
+                CalendarIndexRow rowCalendarIndexRow = ((CalendarIndexRow)(this.NewRow()));
+                object[] columnValuesArray = new object[] {
+                        EntryID,
+                        Subject,
+                        CreationTime,
+                        MessageClass,
+                        IsRecurring,
+                        StartTime,
+                        EndTime,
+                        Duration,
+                        Importance,
+                        ParentFolderEntryId,
+                        ParentFolderStoreId,
+                        MeetingOrganizer,
+                        NumberOfOccurrences,
+                        BusyStatus,
+                        Sensitivity,
+                        AllDayEvent,
+                        Ignore,
+                        ConversationIndex,
+                        ConversationTopic};
+                rowCalendarIndexRow.ItemArray = columnValuesArray;
+                this.Rows.Add(rowCalendarIndexRow);
+                return rowCalendarIndexRow;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public CalendarIndexRow FindByEntryIDStartTime(string EntryID, System.DateTime StartTime) {
+                return ((CalendarIndexRow)(this.Rows.Find(new object[] {
+                            EntryID,
+                            StartTime})));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public override global::System.Data.DataTable Clone() {
+                CalendarIndexDataTable cln = ((CalendarIndexDataTable)(base.Clone()));
+                cln.InitVars();
+                return cln;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataTable CreateInstance() {
+                return new CalendarIndexDataTable();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal void InitVars() {
+                this.columnEntryID = base.Columns["EntryID"];
+                this.columnSubject = base.Columns["Subject"];
+                this.columnCreationTime = base.Columns["CreationTime"];
+                this.columnMessageClass = base.Columns["MessageClass"];
+                this.columnIsRecurring = base.Columns["IsRecurring"];
+                this.columnStartTime = base.Columns["StartTime"];
+                this.columnEndTime = base.Columns["EndTime"];
+                this.columnDuration = base.Columns["Duration"];
+                this.columnImportance = base.Columns["Importance"];
+                this.columnParentFolderEntryId = base.Columns["ParentFolderEntryId"];
+                this.columnParentFolderStoreId = base.Columns["ParentFolderStoreId"];
+                this.columnMeetingOrganizer = base.Columns["MeetingOrganizer"];
+                this.columnNumberOfOccurrences = base.Columns["NumberOfOccurrences"];
+                this.columnBusyStatus = base.Columns["BusyStatus"];
+                this.columnSensitivity = base.Columns["Sensitivity"];
+                this.columnAllDayEvent = base.Columns["AllDayEvent"];
+                this.columnIgnore = base.Columns["Ignore"];
+                this.columnConversationIndex = base.Columns["ConversationIndex"];
+                this.columnConversationTopic = base.Columns["ConversationTopic"];
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            private void InitClass() {
+                this.columnEntryID = new global::System.Data.DataColumn("EntryID", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnEntryID);
+                this.columnSubject = new global::System.Data.DataColumn("Subject", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnSubject);
+                this.columnCreationTime = new global::System.Data.DataColumn("CreationTime", typeof(global::System.DateTime), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnCreationTime);
+                this.columnMessageClass = new global::System.Data.DataColumn("MessageClass", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnMessageClass);
+                this.columnIsRecurring = new global::System.Data.DataColumn("IsRecurring", typeof(bool), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnIsRecurring);
+                this.columnStartTime = new global::System.Data.DataColumn("StartTime", typeof(global::System.DateTime), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnStartTime);
+                this.columnEndTime = new global::System.Data.DataColumn("EndTime", typeof(global::System.DateTime), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnEndTime);
+                this.columnDuration = new global::System.Data.DataColumn("Duration", typeof(decimal), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnDuration);
+                this.columnImportance = new global::System.Data.DataColumn("Importance", typeof(int), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnImportance);
+                this.columnParentFolderEntryId = new global::System.Data.DataColumn("ParentFolderEntryId", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnParentFolderEntryId);
+                this.columnParentFolderStoreId = new global::System.Data.DataColumn("ParentFolderStoreId", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnParentFolderStoreId);
+                this.columnMeetingOrganizer = new global::System.Data.DataColumn("MeetingOrganizer", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnMeetingOrganizer);
+                this.columnNumberOfOccurrences = new global::System.Data.DataColumn("NumberOfOccurrences", typeof(decimal), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnNumberOfOccurrences);
+                this.columnBusyStatus = new global::System.Data.DataColumn("BusyStatus", typeof(short), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnBusyStatus);
+                this.columnSensitivity = new global::System.Data.DataColumn("Sensitivity", typeof(short), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnSensitivity);
+                this.columnAllDayEvent = new global::System.Data.DataColumn("AllDayEvent", typeof(bool), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnAllDayEvent);
+                this.columnIgnore = new global::System.Data.DataColumn("Ignore", typeof(bool), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnIgnore);
+                this.columnConversationIndex = new global::System.Data.DataColumn("ConversationIndex", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnConversationIndex);
+                this.columnConversationTopic = new global::System.Data.DataColumn("ConversationTopic", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnConversationTopic);
+                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                                this.columnEntryID,
+                                this.columnStartTime}, true));
+                this.columnEntryID.AllowDBNull = false;
+                this.columnCreationTime.AllowDBNull = false;
+                this.columnStartTime.AllowDBNull = false;
+                this.columnIgnore.AllowDBNull = false;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public CalendarIndexRow NewCalendarIndexRow() {
+                return ((CalendarIndexRow)(this.NewRow()));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+                return new CalendarIndexRow(builder);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Type GetRowType() {
+                return typeof(CalendarIndexRow);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanged(e);
+                if ((this.CalendarIndexRowChanged != null)) {
+                    this.CalendarIndexRowChanged(this, new CalendarIndexRowChangeEvent(((CalendarIndexRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanging(e);
+                if ((this.CalendarIndexRowChanging != null)) {
+                    this.CalendarIndexRowChanging(this, new CalendarIndexRowChangeEvent(((CalendarIndexRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleted(e);
+                if ((this.CalendarIndexRowDeleted != null)) {
+                    this.CalendarIndexRowDeleted(this, new CalendarIndexRowChangeEvent(((CalendarIndexRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleting(e);
+                if ((this.CalendarIndexRowDeleting != null)) {
+                    this.CalendarIndexRowDeleting(this, new CalendarIndexRowChangeEvent(((CalendarIndexRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void RemoveCalendarIndexRow(CalendarIndexRow row) {
+                this.Rows.Remove(row);
+            }
+        }
+        
+        /// <summary>
+        ///Represents the strongly named DataTable class.
+        ///</summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        [global::System.Serializable()]
+        public partial class CategoriesDataTable : global::System.Data.TypedTableBase<CategoriesRow> {
+            
+            private global::System.Data.DataColumn columnCategoryId;
+            
+            private global::System.Data.DataColumn columnName;
+            
+            private global::System.Data.DataColumn columnColor;
+            
+            private global::System.Data.DataColumn columnShortcutKey;
+            
+            private global::System.Data.DataColumn columnImportance;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public CategoriesDataTable() {
+                this.TableName = "Categories";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal CategoriesDataTable(global::System.Data.DataTable table) {
+                this.TableName = table.TableName;
+                if ((table.CaseSensitive != table.DataSet.CaseSensitive)) {
+                    this.CaseSensitive = table.CaseSensitive;
+                }
+                if ((table.Locale.ToString() != table.DataSet.Locale.ToString())) {
+                    this.Locale = table.Locale;
+                }
+                if ((table.Namespace != table.DataSet.Namespace)) {
+                    this.Namespace = table.Namespace;
+                }
+                this.Prefix = table.Prefix;
+                this.MinimumCapacity = table.MinimumCapacity;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected CategoriesDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
+                this.InitVars();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn CategoryIdColumn {
+                get {
+                    return this.columnCategoryId;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn NameColumn {
+                get {
+                    return this.columnName;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ColorColumn {
+                get {
+                    return this.columnColor;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ShortcutKeyColumn {
+                get {
+                    return this.columnShortcutKey;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ImportanceColumn {
+                get {
+                    return this.columnImportance;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.ComponentModel.Browsable(false)]
+            public int Count {
+                get {
+                    return this.Rows.Count;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public CategoriesRow this[int index] {
+                get {
+                    return ((CategoriesRow)(this.Rows[index]));
+                }
+            }
+            
+            public event CategoriesRowChangeEventHandler CategoriesRowChanging;
+            
+            public event CategoriesRowChangeEventHandler CategoriesRowChanged;
+            
+            public event CategoriesRowChangeEventHandler CategoriesRowDeleting;
+            
+            public event CategoriesRowChangeEventHandler CategoriesRowDeleted;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void AddCategoriesRow(CategoriesRow row) {
+                this.Rows.Add(row);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public CategoriesRow AddCategoriesRow(string CategoryId, string Name, int Color, int ShortcutKey, int Importance) {
+                CategoriesRow rowCategoriesRow = ((CategoriesRow)(this.NewRow()));
+                object[] columnValuesArray = new object[] {
+                        CategoryId,
+                        Name,
+                        Color,
+                        ShortcutKey,
+                        Importance};
+                rowCategoriesRow.ItemArray = columnValuesArray;
+                this.Rows.Add(rowCategoriesRow);
+                return rowCategoriesRow;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public CategoriesRow FindByName(string Name) {
+                return ((CategoriesRow)(this.Rows.Find(new object[] {
+                            Name})));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public override global::System.Data.DataTable Clone() {
+                CategoriesDataTable cln = ((CategoriesDataTable)(base.Clone()));
+                cln.InitVars();
+                return cln;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataTable CreateInstance() {
+                return new CategoriesDataTable();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal void InitVars() {
+                this.columnCategoryId = base.Columns["CategoryId"];
+                this.columnName = base.Columns["Name"];
+                this.columnColor = base.Columns["Color"];
+                this.columnShortcutKey = base.Columns["ShortcutKey"];
+                this.columnImportance = base.Columns["Importance"];
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            private void InitClass() {
+                this.columnCategoryId = new global::System.Data.DataColumn("CategoryId", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnCategoryId);
+                this.columnName = new global::System.Data.DataColumn("Name", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnName);
+                this.columnColor = new global::System.Data.DataColumn("Color", typeof(int), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnColor);
+                this.columnShortcutKey = new global::System.Data.DataColumn("ShortcutKey", typeof(int), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnShortcutKey);
+                this.columnImportance = new global::System.Data.DataColumn("Importance", typeof(int), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnImportance);
+                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                                this.columnName}, true));
+                this.columnCategoryId.AllowDBNull = false;
+                this.columnName.AllowDBNull = false;
+                this.columnName.Unique = true;
+                this.columnColor.AllowDBNull = false;
+                this.columnShortcutKey.AllowDBNull = false;
+                this.columnImportance.AllowDBNull = false;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public CategoriesRow NewCategoriesRow() {
+                return ((CategoriesRow)(this.NewRow()));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+                return new CategoriesRow(builder);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Type GetRowType() {
+                return typeof(CategoriesRow);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanged(e);
+                if ((this.CategoriesRowChanged != null)) {
+                    this.CategoriesRowChanged(this, new CategoriesRowChangeEvent(((CategoriesRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanging(e);
+                if ((this.CategoriesRowChanging != null)) {
+                    this.CategoriesRowChanging(this, new CategoriesRowChangeEvent(((CategoriesRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleted(e);
+                if ((this.CategoriesRowDeleted != null)) {
+                    this.CategoriesRowDeleted(this, new CategoriesRowChangeEvent(((CategoriesRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleting(e);
+                if ((this.CategoriesRowDeleting != null)) {
+                    this.CategoriesRowDeleting(this, new CategoriesRowChangeEvent(((CategoriesRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void RemoveCategoriesRow(CategoriesRow row) {
+                this.Rows.Remove(row);
+            }
+        }
+        
+        /// <summary>
+        ///Represents the strongly named DataTable class.
+        ///</summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        [global::System.Serializable()]
+        public partial class DomainItemsDataTable : global::System.Data.TypedTableBase<DomainItemsRow> {
+            
+            private global::System.Data.DataColumn columnEntryId;
+            
+            private global::System.Data.DataColumn columnDomain;
+            
+            private global::System.Data.DataColumn columnItemType;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public DomainItemsDataTable() {
+                this.TableName = "DomainItems";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal DomainItemsDataTable(global::System.Data.DataTable table) {
+                this.TableName = table.TableName;
+                if ((table.CaseSensitive != table.DataSet.CaseSensitive)) {
+                    this.CaseSensitive = table.CaseSensitive;
+                }
+                if ((table.Locale.ToString() != table.DataSet.Locale.ToString())) {
+                    this.Locale = table.Locale;
+                }
+                if ((table.Namespace != table.DataSet.Namespace)) {
+                    this.Namespace = table.Namespace;
+                }
+                this.Prefix = table.Prefix;
+                this.MinimumCapacity = table.MinimumCapacity;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected DomainItemsDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
+                this.InitVars();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn EntryIdColumn {
+                get {
+                    return this.columnEntryId;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn DomainColumn {
+                get {
+                    return this.columnDomain;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ItemTypeColumn {
+                get {
+                    return this.columnItemType;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.ComponentModel.Browsable(false)]
+            public int Count {
+                get {
+                    return this.Rows.Count;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public DomainItemsRow this[int index] {
+                get {
+                    return ((DomainItemsRow)(this.Rows[index]));
+                }
+            }
+            
+            public event DomainItemsRowChangeEventHandler DomainItemsRowChanging;
+            
+            public event DomainItemsRowChangeEventHandler DomainItemsRowChanged;
+            
+            public event DomainItemsRowChangeEventHandler DomainItemsRowDeleting;
+            
+            public event DomainItemsRowChangeEventHandler DomainItemsRowDeleted;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void AddDomainItemsRow(DomainItemsRow row) {
+                this.Rows.Add(row);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public DomainItemsRow AddDomainItemsRow(string EntryId, string Domain, short ItemType) {
+                DomainItemsRow rowDomainItemsRow = ((DomainItemsRow)(this.NewRow()));
+                object[] columnValuesArray = new object[] {
+                        EntryId,
+                        Domain,
+                        ItemType};
+                rowDomainItemsRow.ItemArray = columnValuesArray;
+                this.Rows.Add(rowDomainItemsRow);
+                return rowDomainItemsRow;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public DomainItemsRow FindByEntryIdDomain(string EntryId, string Domain) {
+                return ((DomainItemsRow)(this.Rows.Find(new object[] {
+                            EntryId,
+                            Domain})));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public override global::System.Data.DataTable Clone() {
+                DomainItemsDataTable cln = ((DomainItemsDataTable)(base.Clone()));
+                cln.InitVars();
+                return cln;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataTable CreateInstance() {
+                return new DomainItemsDataTable();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal void InitVars() {
+                this.columnEntryId = base.Columns["EntryId"];
+                this.columnDomain = base.Columns["Domain"];
+                this.columnItemType = base.Columns["ItemType"];
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            private void InitClass() {
+                this.columnEntryId = new global::System.Data.DataColumn("EntryId", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnEntryId);
+                this.columnDomain = new global::System.Data.DataColumn("Domain", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnDomain);
+                this.columnItemType = new global::System.Data.DataColumn("ItemType", typeof(short), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnItemType);
+                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                                this.columnEntryId,
+                                this.columnDomain}, true));
+                this.columnEntryId.AllowDBNull = false;
+                this.columnDomain.AllowDBNull = false;
+                this.columnItemType.AllowDBNull = false;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public DomainItemsRow NewDomainItemsRow() {
+                return ((DomainItemsRow)(this.NewRow()));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+                return new DomainItemsRow(builder);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Type GetRowType() {
+                return typeof(DomainItemsRow);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanged(e);
+                if ((this.DomainItemsRowChanged != null)) {
+                    this.DomainItemsRowChanged(this, new DomainItemsRowChangeEvent(((DomainItemsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanging(e);
+                if ((this.DomainItemsRowChanging != null)) {
+                    this.DomainItemsRowChanging(this, new DomainItemsRowChangeEvent(((DomainItemsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleted(e);
+                if ((this.DomainItemsRowDeleted != null)) {
+                    this.DomainItemsRowDeleted(this, new DomainItemsRowChangeEvent(((DomainItemsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleting(e);
+                if ((this.DomainItemsRowDeleting != null)) {
+                    this.DomainItemsRowDeleting(this, new DomainItemsRowChangeEvent(((DomainItemsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void RemoveDomainItemsRow(DomainItemsRow row) {
+                this.Rows.Remove(row);
+            }
+        }
+        
+        /// <summary>
+        ///Represents the strongly named DataTable class.
+        ///</summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        [global::System.Serializable()]
+        public partial class FoldersDataTable : global::System.Data.TypedTableBase<FoldersRow> {
+            
+            private global::System.Data.DataColumn columnEntryID;
+            
+            private global::System.Data.DataColumn columnName;
+            
+            private global::System.Data.DataColumn columnDescription;
+            
+            private global::System.Data.DataColumn columnFullFolderPath;
+            
+            private global::System.Data.DataColumn columnFolderType;
+            
+            private global::System.Data.DataColumn columnStoreId;
+            
+            private global::System.Data.DataColumn columnIsShared;
+            
+            private global::System.Data.DataColumn columnSharedFolderName;
+            
+            private global::System.Data.DataColumn columnLastIndexDate;
+            
+            private global::System.Data.DataColumn columnIsDeffered;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public FoldersDataTable() {
+                this.TableName = "Folders";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal FoldersDataTable(global::System.Data.DataTable table) {
+                this.TableName = table.TableName;
+                if ((table.CaseSensitive != table.DataSet.CaseSensitive)) {
+                    this.CaseSensitive = table.CaseSensitive;
+                }
+                if ((table.Locale.ToString() != table.DataSet.Locale.ToString())) {
+                    this.Locale = table.Locale;
+                }
+                if ((table.Namespace != table.DataSet.Namespace)) {
+                    this.Namespace = table.Namespace;
+                }
+                this.Prefix = table.Prefix;
+                this.MinimumCapacity = table.MinimumCapacity;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected FoldersDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
+                this.InitVars();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn EntryIDColumn {
+                get {
+                    return this.columnEntryID;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn NameColumn {
+                get {
+                    return this.columnName;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn DescriptionColumn {
+                get {
+                    return this.columnDescription;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn FullFolderPathColumn {
+                get {
+                    return this.columnFullFolderPath;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn FolderTypeColumn {
+                get {
+                    return this.columnFolderType;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn StoreIdColumn {
+                get {
+                    return this.columnStoreId;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn IsSharedColumn {
+                get {
+                    return this.columnIsShared;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn SharedFolderNameColumn {
+                get {
+                    return this.columnSharedFolderName;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn LastIndexDateColumn {
+                get {
+                    return this.columnLastIndexDate;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn IsDefferedColumn {
+                get {
+                    return this.columnIsDeffered;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.ComponentModel.Browsable(false)]
+            public int Count {
+                get {
+                    return this.Rows.Count;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public FoldersRow this[int index] {
+                get {
+                    return ((FoldersRow)(this.Rows[index]));
+                }
+            }
+            
+            public event FoldersRowChangeEventHandler FoldersRowChanging;
+            
+            public event FoldersRowChangeEventHandler FoldersRowChanged;
+            
+            public event FoldersRowChangeEventHandler FoldersRowDeleting;
+            
+            public event FoldersRowChangeEventHandler FoldersRowDeleted;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void AddFoldersRow(FoldersRow row) {
+                this.Rows.Add(row);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public FoldersRow AddFoldersRow(string EntryID, string Name, string Description, string FullFolderPath, short FolderType, string StoreId, bool IsShared, string SharedFolderName, System.DateTime LastIndexDate, bool IsDeffered) {
+                FoldersRow rowFoldersRow = ((FoldersRow)(this.NewRow()));
+                object[] columnValuesArray = new object[] {
+                        EntryID,
+                        Name,
+                        Description,
+                        FullFolderPath,
+                        FolderType,
+                        StoreId,
+                        IsShared,
+                        SharedFolderName,
+                        LastIndexDate,
+                        IsDeffered};
+                rowFoldersRow.ItemArray = columnValuesArray;
+                this.Rows.Add(rowFoldersRow);
+                return rowFoldersRow;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public FoldersRow FindByEntryID(string EntryID) {
+                return ((FoldersRow)(this.Rows.Find(new object[] {
+                            EntryID})));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public override global::System.Data.DataTable Clone() {
+                FoldersDataTable cln = ((FoldersDataTable)(base.Clone()));
+                cln.InitVars();
+                return cln;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataTable CreateInstance() {
+                return new FoldersDataTable();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal void InitVars() {
+                this.columnEntryID = base.Columns["EntryID"];
+                this.columnName = base.Columns["Name"];
+                this.columnDescription = base.Columns["Description"];
+                this.columnFullFolderPath = base.Columns["FullFolderPath"];
+                this.columnFolderType = base.Columns["FolderType"];
+                this.columnStoreId = base.Columns["StoreId"];
+                this.columnIsShared = base.Columns["IsShared"];
+                this.columnSharedFolderName = base.Columns["SharedFolderName"];
+                this.columnLastIndexDate = base.Columns["LastIndexDate"];
+                this.columnIsDeffered = base.Columns["IsDeffered"];
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            private void InitClass() {
+                this.columnEntryID = new global::System.Data.DataColumn("EntryID", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnEntryID);
+                this.columnName = new global::System.Data.DataColumn("Name", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnName);
+                this.columnDescription = new global::System.Data.DataColumn("Description", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnDescription);
+                this.columnFullFolderPath = new global::System.Data.DataColumn("FullFolderPath", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnFullFolderPath);
+                this.columnFolderType = new global::System.Data.DataColumn("FolderType", typeof(short), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnFolderType);
+                this.columnStoreId = new global::System.Data.DataColumn("StoreId", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnStoreId);
+                this.columnIsShared = new global::System.Data.DataColumn("IsShared", typeof(bool), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnIsShared);
+                this.columnSharedFolderName = new global::System.Data.DataColumn("SharedFolderName", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnSharedFolderName);
+                this.columnLastIndexDate = new global::System.Data.DataColumn("LastIndexDate", typeof(global::System.DateTime), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnLastIndexDate);
+                this.columnIsDeffered = new global::System.Data.DataColumn("IsDeffered", typeof(bool), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnIsDeffered);
+                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                                this.columnEntryID}, true));
+                this.columnEntryID.AllowDBNull = false;
+                this.columnEntryID.Unique = true;
+                this.columnIsDeffered.AllowDBNull = false;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public FoldersRow NewFoldersRow() {
+                return ((FoldersRow)(this.NewRow()));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+                return new FoldersRow(builder);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Type GetRowType() {
+                return typeof(FoldersRow);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanged(e);
+                if ((this.FoldersRowChanged != null)) {
+                    this.FoldersRowChanged(this, new FoldersRowChangeEvent(((FoldersRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanging(e);
+                if ((this.FoldersRowChanging != null)) {
+                    this.FoldersRowChanging(this, new FoldersRowChangeEvent(((FoldersRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleted(e);
+                if ((this.FoldersRowDeleted != null)) {
+                    this.FoldersRowDeleted(this, new FoldersRowChangeEvent(((FoldersRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleting(e);
+                if ((this.FoldersRowDeleting != null)) {
+                    this.FoldersRowDeleting(this, new FoldersRowChangeEvent(((FoldersRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void RemoveFoldersRow(FoldersRow row) {
+                this.Rows.Remove(row);
+            }
+        }
+        
+        /// <summary>
+        ///Represents the strongly named DataTable class.
+        ///</summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        [global::System.Serializable()]
+        public partial class InboxMailsDataTable : global::System.Data.TypedTableBase<InboxMailsRow> {
+            
+            private global::System.Data.DataColumn columndtDate;
+            
+            private global::System.Data.DataColumn columniNumberOfEmails;
+            
+            private global::System.Data.DataColumn columndtTimestamp;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public InboxMailsDataTable() {
+                this.TableName = "InboxMails";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal InboxMailsDataTable(global::System.Data.DataTable table) {
+                this.TableName = table.TableName;
+                if ((table.CaseSensitive != table.DataSet.CaseSensitive)) {
+                    this.CaseSensitive = table.CaseSensitive;
+                }
+                if ((table.Locale.ToString() != table.DataSet.Locale.ToString())) {
+                    this.Locale = table.Locale;
+                }
+                if ((table.Namespace != table.DataSet.Namespace)) {
+                    this.Namespace = table.Namespace;
+                }
+                this.Prefix = table.Prefix;
+                this.MinimumCapacity = table.MinimumCapacity;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected InboxMailsDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
+                this.InitVars();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn dtDateColumn {
+                get {
+                    return this.columndtDate;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn iNumberOfEmailsColumn {
+                get {
+                    return this.columniNumberOfEmails;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn dtTimestampColumn {
+                get {
+                    return this.columndtTimestamp;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.ComponentModel.Browsable(false)]
+            public int Count {
+                get {
+                    return this.Rows.Count;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public InboxMailsRow this[int index] {
+                get {
+                    return ((InboxMailsRow)(this.Rows[index]));
+                }
+            }
+            
+            public event InboxMailsRowChangeEventHandler InboxMailsRowChanging;
+            
+            public event InboxMailsRowChangeEventHandler InboxMailsRowChanged;
+            
+            public event InboxMailsRowChangeEventHandler InboxMailsRowDeleting;
+            
+            public event InboxMailsRowChangeEventHandler InboxMailsRowDeleted;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void AddInboxMailsRow(InboxMailsRow row) {
+                this.Rows.Add(row);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public InboxMailsRow AddInboxMailsRow(System.DateTime dtDate, int iNumberOfEmails, System.DateTime dtTimestamp) {
+                InboxMailsRow rowInboxMailsRow = ((InboxMailsRow)(this.NewRow()));
+                object[] columnValuesArray = new object[] {
+                        dtDate,
+                        iNumberOfEmails,
+                        dtTimestamp};
+                rowInboxMailsRow.ItemArray = columnValuesArray;
+                this.Rows.Add(rowInboxMailsRow);
+                return rowInboxMailsRow;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public InboxMailsRow FindBydtDate(System.DateTime dtDate) {
+                return ((InboxMailsRow)(this.Rows.Find(new object[] {
+                            dtDate})));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public override global::System.Data.DataTable Clone() {
+                InboxMailsDataTable cln = ((InboxMailsDataTable)(base.Clone()));
+                cln.InitVars();
+                return cln;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataTable CreateInstance() {
+                return new InboxMailsDataTable();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal void InitVars() {
+                this.columndtDate = base.Columns["dtDate"];
+                this.columniNumberOfEmails = base.Columns["iNumberOfEmails"];
+                this.columndtTimestamp = base.Columns["dtTimestamp"];
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            private void InitClass() {
+                this.columndtDate = new global::System.Data.DataColumn("dtDate", typeof(global::System.DateTime), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columndtDate);
+                this.columniNumberOfEmails = new global::System.Data.DataColumn("iNumberOfEmails", typeof(int), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columniNumberOfEmails);
+                this.columndtTimestamp = new global::System.Data.DataColumn("dtTimestamp", typeof(global::System.DateTime), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columndtTimestamp);
+                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                                this.columndtDate}, true));
+                this.columndtDate.AllowDBNull = false;
+                this.columndtDate.Unique = true;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public InboxMailsRow NewInboxMailsRow() {
+                return ((InboxMailsRow)(this.NewRow()));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+                return new InboxMailsRow(builder);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Type GetRowType() {
+                return typeof(InboxMailsRow);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanged(e);
+                if ((this.InboxMailsRowChanged != null)) {
+                    this.InboxMailsRowChanged(this, new InboxMailsRowChangeEvent(((InboxMailsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanging(e);
+                if ((this.InboxMailsRowChanging != null)) {
+                    this.InboxMailsRowChanging(this, new InboxMailsRowChangeEvent(((InboxMailsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleted(e);
+                if ((this.InboxMailsRowDeleted != null)) {
+                    this.InboxMailsRowDeleted(this, new InboxMailsRowChangeEvent(((InboxMailsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleting(e);
+                if ((this.InboxMailsRowDeleting != null)) {
+                    this.InboxMailsRowDeleting(this, new InboxMailsRowChangeEvent(((InboxMailsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void RemoveInboxMailsRow(InboxMailsRow row) {
+                this.Rows.Remove(row);
+            }
+        }
+        
+        /// <summary>
+        ///Represents the strongly named DataTable class.
+        ///</summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        [global::System.Serializable()]
+        public partial class tblRuleDataTable : global::System.Data.TypedTableBase<tblRuleRow> {
+            
+            private global::System.Data.DataColumn columnName;
+            
+            private global::System.Data.DataColumn columnRuleContent;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblRuleDataTable() {
+                this.TableName = "tblRule";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal tblRuleDataTable(global::System.Data.DataTable table) {
+                this.TableName = table.TableName;
+                if ((table.CaseSensitive != table.DataSet.CaseSensitive)) {
+                    this.CaseSensitive = table.CaseSensitive;
+                }
+                if ((table.Locale.ToString() != table.DataSet.Locale.ToString())) {
+                    this.Locale = table.Locale;
+                }
+                if ((table.Namespace != table.DataSet.Namespace)) {
+                    this.Namespace = table.Namespace;
+                }
+                this.Prefix = table.Prefix;
+                this.MinimumCapacity = table.MinimumCapacity;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected tblRuleDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
+                this.InitVars();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn NameColumn {
+                get {
+                    return this.columnName;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn RuleContentColumn {
+                get {
+                    return this.columnRuleContent;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.ComponentModel.Browsable(false)]
+            public int Count {
+                get {
+                    return this.Rows.Count;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblRuleRow this[int index] {
+                get {
+                    return ((tblRuleRow)(this.Rows[index]));
+                }
+            }
+            
+            public event tblRuleRowChangeEventHandler tblRuleRowChanging;
+            
+            public event tblRuleRowChangeEventHandler tblRuleRowChanged;
+            
+            public event tblRuleRowChangeEventHandler tblRuleRowDeleting;
+            
+            public event tblRuleRowChangeEventHandler tblRuleRowDeleted;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void AddtblRuleRow(tblRuleRow row) {
+                this.Rows.Add(row);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblRuleRow AddtblRuleRow(string Name, string RuleContent) {
+                tblRuleRow rowtblRuleRow = ((tblRuleRow)(this.NewRow()));
+                object[] columnValuesArray = new object[] {
+                        Name,
+                        RuleContent};
+                rowtblRuleRow.ItemArray = columnValuesArray;
+                this.Rows.Add(rowtblRuleRow);
+                return rowtblRuleRow;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblRuleRow FindByName(string Name) {
+                return ((tblRuleRow)(this.Rows.Find(new object[] {
+                            Name})));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public override global::System.Data.DataTable Clone() {
+                tblRuleDataTable cln = ((tblRuleDataTable)(base.Clone()));
+                cln.InitVars();
+                return cln;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataTable CreateInstance() {
+                return new tblRuleDataTable();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal void InitVars() {
+                this.columnName = base.Columns["Name"];
+                this.columnRuleContent = base.Columns["RuleContent"];
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            private void InitClass() {
+                this.columnName = new global::System.Data.DataColumn("Name", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnName);
+                this.columnRuleContent = new global::System.Data.DataColumn("RuleContent", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnRuleContent);
+                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                                this.columnName}, true));
+                this.columnName.AllowDBNull = false;
+                this.columnName.Unique = true;
+                this.columnRuleContent.AllowDBNull = false;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblRuleRow NewtblRuleRow() {
+                return ((tblRuleRow)(this.NewRow()));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+                return new tblRuleRow(builder);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Type GetRowType() {
+                return typeof(tblRuleRow);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanged(e);
+                if ((this.tblRuleRowChanged != null)) {
+                    this.tblRuleRowChanged(this, new tblRuleRowChangeEvent(((tblRuleRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanging(e);
+                if ((this.tblRuleRowChanging != null)) {
+                    this.tblRuleRowChanging(this, new tblRuleRowChangeEvent(((tblRuleRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleted(e);
+                if ((this.tblRuleRowDeleted != null)) {
+                    this.tblRuleRowDeleted(this, new tblRuleRowChangeEvent(((tblRuleRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleting(e);
+                if ((this.tblRuleRowDeleting != null)) {
+                    this.tblRuleRowDeleting(this, new tblRuleRowChangeEvent(((tblRuleRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void RemovetblRuleRow(tblRuleRow row) {
+                this.Rows.Remove(row);
+            }
+        }
+        
+        /// <summary>
+        ///Represents the strongly named DataTable class.
+        ///</summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        [global::System.Serializable()]
+        public partial class UserArchivedFoldersDataTable : global::System.Data.TypedTableBase<UserArchivedFoldersRow> {
+            
+            private global::System.Data.DataColumn columnFolderEntryID;
+            
+            private global::System.Data.DataColumn columnSenderEmailAddress;
+            
+            private global::System.Data.DataColumn columnFolderStoreId;
+            
+            private global::System.Data.DataColumn columnNumberOfEmails;
+            
+            private global::System.Data.DataColumn columnFolderName;
+            
+            private global::System.Data.DataColumn columnReceivedTime;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public UserArchivedFoldersDataTable() {
+                this.TableName = "UserArchivedFolders";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal UserArchivedFoldersDataTable(global::System.Data.DataTable table) {
+                this.TableName = table.TableName;
+                if ((table.CaseSensitive != table.DataSet.CaseSensitive)) {
+                    this.CaseSensitive = table.CaseSensitive;
+                }
+                if ((table.Locale.ToString() != table.DataSet.Locale.ToString())) {
+                    this.Locale = table.Locale;
+                }
+                if ((table.Namespace != table.DataSet.Namespace)) {
+                    this.Namespace = table.Namespace;
+                }
+                this.Prefix = table.Prefix;
+                this.MinimumCapacity = table.MinimumCapacity;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected UserArchivedFoldersDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
+                this.InitVars();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn FolderEntryIDColumn {
+                get {
+                    return this.columnFolderEntryID;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn SenderEmailAddressColumn {
+                get {
+                    return this.columnSenderEmailAddress;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn FolderStoreIdColumn {
+                get {
+                    return this.columnFolderStoreId;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn NumberOfEmailsColumn {
+                get {
+                    return this.columnNumberOfEmails;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn FolderNameColumn {
+                get {
+                    return this.columnFolderName;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ReceivedTimeColumn {
+                get {
+                    return this.columnReceivedTime;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.ComponentModel.Browsable(false)]
+            public int Count {
+                get {
+                    return this.Rows.Count;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public UserArchivedFoldersRow this[int index] {
+                get {
+                    return ((UserArchivedFoldersRow)(this.Rows[index]));
+                }
+            }
+            
+            public event UserArchivedFoldersRowChangeEventHandler UserArchivedFoldersRowChanging;
+            
+            public event UserArchivedFoldersRowChangeEventHandler UserArchivedFoldersRowChanged;
+            
+            public event UserArchivedFoldersRowChangeEventHandler UserArchivedFoldersRowDeleting;
+            
+            public event UserArchivedFoldersRowChangeEventHandler UserArchivedFoldersRowDeleted;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void AddUserArchivedFoldersRow(UserArchivedFoldersRow row) {
+                this.Rows.Add(row);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public UserArchivedFoldersRow AddUserArchivedFoldersRow(string FolderEntryID, string SenderEmailAddress, string FolderStoreId, decimal NumberOfEmails, string FolderName, System.DateTime ReceivedTime) {
+                UserArchivedFoldersRow rowUserArchivedFoldersRow = ((UserArchivedFoldersRow)(this.NewRow()));
+                object[] columnValuesArray = new object[] {
+                        FolderEntryID,
+                        SenderEmailAddress,
+                        FolderStoreId,
+                        NumberOfEmails,
+                        FolderName,
+                        ReceivedTime};
+                rowUserArchivedFoldersRow.ItemArray = columnValuesArray;
+                this.Rows.Add(rowUserArchivedFoldersRow);
+                return rowUserArchivedFoldersRow;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public UserArchivedFoldersRow FindByFolderEntryIDSenderEmailAddressFolderStoreId(string FolderEntryID, string SenderEmailAddress, string FolderStoreId) {
+                return ((UserArchivedFoldersRow)(this.Rows.Find(new object[] {
+                            FolderEntryID,
+                            SenderEmailAddress,
+                            FolderStoreId})));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public override global::System.Data.DataTable Clone() {
+                UserArchivedFoldersDataTable cln = ((UserArchivedFoldersDataTable)(base.Clone()));
+                cln.InitVars();
+                return cln;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataTable CreateInstance() {
+                return new UserArchivedFoldersDataTable();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal void InitVars() {
+                this.columnFolderEntryID = base.Columns["FolderEntryID"];
+                this.columnSenderEmailAddress = base.Columns["SenderEmailAddress"];
+                this.columnFolderStoreId = base.Columns["FolderStoreId"];
+                this.columnNumberOfEmails = base.Columns["NumberOfEmails"];
+                this.columnFolderName = base.Columns["FolderName"];
+                this.columnReceivedTime = base.Columns["ReceivedTime"];
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            private void InitClass() {
+                this.columnFolderEntryID = new global::System.Data.DataColumn("FolderEntryID", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnFolderEntryID);
+                this.columnSenderEmailAddress = new global::System.Data.DataColumn("SenderEmailAddress", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnSenderEmailAddress);
+                this.columnFolderStoreId = new global::System.Data.DataColumn("FolderStoreId", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnFolderStoreId);
+                this.columnNumberOfEmails = new global::System.Data.DataColumn("NumberOfEmails", typeof(decimal), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnNumberOfEmails);
+                this.columnFolderName = new global::System.Data.DataColumn("FolderName", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnFolderName);
+                this.columnReceivedTime = new global::System.Data.DataColumn("ReceivedTime", typeof(global::System.DateTime), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnReceivedTime);
+                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                                this.columnFolderEntryID,
+                                this.columnSenderEmailAddress,
+                                this.columnFolderStoreId}, true));
+                this.columnFolderEntryID.AllowDBNull = false;
+                this.columnFolderEntryID.MaxLength = 4000;
+                this.columnSenderEmailAddress.AllowDBNull = false;
+                this.columnSenderEmailAddress.MaxLength = 256;
+                this.columnFolderStoreId.AllowDBNull = false;
+                this.columnFolderStoreId.MaxLength = 4000;
+                this.columnFolderName.MaxLength = 256;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public UserArchivedFoldersRow NewUserArchivedFoldersRow() {
+                return ((UserArchivedFoldersRow)(this.NewRow()));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+                return new UserArchivedFoldersRow(builder);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Type GetRowType() {
+                return typeof(UserArchivedFoldersRow);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanged(e);
+                if ((this.UserArchivedFoldersRowChanged != null)) {
+                    this.UserArchivedFoldersRowChanged(this, new UserArchivedFoldersRowChangeEvent(((UserArchivedFoldersRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanging(e);
+                if ((this.UserArchivedFoldersRowChanging != null)) {
+                    this.UserArchivedFoldersRowChanging(this, new UserArchivedFoldersRowChangeEvent(((UserArchivedFoldersRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleted(e);
+                if ((this.UserArchivedFoldersRowDeleted != null)) {
+                    this.UserArchivedFoldersRowDeleted(this, new UserArchivedFoldersRowChangeEvent(((UserArchivedFoldersRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleting(e);
+                if ((this.UserArchivedFoldersRowDeleting != null)) {
+                    this.UserArchivedFoldersRowDeleting(this, new UserArchivedFoldersRowChangeEvent(((UserArchivedFoldersRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void RemoveUserArchivedFoldersRow(UserArchivedFoldersRow row) {
+                this.Rows.Remove(row);
+            }
+        }
+        
+        /// <summary>
+        ///Represents the strongly named DataTable class.
+        ///</summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        [global::System.Serializable()]
+        public partial class tblDomainInfoDataTable : global::System.Data.TypedTableBase<tblDomainInfoRow> {
+            
+            private global::System.Data.DataColumn columnDomain;
+            
+            private global::System.Data.DataColumn columnbIgnore;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblDomainInfoDataTable() {
+                this.TableName = "tblDomainInfo";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal tblDomainInfoDataTable(global::System.Data.DataTable table) {
+                this.TableName = table.TableName;
+                if ((table.CaseSensitive != table.DataSet.CaseSensitive)) {
+                    this.CaseSensitive = table.CaseSensitive;
+                }
+                if ((table.Locale.ToString() != table.DataSet.Locale.ToString())) {
+                    this.Locale = table.Locale;
+                }
+                if ((table.Namespace != table.DataSet.Namespace)) {
+                    this.Namespace = table.Namespace;
+                }
+                this.Prefix = table.Prefix;
+                this.MinimumCapacity = table.MinimumCapacity;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected tblDomainInfoDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
+                this.InitVars();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn DomainColumn {
+                get {
+                    return this.columnDomain;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn bIgnoreColumn {
+                get {
+                    return this.columnbIgnore;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.ComponentModel.Browsable(false)]
+            public int Count {
+                get {
+                    return this.Rows.Count;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblDomainInfoRow this[int index] {
+                get {
+                    return ((tblDomainInfoRow)(this.Rows[index]));
+                }
+            }
+            
+            public event tblDomainInfoRowChangeEventHandler tblDomainInfoRowChanging;
+            
+            public event tblDomainInfoRowChangeEventHandler tblDomainInfoRowChanged;
+            
+            public event tblDomainInfoRowChangeEventHandler tblDomainInfoRowDeleting;
+            
+            public event tblDomainInfoRowChangeEventHandler tblDomainInfoRowDeleted;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void AddtblDomainInfoRow(tblDomainInfoRow row) {
+                this.Rows.Add(row);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblDomainInfoRow AddtblDomainInfoRow(string Domain, bool bIgnore) {
+                tblDomainInfoRow rowtblDomainInfoRow = ((tblDomainInfoRow)(this.NewRow()));
+                object[] columnValuesArray = new object[] {
+                        Domain,
+                        bIgnore};
+                rowtblDomainInfoRow.ItemArray = columnValuesArray;
+                this.Rows.Add(rowtblDomainInfoRow);
+                return rowtblDomainInfoRow;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblDomainInfoRow FindByDomain(string Domain) {
+                return ((tblDomainInfoRow)(this.Rows.Find(new object[] {
+                            Domain})));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public override global::System.Data.DataTable Clone() {
+                tblDomainInfoDataTable cln = ((tblDomainInfoDataTable)(base.Clone()));
+                cln.InitVars();
+                return cln;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataTable CreateInstance() {
+                return new tblDomainInfoDataTable();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal void InitVars() {
+                this.columnDomain = base.Columns["Domain"];
+                this.columnbIgnore = base.Columns["bIgnore"];
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            private void InitClass() {
+                this.columnDomain = new global::System.Data.DataColumn("Domain", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnDomain);
+                this.columnbIgnore = new global::System.Data.DataColumn("bIgnore", typeof(bool), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnbIgnore);
+                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                                this.columnDomain}, true));
+                this.columnDomain.AllowDBNull = false;
+                this.columnDomain.Unique = true;
+                this.columnbIgnore.AllowDBNull = false;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblDomainInfoRow NewtblDomainInfoRow() {
+                return ((tblDomainInfoRow)(this.NewRow()));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+                return new tblDomainInfoRow(builder);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Type GetRowType() {
+                return typeof(tblDomainInfoRow);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanged(e);
+                if ((this.tblDomainInfoRowChanged != null)) {
+                    this.tblDomainInfoRowChanged(this, new tblDomainInfoRowChangeEvent(((tblDomainInfoRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanging(e);
+                if ((this.tblDomainInfoRowChanging != null)) {
+                    this.tblDomainInfoRowChanging(this, new tblDomainInfoRowChangeEvent(((tblDomainInfoRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleted(e);
+                if ((this.tblDomainInfoRowDeleted != null)) {
+                    this.tblDomainInfoRowDeleted(this, new tblDomainInfoRowChangeEvent(((tblDomainInfoRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleting(e);
+                if ((this.tblDomainInfoRowDeleting != null)) {
+                    this.tblDomainInfoRowDeleting(this, new tblDomainInfoRowChangeEvent(((tblDomainInfoRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void RemovetblDomainInfoRow(tblDomainInfoRow row) {
+                this.Rows.Remove(row);
+            }
+        }
+        
+        /// <summary>
+        ///Represents the strongly named DataTable class.
+        ///</summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        [global::System.Serializable()]
+        public partial class tblMailItemsCategoriesDataTable : global::System.Data.TypedTableBase<tblMailItemsCategoriesRow> {
+            
+            private global::System.Data.DataColumn columnCatId;
+            
+            private global::System.Data.DataColumn columnMailItemId;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblMailItemsCategoriesDataTable() {
+                this.TableName = "tblMailItemsCategories";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal tblMailItemsCategoriesDataTable(global::System.Data.DataTable table) {
+                this.TableName = table.TableName;
+                if ((table.CaseSensitive != table.DataSet.CaseSensitive)) {
+                    this.CaseSensitive = table.CaseSensitive;
+                }
+                if ((table.Locale.ToString() != table.DataSet.Locale.ToString())) {
+                    this.Locale = table.Locale;
+                }
+                if ((table.Namespace != table.DataSet.Namespace)) {
+                    this.Namespace = table.Namespace;
+                }
+                this.Prefix = table.Prefix;
+                this.MinimumCapacity = table.MinimumCapacity;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected tblMailItemsCategoriesDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
+                this.InitVars();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn CatIdColumn {
+                get {
+                    return this.columnCatId;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn MailItemIdColumn {
+                get {
+                    return this.columnMailItemId;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.ComponentModel.Browsable(false)]
+            public int Count {
+                get {
+                    return this.Rows.Count;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblMailItemsCategoriesRow this[int index] {
+                get {
+                    return ((tblMailItemsCategoriesRow)(this.Rows[index]));
+                }
+            }
+            
+            public event tblMailItemsCategoriesRowChangeEventHandler tblMailItemsCategoriesRowChanging;
+            
+            public event tblMailItemsCategoriesRowChangeEventHandler tblMailItemsCategoriesRowChanged;
+            
+            public event tblMailItemsCategoriesRowChangeEventHandler tblMailItemsCategoriesRowDeleting;
+            
+            public event tblMailItemsCategoriesRowChangeEventHandler tblMailItemsCategoriesRowDeleted;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void AddtblMailItemsCategoriesRow(tblMailItemsCategoriesRow row) {
+                this.Rows.Add(row);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblMailItemsCategoriesRow AddtblMailItemsCategoriesRow(string CatId, string MailItemId) {
+                tblMailItemsCategoriesRow rowtblMailItemsCategoriesRow = ((tblMailItemsCategoriesRow)(this.NewRow()));
+                object[] columnValuesArray = new object[] {
+                        CatId,
+                        MailItemId};
+                rowtblMailItemsCategoriesRow.ItemArray = columnValuesArray;
+                this.Rows.Add(rowtblMailItemsCategoriesRow);
+                return rowtblMailItemsCategoriesRow;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblMailItemsCategoriesRow FindByCatIdMailItemId(string CatId, string MailItemId) {
+                return ((tblMailItemsCategoriesRow)(this.Rows.Find(new object[] {
+                            CatId,
+                            MailItemId})));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public override global::System.Data.DataTable Clone() {
+                tblMailItemsCategoriesDataTable cln = ((tblMailItemsCategoriesDataTable)(base.Clone()));
+                cln.InitVars();
+                return cln;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataTable CreateInstance() {
+                return new tblMailItemsCategoriesDataTable();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal void InitVars() {
+                this.columnCatId = base.Columns["CatId"];
+                this.columnMailItemId = base.Columns["MailItemId"];
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            private void InitClass() {
+                this.columnCatId = new global::System.Data.DataColumn("CatId", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnCatId);
+                this.columnMailItemId = new global::System.Data.DataColumn("MailItemId", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnMailItemId);
+                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                                this.columnCatId,
+                                this.columnMailItemId}, true));
+                this.columnCatId.AllowDBNull = false;
+                this.columnMailItemId.AllowDBNull = false;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblMailItemsCategoriesRow NewtblMailItemsCategoriesRow() {
+                return ((tblMailItemsCategoriesRow)(this.NewRow()));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+                return new tblMailItemsCategoriesRow(builder);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Type GetRowType() {
+                return typeof(tblMailItemsCategoriesRow);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanged(e);
+                if ((this.tblMailItemsCategoriesRowChanged != null)) {
+                    this.tblMailItemsCategoriesRowChanged(this, new tblMailItemsCategoriesRowChangeEvent(((tblMailItemsCategoriesRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanging(e);
+                if ((this.tblMailItemsCategoriesRowChanging != null)) {
+                    this.tblMailItemsCategoriesRowChanging(this, new tblMailItemsCategoriesRowChangeEvent(((tblMailItemsCategoriesRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleted(e);
+                if ((this.tblMailItemsCategoriesRowDeleted != null)) {
+                    this.tblMailItemsCategoriesRowDeleted(this, new tblMailItemsCategoriesRowChangeEvent(((tblMailItemsCategoriesRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleting(e);
+                if ((this.tblMailItemsCategoriesRowDeleting != null)) {
+                    this.tblMailItemsCategoriesRowDeleting(this, new tblMailItemsCategoriesRowChangeEvent(((tblMailItemsCategoriesRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void RemovetblMailItemsCategoriesRow(tblMailItemsCategoriesRow row) {
+                this.Rows.Remove(row);
+            }
+        }
+        
+        /// <summary>
+        ///Represents the strongly named DataTable class.
+        ///</summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        [global::System.Serializable()]
+        public partial class tblAggregatedMeetingsDataTable : global::System.Data.TypedTableBase<tblAggregatedMeetingsRow> {
+            
+            private global::System.Data.DataColumn columniNumberOfParticipants;
+            
+            private global::System.Data.DataColumn columnSubject;
+            
+            private global::System.Data.DataColumn columnIsRecurring;
+            
+            private global::System.Data.DataColumn columnStartTime;
+            
+            private global::System.Data.DataColumn columnDuration;
+            
+            private global::System.Data.DataColumn columnEntryID;
+            
+            private global::System.Data.DataColumn columnIgnore;
+            
+            private global::System.Data.DataColumn columnBusyStatus;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblAggregatedMeetingsDataTable() {
+                this.TableName = "tblAggregatedMeetings";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal tblAggregatedMeetingsDataTable(global::System.Data.DataTable table) {
+                this.TableName = table.TableName;
+                if ((table.CaseSensitive != table.DataSet.CaseSensitive)) {
+                    this.CaseSensitive = table.CaseSensitive;
+                }
+                if ((table.Locale.ToString() != table.DataSet.Locale.ToString())) {
+                    this.Locale = table.Locale;
+                }
+                if ((table.Namespace != table.DataSet.Namespace)) {
+                    this.Namespace = table.Namespace;
+                }
+                this.Prefix = table.Prefix;
+                this.MinimumCapacity = table.MinimumCapacity;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected tblAggregatedMeetingsDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
+                this.InitVars();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn iNumberOfParticipantsColumn {
+                get {
+                    return this.columniNumberOfParticipants;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn SubjectColumn {
+                get {
+                    return this.columnSubject;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn IsRecurringColumn {
+                get {
+                    return this.columnIsRecurring;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn StartTimeColumn {
+                get {
+                    return this.columnStartTime;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn DurationColumn {
+                get {
+                    return this.columnDuration;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn EntryIDColumn {
+                get {
+                    return this.columnEntryID;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn IgnoreColumn {
+                get {
+                    return this.columnIgnore;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn BusyStatusColumn {
+                get {
+                    return this.columnBusyStatus;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.ComponentModel.Browsable(false)]
+            public int Count {
+                get {
+                    return this.Rows.Count;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblAggregatedMeetingsRow this[int index] {
+                get {
+                    return ((tblAggregatedMeetingsRow)(this.Rows[index]));
+                }
+            }
+            
+            public event tblAggregatedMeetingsRowChangeEventHandler tblAggregatedMeetingsRowChanging;
+            
+            public event tblAggregatedMeetingsRowChangeEventHandler tblAggregatedMeetingsRowChanged;
+            
+            public event tblAggregatedMeetingsRowChangeEventHandler tblAggregatedMeetingsRowDeleting;
+            
+            public event tblAggregatedMeetingsRowChangeEventHandler tblAggregatedMeetingsRowDeleted;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void AddtblAggregatedMeetingsRow(tblAggregatedMeetingsRow row) {
+                this.Rows.Add(row);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblAggregatedMeetingsRow AddtblAggregatedMeetingsRow(string iNumberOfParticipants, string Subject, bool IsRecurring, System.DateTime StartTime, decimal Duration, string EntryID, bool Ignore, short BusyStatus) {
+                tblAggregatedMeetingsRow rowtblAggregatedMeetingsRow = ((tblAggregatedMeetingsRow)(this.NewRow()));
+                object[] columnValuesArray = new object[] {
+                        iNumberOfParticipants,
+                        Subject,
+                        IsRecurring,
+                        StartTime,
+                        Duration,
+                        EntryID,
+                        Ignore,
+                        BusyStatus};
+                rowtblAggregatedMeetingsRow.ItemArray = columnValuesArray;
+                this.Rows.Add(rowtblAggregatedMeetingsRow);
+                return rowtblAggregatedMeetingsRow;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public override global::System.Data.DataTable Clone() {
+                tblAggregatedMeetingsDataTable cln = ((tblAggregatedMeetingsDataTable)(base.Clone()));
+                cln.InitVars();
+                return cln;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataTable CreateInstance() {
+                return new tblAggregatedMeetingsDataTable();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal void InitVars() {
+                this.columniNumberOfParticipants = base.Columns["iNumberOfParticipants"];
+                this.columnSubject = base.Columns["Subject"];
+                this.columnIsRecurring = base.Columns["IsRecurring"];
+                this.columnStartTime = base.Columns["StartTime"];
+                this.columnDuration = base.Columns["Duration"];
+                this.columnEntryID = base.Columns["EntryID"];
+                this.columnIgnore = base.Columns["Ignore"];
+                this.columnBusyStatus = base.Columns["BusyStatus"];
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            private void InitClass() {
+                this.columniNumberOfParticipants = new global::System.Data.DataColumn("iNumberOfParticipants", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columniNumberOfParticipants);
+                this.columnSubject = new global::System.Data.DataColumn("Subject", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnSubject);
+                this.columnIsRecurring = new global::System.Data.DataColumn("IsRecurring", typeof(bool), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnIsRecurring);
+                this.columnStartTime = new global::System.Data.DataColumn("StartTime", typeof(global::System.DateTime), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnStartTime);
+                this.columnDuration = new global::System.Data.DataColumn("Duration", typeof(decimal), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnDuration);
+                this.columnEntryID = new global::System.Data.DataColumn("EntryID", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnEntryID);
+                this.columnIgnore = new global::System.Data.DataColumn("Ignore", typeof(bool), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnIgnore);
+                this.columnBusyStatus = new global::System.Data.DataColumn("BusyStatus", typeof(short), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnBusyStatus);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblAggregatedMeetingsRow NewtblAggregatedMeetingsRow() {
+                return ((tblAggregatedMeetingsRow)(this.NewRow()));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+                return new tblAggregatedMeetingsRow(builder);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Type GetRowType() {
+                return typeof(tblAggregatedMeetingsRow);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanged(e);
+                if ((this.tblAggregatedMeetingsRowChanged != null)) {
+                    this.tblAggregatedMeetingsRowChanged(this, new tblAggregatedMeetingsRowChangeEvent(((tblAggregatedMeetingsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanging(e);
+                if ((this.tblAggregatedMeetingsRowChanging != null)) {
+                    this.tblAggregatedMeetingsRowChanging(this, new tblAggregatedMeetingsRowChangeEvent(((tblAggregatedMeetingsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleted(e);
+                if ((this.tblAggregatedMeetingsRowDeleted != null)) {
+                    this.tblAggregatedMeetingsRowDeleted(this, new tblAggregatedMeetingsRowChangeEvent(((tblAggregatedMeetingsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleting(e);
+                if ((this.tblAggregatedMeetingsRowDeleting != null)) {
+                    this.tblAggregatedMeetingsRowDeleting(this, new tblAggregatedMeetingsRowChangeEvent(((tblAggregatedMeetingsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void RemovetblAggregatedMeetingsRow(tblAggregatedMeetingsRow row) {
+                this.Rows.Remove(row);
+            }
+        }
+        
+        /// <summary>
+        ///Represents the strongly named DataTable class.
+        ///</summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        [global::System.Serializable()]
+        public partial class tblAggregatedEmailsDataTable : global::System.Data.TypedTableBase<tblAggregatedEmailsRow> {
+            
+            private global::System.Data.DataColumn columnNumberOfRecipients;
+            
+            private global::System.Data.DataColumn columnEntryID;
+            
+            private global::System.Data.DataColumn columnSenderEmailAddress;
+            
+            private global::System.Data.DataColumn columnFullName;
+            
+            private global::System.Data.DataColumn columnSentOn;
+            
+            private global::System.Data.DataColumn columnReceivedTime;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblAggregatedEmailsDataTable() {
+                this.TableName = "tblAggregatedEmails";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal tblAggregatedEmailsDataTable(global::System.Data.DataTable table) {
+                this.TableName = table.TableName;
+                if ((table.CaseSensitive != table.DataSet.CaseSensitive)) {
+                    this.CaseSensitive = table.CaseSensitive;
+                }
+                if ((table.Locale.ToString() != table.DataSet.Locale.ToString())) {
+                    this.Locale = table.Locale;
+                }
+                if ((table.Namespace != table.DataSet.Namespace)) {
+                    this.Namespace = table.Namespace;
+                }
+                this.Prefix = table.Prefix;
+                this.MinimumCapacity = table.MinimumCapacity;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected tblAggregatedEmailsDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
+                this.InitVars();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn NumberOfRecipientsColumn {
+                get {
+                    return this.columnNumberOfRecipients;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn EntryIDColumn {
+                get {
+                    return this.columnEntryID;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn SenderEmailAddressColumn {
+                get {
+                    return this.columnSenderEmailAddress;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn FullNameColumn {
+                get {
+                    return this.columnFullName;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn SentOnColumn {
+                get {
+                    return this.columnSentOn;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ReceivedTimeColumn {
+                get {
+                    return this.columnReceivedTime;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.ComponentModel.Browsable(false)]
+            public int Count {
+                get {
+                    return this.Rows.Count;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblAggregatedEmailsRow this[int index] {
+                get {
+                    return ((tblAggregatedEmailsRow)(this.Rows[index]));
+                }
+            }
+            
+            public event tblAggregatedEmailsRowChangeEventHandler tblAggregatedEmailsRowChanging;
+            
+            public event tblAggregatedEmailsRowChangeEventHandler tblAggregatedEmailsRowChanged;
+            
+            public event tblAggregatedEmailsRowChangeEventHandler tblAggregatedEmailsRowDeleting;
+            
+            public event tblAggregatedEmailsRowChangeEventHandler tblAggregatedEmailsRowDeleted;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void AddtblAggregatedEmailsRow(tblAggregatedEmailsRow row) {
+                this.Rows.Add(row);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblAggregatedEmailsRow AddtblAggregatedEmailsRow(decimal NumberOfRecipients, string EntryID, string SenderEmailAddress, string FullName, System.DateTime SentOn, System.DateTime ReceivedTime) {
+                tblAggregatedEmailsRow rowtblAggregatedEmailsRow = ((tblAggregatedEmailsRow)(this.NewRow()));
+                object[] columnValuesArray = new object[] {
+                        NumberOfRecipients,
+                        EntryID,
+                        SenderEmailAddress,
+                        FullName,
+                        SentOn,
+                        ReceivedTime};
+                rowtblAggregatedEmailsRow.ItemArray = columnValuesArray;
+                this.Rows.Add(rowtblAggregatedEmailsRow);
+                return rowtblAggregatedEmailsRow;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public override global::System.Data.DataTable Clone() {
+                tblAggregatedEmailsDataTable cln = ((tblAggregatedEmailsDataTable)(base.Clone()));
+                cln.InitVars();
+                return cln;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataTable CreateInstance() {
+                return new tblAggregatedEmailsDataTable();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal void InitVars() {
+                this.columnNumberOfRecipients = base.Columns["NumberOfRecipients"];
+                this.columnEntryID = base.Columns["EntryID"];
+                this.columnSenderEmailAddress = base.Columns["SenderEmailAddress"];
+                this.columnFullName = base.Columns["FullName"];
+                this.columnSentOn = base.Columns["SentOn"];
+                this.columnReceivedTime = base.Columns["ReceivedTime"];
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            private void InitClass() {
+                this.columnNumberOfRecipients = new global::System.Data.DataColumn("NumberOfRecipients", typeof(decimal), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnNumberOfRecipients);
+                this.columnEntryID = new global::System.Data.DataColumn("EntryID", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnEntryID);
+                this.columnSenderEmailAddress = new global::System.Data.DataColumn("SenderEmailAddress", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnSenderEmailAddress);
+                this.columnFullName = new global::System.Data.DataColumn("FullName", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnFullName);
+                this.columnSentOn = new global::System.Data.DataColumn("SentOn", typeof(global::System.DateTime), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnSentOn);
+                this.columnReceivedTime = new global::System.Data.DataColumn("ReceivedTime", typeof(global::System.DateTime), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnReceivedTime);
+                this.columnNumberOfRecipients.AllowDBNull = false;
+                this.columnEntryID.AllowDBNull = false;
+                this.columnSenderEmailAddress.AllowDBNull = false;
+                this.columnReceivedTime.AllowDBNull = false;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblAggregatedEmailsRow NewtblAggregatedEmailsRow() {
+                return ((tblAggregatedEmailsRow)(this.NewRow()));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+                return new tblAggregatedEmailsRow(builder);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Type GetRowType() {
+                return typeof(tblAggregatedEmailsRow);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanged(e);
+                if ((this.tblAggregatedEmailsRowChanged != null)) {
+                    this.tblAggregatedEmailsRowChanged(this, new tblAggregatedEmailsRowChangeEvent(((tblAggregatedEmailsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanging(e);
+                if ((this.tblAggregatedEmailsRowChanging != null)) {
+                    this.tblAggregatedEmailsRowChanging(this, new tblAggregatedEmailsRowChangeEvent(((tblAggregatedEmailsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleted(e);
+                if ((this.tblAggregatedEmailsRowDeleted != null)) {
+                    this.tblAggregatedEmailsRowDeleted(this, new tblAggregatedEmailsRowChangeEvent(((tblAggregatedEmailsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleting(e);
+                if ((this.tblAggregatedEmailsRowDeleting != null)) {
+                    this.tblAggregatedEmailsRowDeleting(this, new tblAggregatedEmailsRowChangeEvent(((tblAggregatedEmailsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void RemovetblAggregatedEmailsRow(tblAggregatedEmailsRow row) {
+                this.Rows.Remove(row);
+            }
+        }
+        
+        /// <summary>
+        ///Represents the strongly named DataTable class.
+        ///</summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        [global::System.Serializable()]
+        public partial class SubjectArchiveFoldersDataTable : global::System.Data.TypedTableBase<SubjectArchiveFoldersRow> {
+            
+            private global::System.Data.DataColumn columnFolderEntryID;
+            
+            private global::System.Data.DataColumn columnSubject;
+            
+            private global::System.Data.DataColumn columnFolderStoreId;
+            
+            private global::System.Data.DataColumn columnNumberOfEmails;
+            
+            private global::System.Data.DataColumn columnFolderName;
+            
+            private global::System.Data.DataColumn columnReceivedTime;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public SubjectArchiveFoldersDataTable() {
+                this.TableName = "SubjectArchiveFolders";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal SubjectArchiveFoldersDataTable(global::System.Data.DataTable table) {
+                this.TableName = table.TableName;
+                if ((table.CaseSensitive != table.DataSet.CaseSensitive)) {
+                    this.CaseSensitive = table.CaseSensitive;
+                }
+                if ((table.Locale.ToString() != table.DataSet.Locale.ToString())) {
+                    this.Locale = table.Locale;
+                }
+                if ((table.Namespace != table.DataSet.Namespace)) {
+                    this.Namespace = table.Namespace;
+                }
+                this.Prefix = table.Prefix;
+                this.MinimumCapacity = table.MinimumCapacity;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected SubjectArchiveFoldersDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
+                this.InitVars();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn FolderEntryIDColumn {
+                get {
+                    return this.columnFolderEntryID;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn SubjectColumn {
+                get {
+                    return this.columnSubject;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn FolderStoreIdColumn {
+                get {
+                    return this.columnFolderStoreId;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn NumberOfEmailsColumn {
+                get {
+                    return this.columnNumberOfEmails;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn FolderNameColumn {
+                get {
+                    return this.columnFolderName;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ReceivedTimeColumn {
+                get {
+                    return this.columnReceivedTime;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.ComponentModel.Browsable(false)]
+            public int Count {
+                get {
+                    return this.Rows.Count;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public SubjectArchiveFoldersRow this[int index] {
+                get {
+                    return ((SubjectArchiveFoldersRow)(this.Rows[index]));
+                }
+            }
+            
+            public event SubjectArchiveFoldersRowChangeEventHandler SubjectArchiveFoldersRowChanging;
+            
+            public event SubjectArchiveFoldersRowChangeEventHandler SubjectArchiveFoldersRowChanged;
+            
+            public event SubjectArchiveFoldersRowChangeEventHandler SubjectArchiveFoldersRowDeleting;
+            
+            public event SubjectArchiveFoldersRowChangeEventHandler SubjectArchiveFoldersRowDeleted;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void AddSubjectArchiveFoldersRow(SubjectArchiveFoldersRow row) {
+                this.Rows.Add(row);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public SubjectArchiveFoldersRow AddSubjectArchiveFoldersRow(string FolderEntryID, string Subject, string FolderStoreId, decimal NumberOfEmails, string FolderName, System.DateTime ReceivedTime) {
+                SubjectArchiveFoldersRow rowSubjectArchiveFoldersRow = ((SubjectArchiveFoldersRow)(this.NewRow()));
+                object[] columnValuesArray = new object[] {
+                        FolderEntryID,
+                        Subject,
+                        FolderStoreId,
+                        NumberOfEmails,
+                        FolderName,
+                        ReceivedTime};
+                rowSubjectArchiveFoldersRow.ItemArray = columnValuesArray;
+                this.Rows.Add(rowSubjectArchiveFoldersRow);
+                return rowSubjectArchiveFoldersRow;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public SubjectArchiveFoldersRow FindByFolderEntryIDSubjectFolderStoreId(string FolderEntryID, string Subject, string FolderStoreId) {
+                return ((SubjectArchiveFoldersRow)(this.Rows.Find(new object[] {
+                            FolderEntryID,
+                            Subject,
+                            FolderStoreId})));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public override global::System.Data.DataTable Clone() {
+                SubjectArchiveFoldersDataTable cln = ((SubjectArchiveFoldersDataTable)(base.Clone()));
+                cln.InitVars();
+                return cln;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataTable CreateInstance() {
+                return new SubjectArchiveFoldersDataTable();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal void InitVars() {
+                this.columnFolderEntryID = base.Columns["FolderEntryID"];
+                this.columnSubject = base.Columns["Subject"];
+                this.columnFolderStoreId = base.Columns["FolderStoreId"];
+                this.columnNumberOfEmails = base.Columns["NumberOfEmails"];
+                this.columnFolderName = base.Columns["FolderName"];
+                this.columnReceivedTime = base.Columns["ReceivedTime"];
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            private void InitClass() {
+                this.columnFolderEntryID = new global::System.Data.DataColumn("FolderEntryID", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnFolderEntryID);
+                this.columnSubject = new global::System.Data.DataColumn("Subject", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnSubject);
+                this.columnFolderStoreId = new global::System.Data.DataColumn("FolderStoreId", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnFolderStoreId);
+                this.columnNumberOfEmails = new global::System.Data.DataColumn("NumberOfEmails", typeof(decimal), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnNumberOfEmails);
+                this.columnFolderName = new global::System.Data.DataColumn("FolderName", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnFolderName);
+                this.columnReceivedTime = new global::System.Data.DataColumn("ReceivedTime", typeof(global::System.DateTime), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnReceivedTime);
+                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                                this.columnFolderEntryID,
+                                this.columnSubject,
+                                this.columnFolderStoreId}, true));
+                this.columnFolderEntryID.AllowDBNull = false;
+                this.columnFolderEntryID.MaxLength = 4000;
+                this.columnSubject.AllowDBNull = false;
+                this.columnSubject.MaxLength = 256;
+                this.columnFolderStoreId.AllowDBNull = false;
+                this.columnFolderStoreId.MaxLength = 4000;
+                this.columnFolderName.MaxLength = 256;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public SubjectArchiveFoldersRow NewSubjectArchiveFoldersRow() {
+                return ((SubjectArchiveFoldersRow)(this.NewRow()));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+                return new SubjectArchiveFoldersRow(builder);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Type GetRowType() {
+                return typeof(SubjectArchiveFoldersRow);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanged(e);
+                if ((this.SubjectArchiveFoldersRowChanged != null)) {
+                    this.SubjectArchiveFoldersRowChanged(this, new SubjectArchiveFoldersRowChangeEvent(((SubjectArchiveFoldersRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanging(e);
+                if ((this.SubjectArchiveFoldersRowChanging != null)) {
+                    this.SubjectArchiveFoldersRowChanging(this, new SubjectArchiveFoldersRowChangeEvent(((SubjectArchiveFoldersRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleted(e);
+                if ((this.SubjectArchiveFoldersRowDeleted != null)) {
+                    this.SubjectArchiveFoldersRowDeleted(this, new SubjectArchiveFoldersRowChangeEvent(((SubjectArchiveFoldersRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleting(e);
+                if ((this.SubjectArchiveFoldersRowDeleting != null)) {
+                    this.SubjectArchiveFoldersRowDeleting(this, new SubjectArchiveFoldersRowChangeEvent(((SubjectArchiveFoldersRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void RemoveSubjectArchiveFoldersRow(SubjectArchiveFoldersRow row) {
+                this.Rows.Remove(row);
+            }
+        }
+        
+        /// <summary>
+        ///Represents the strongly named DataTable class.
+        ///</summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        [global::System.Serializable()]
+        public partial class tblSettingsDataTable : global::System.Data.TypedTableBase<tblSettingsRow> {
+            
+            private global::System.Data.DataColumn columnSettingsKey;
+            
+            private global::System.Data.DataColumn columnSettingsValue;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblSettingsDataTable() {
+                this.TableName = "tblSettings";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal tblSettingsDataTable(global::System.Data.DataTable table) {
+                this.TableName = table.TableName;
+                if ((table.CaseSensitive != table.DataSet.CaseSensitive)) {
+                    this.CaseSensitive = table.CaseSensitive;
+                }
+                if ((table.Locale.ToString() != table.DataSet.Locale.ToString())) {
+                    this.Locale = table.Locale;
+                }
+                if ((table.Namespace != table.DataSet.Namespace)) {
+                    this.Namespace = table.Namespace;
+                }
+                this.Prefix = table.Prefix;
+                this.MinimumCapacity = table.MinimumCapacity;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected tblSettingsDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
+                this.InitVars();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn SettingsKeyColumn {
+                get {
+                    return this.columnSettingsKey;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn SettingsValueColumn {
+                get {
+                    return this.columnSettingsValue;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.ComponentModel.Browsable(false)]
+            public int Count {
+                get {
+                    return this.Rows.Count;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblSettingsRow this[int index] {
+                get {
+                    return ((tblSettingsRow)(this.Rows[index]));
+                }
+            }
+            
+            public event tblSettingsRowChangeEventHandler tblSettingsRowChanging;
+            
+            public event tblSettingsRowChangeEventHandler tblSettingsRowChanged;
+            
+            public event tblSettingsRowChangeEventHandler tblSettingsRowDeleting;
+            
+            public event tblSettingsRowChangeEventHandler tblSettingsRowDeleted;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void AddtblSettingsRow(tblSettingsRow row) {
+                this.Rows.Add(row);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblSettingsRow AddtblSettingsRow(string SettingsKey, string SettingsValue) {
+                tblSettingsRow rowtblSettingsRow = ((tblSettingsRow)(this.NewRow()));
+                object[] columnValuesArray = new object[] {
+                        SettingsKey,
+                        SettingsValue};
+                rowtblSettingsRow.ItemArray = columnValuesArray;
+                this.Rows.Add(rowtblSettingsRow);
+                return rowtblSettingsRow;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblSettingsRow FindBySettingsKey(string SettingsKey) {
+                return ((tblSettingsRow)(this.Rows.Find(new object[] {
+                            SettingsKey})));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public override global::System.Data.DataTable Clone() {
+                tblSettingsDataTable cln = ((tblSettingsDataTable)(base.Clone()));
+                cln.InitVars();
+                return cln;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataTable CreateInstance() {
+                return new tblSettingsDataTable();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal void InitVars() {
+                this.columnSettingsKey = base.Columns["SettingsKey"];
+                this.columnSettingsValue = base.Columns["SettingsValue"];
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            private void InitClass() {
+                this.columnSettingsKey = new global::System.Data.DataColumn("SettingsKey", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnSettingsKey);
+                this.columnSettingsValue = new global::System.Data.DataColumn("SettingsValue", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnSettingsValue);
+                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                                this.columnSettingsKey}, true));
+                this.columnSettingsKey.AllowDBNull = false;
+                this.columnSettingsKey.Unique = true;
+                this.columnSettingsValue.AllowDBNull = false;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public tblSettingsRow NewtblSettingsRow() {
+                return ((tblSettingsRow)(this.NewRow()));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+                return new tblSettingsRow(builder);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Type GetRowType() {
+                return typeof(tblSettingsRow);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanged(e);
+                if ((this.tblSettingsRowChanged != null)) {
+                    this.tblSettingsRowChanged(this, new tblSettingsRowChangeEvent(((tblSettingsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanging(e);
+                if ((this.tblSettingsRowChanging != null)) {
+                    this.tblSettingsRowChanging(this, new tblSettingsRowChangeEvent(((tblSettingsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleted(e);
+                if ((this.tblSettingsRowDeleted != null)) {
+                    this.tblSettingsRowDeleted(this, new tblSettingsRowChangeEvent(((tblSettingsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleting(e);
+                if ((this.tblSettingsRowDeleting != null)) {
+                    this.tblSettingsRowDeleting(this, new tblSettingsRowChangeEvent(((tblSettingsRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void RemovetblSettingsRow(tblSettingsRow row) {
+                this.Rows.Remove(row);
+            }
+        }
+        
+        /// <summary>
+        ///Represents the strongly named DataTable class.
+        ///</summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        [global::System.Serializable()]
+        public partial class MailIndexDataTable : global::System.Data.TypedTableBase<MailIndexRow> {
+            
+            private global::System.Data.DataColumn columnEntryID;
+            
+            private global::System.Data.DataColumn columnSubject;
+            
+            private global::System.Data.DataColumn columnCreationTime;
+            
+            private global::System.Data.DataColumn columnMessageClass;
+            
+            private global::System.Data.DataColumn columnReceivedTime;
+            
+            private global::System.Data.DataColumn columnSize;
+            
+            private global::System.Data.DataColumn columnUnRead;
+            
+            private global::System.Data.DataColumn columnSenderEmailAddress;
+            
+            private global::System.Data.DataColumn columnHasAttachments;
+            
+            private global::System.Data.DataColumn columnFolderEntryId;
+            
+            private global::System.Data.DataColumn columnFolderStoreId;
+            
+            private global::System.Data.DataColumn columnSentOn;
+            
+            private global::System.Data.DataColumn columnImportance;
+            
+            private global::System.Data.DataColumn columnConversationIndex;
+            
+            private global::System.Data.DataColumn columnConversationTopic;
+            
+            private global::System.Data.DataColumn columnResponseTime;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public MailIndexDataTable() {
+                this.TableName = "MailIndex";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal MailIndexDataTable(global::System.Data.DataTable table) {
+                this.TableName = table.TableName;
+                if ((table.CaseSensitive != table.DataSet.CaseSensitive)) {
+                    this.CaseSensitive = table.CaseSensitive;
+                }
+                if ((table.Locale.ToString() != table.DataSet.Locale.ToString())) {
+                    this.Locale = table.Locale;
+                }
+                if ((table.Namespace != table.DataSet.Namespace)) {
+                    this.Namespace = table.Namespace;
+                }
+                this.Prefix = table.Prefix;
+                this.MinimumCapacity = table.MinimumCapacity;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected MailIndexDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
+                this.InitVars();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn EntryIDColumn {
+                get {
+                    return this.columnEntryID;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn SubjectColumn {
+                get {
+                    return this.columnSubject;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn CreationTimeColumn {
+                get {
+                    return this.columnCreationTime;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn MessageClassColumn {
+                get {
+                    return this.columnMessageClass;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ReceivedTimeColumn {
+                get {
+                    return this.columnReceivedTime;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn SizeColumn {
+                get {
+                    return this.columnSize;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn UnReadColumn {
+                get {
+                    return this.columnUnRead;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn SenderEmailAddressColumn {
+                get {
+                    return this.columnSenderEmailAddress;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn HasAttachmentsColumn {
+                get {
+                    return this.columnHasAttachments;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn FolderEntryIdColumn {
+                get {
+                    return this.columnFolderEntryId;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn FolderStoreIdColumn {
+                get {
+                    return this.columnFolderStoreId;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn SentOnColumn {
+                get {
+                    return this.columnSentOn;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ImportanceColumn {
+                get {
+                    return this.columnImportance;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ConversationIndexColumn {
+                get {
+                    return this.columnConversationIndex;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ConversationTopicColumn {
+                get {
+                    return this.columnConversationTopic;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ResponseTimeColumn {
+                get {
+                    return this.columnResponseTime;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.ComponentModel.Browsable(false)]
+            public int Count {
+                get {
+                    return this.Rows.Count;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public MailIndexRow this[int index] {
+                get {
+                    return ((MailIndexRow)(this.Rows[index]));
+                }
+            }
+            
+            public event MailIndexRowChangeEventHandler MailIndexRowChanging;
+            
+            public event MailIndexRowChangeEventHandler MailIndexRowChanged;
+            
+            public event MailIndexRowChangeEventHandler MailIndexRowDeleting;
+            
+            public event MailIndexRowChangeEventHandler MailIndexRowDeleted;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void AddMailIndexRow(MailIndexRow row) {
+                this.Rows.Add(row);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public MailIndexRow AddMailIndexRow(string EntryID, string Subject, System.DateTime CreationTime, string MessageClass, System.DateTime ReceivedTime, int Size, bool UnRead, string SenderEmailAddress, bool HasAttachments, string FolderEntryId, string FolderStoreId, System.DateTime SentOn, int Importance, string ConversationIndex, string ConversationTopic, int ResponseTime) {
+                MailIndexRow rowMailIndexRow = ((MailIndexRow)(this.NewRow()));
+                object[] columnValuesArray = new object[] {
+                        EntryID,
+                        Subject,
+                        CreationTime,
+                        MessageClass,
+                        ReceivedTime,
+                        Size,
+                        UnRead,
+                        SenderEmailAddress,
+                        HasAttachments,
+                        FolderEntryId,
+                        FolderStoreId,
+                        SentOn,
+                        Importance,
+                        ConversationIndex,
+                        ConversationTopic,
+                        ResponseTime};
+                rowMailIndexRow.ItemArray = columnValuesArray;
+                this.Rows.Add(rowMailIndexRow);
+                return rowMailIndexRow;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public MailIndexRow FindByEntryID(string EntryID) {
+                return ((MailIndexRow)(this.Rows.Find(new object[] {
+                            EntryID})));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public override global::System.Data.DataTable Clone() {
+                MailIndexDataTable cln = ((MailIndexDataTable)(base.Clone()));
+                cln.InitVars();
+                return cln;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataTable CreateInstance() {
+                return new MailIndexDataTable();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal void InitVars() {
+                this.columnEntryID = base.Columns["EntryID"];
+                this.columnSubject = base.Columns["Subject"];
+                this.columnCreationTime = base.Columns["CreationTime"];
+                this.columnMessageClass = base.Columns["MessageClass"];
+                this.columnReceivedTime = base.Columns["ReceivedTime"];
+                this.columnSize = base.Columns["Size"];
+                this.columnUnRead = base.Columns["UnRead"];
+                this.columnSenderEmailAddress = base.Columns["SenderEmailAddress"];
+                this.columnHasAttachments = base.Columns["HasAttachments"];
+                this.columnFolderEntryId = base.Columns["FolderEntryId"];
+                this.columnFolderStoreId = base.Columns["FolderStoreId"];
+                this.columnSentOn = base.Columns["SentOn"];
+                this.columnImportance = base.Columns["Importance"];
+                this.columnConversationIndex = base.Columns["ConversationIndex"];
+                this.columnConversationTopic = base.Columns["ConversationTopic"];
+                this.columnResponseTime = base.Columns["ResponseTime"];
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            private void InitClass() {
+                this.columnEntryID = new global::System.Data.DataColumn("EntryID", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnEntryID);
+                this.columnSubject = new global::System.Data.DataColumn("Subject", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnSubject);
+                this.columnCreationTime = new global::System.Data.DataColumn("CreationTime", typeof(global::System.DateTime), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnCreationTime);
+                this.columnMessageClass = new global::System.Data.DataColumn("MessageClass", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnMessageClass);
+                this.columnReceivedTime = new global::System.Data.DataColumn("ReceivedTime", typeof(global::System.DateTime), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnReceivedTime);
+                this.columnSize = new global::System.Data.DataColumn("Size", typeof(int), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnSize);
+                this.columnUnRead = new global::System.Data.DataColumn("UnRead", typeof(bool), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnUnRead);
+                this.columnSenderEmailAddress = new global::System.Data.DataColumn("SenderEmailAddress", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnSenderEmailAddress);
+                this.columnHasAttachments = new global::System.Data.DataColumn("HasAttachments", typeof(bool), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnHasAttachments);
+                this.columnFolderEntryId = new global::System.Data.DataColumn("FolderEntryId", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnFolderEntryId);
+                this.columnFolderStoreId = new global::System.Data.DataColumn("FolderStoreId", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnFolderStoreId);
+                this.columnSentOn = new global::System.Data.DataColumn("SentOn", typeof(global::System.DateTime), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnSentOn);
+                this.columnImportance = new global::System.Data.DataColumn("Importance", typeof(int), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnImportance);
+                this.columnConversationIndex = new global::System.Data.DataColumn("ConversationIndex", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnConversationIndex);
+                this.columnConversationTopic = new global::System.Data.DataColumn("ConversationTopic", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnConversationTopic);
+                this.columnResponseTime = new global::System.Data.DataColumn("ResponseTime", typeof(int), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnResponseTime);
+                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                                this.columnEntryID}, true));
+                this.columnEntryID.AllowDBNull = false;
+                this.columnEntryID.Unique = true;
+                this.columnCreationTime.AllowDBNull = false;
+                this.columnReceivedTime.AllowDBNull = false;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public MailIndexRow NewMailIndexRow() {
+                return ((MailIndexRow)(this.NewRow()));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+                return new MailIndexRow(builder);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override global::System.Type GetRowType() {
+                return typeof(MailIndexRow);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanged(e);
+                if ((this.MailIndexRowChanged != null)) {
+                    this.MailIndexRowChanged(this, new MailIndexRowChangeEvent(((MailIndexRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowChanging(e);
+                if ((this.MailIndexRowChanging != null)) {
+                    this.MailIndexRowChanging(this, new MailIndexRowChangeEvent(((MailIndexRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleted(e);
+                if ((this.MailIndexRowDeleted != null)) {
+                    this.MailIndexRowDeleted(this, new MailIndexRowChangeEvent(((MailIndexRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
+                base.OnRowDeleting(e);
+                if ((this.MailIndexRowDeleting != null)) {
+                    this.MailIndexRowDeleting(this, new MailIndexRowChangeEvent(((MailIndexRow)(e.Row)), e.Action));
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void RemoveMailIndexRow(MailIndexRow row) {
+                this.Rows.Remove(row);
+            }
+        }
+        
+        /// <summary>
+        ///Represents the strongly named DataTable class.
+        ///</summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        [global::System.Serializable()]
+        [global::System.Xml.Serialization.XmlSchemaProviderAttribute("GetTypedTableSchema")]
+        public partial class RecipientsDataTable : global::System.Data.TypedTableBase<RecipientsRow> {
+            
+            private global::System.Data.DataColumn columnEntryID;
+            
+            private global::System.Data.DataColumn columnName;
+            
+            private global::System.Data.DataColumn columnDisplayType;
+            
+            private global::System.Data.DataColumn columnAddress;
+            
+            private global::System.Data.DataColumn columnParentType;
+            
+            private global::System.Data.DataColumn columnParentEntryId;
+            
+            private global::System.Data.DataColumn columnIndexInMessage;
+            
+            private global::System.Data.DataColumn columnIsOptional;
+            
+            private global::System.Data.DataColumn columnParentStartTime;
+            
+            private global::System.Data.DataColumn columnIsCC;
+            
+            private global::System.Data.DataColumn columnIsBCC;
+            
+            private global::System.Data.DataColumn columnToEnumeration;
+            
+            private RecipientsRowChangeEventHandler recipientsRowChangingHandler;
+            
+            private RecipientsRowChangeEventHandler recipientsRowChangedHandler;
+            
+            private RecipientsRowChangeEventHandler recipientsRowDeletingHandler;
+            
+            private RecipientsRowChangeEventHandler recipientsRowDeletedHandler;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public RecipientsDataTable() {
+                this.TableName = "Recipients";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal RecipientsDataTable(global::System.Data.DataTable table) {
+                this.TableName = table.TableName;
+                if ((table.CaseSensitive != table.DataSet.CaseSensitive)) {
+                    this.CaseSensitive = table.CaseSensitive;
+                }
+                if ((table.Locale.ToString() != table.DataSet.Locale.ToString())) {
+                    this.Locale = table.Locale;
+                }
+                if ((table.Namespace != table.DataSet.Namespace)) {
+                    this.Namespace = table.Namespace;
+                }
+                this.Prefix = table.Prefix;
+                this.MinimumCapacity = table.MinimumCapacity;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            protected RecipientsDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
+                this.InitVars();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn EntryIDColumn {
+                get {
+                    return this.columnEntryID;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn NameColumn {
+                get {
+                    return this.columnName;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn DisplayTypeColumn {
+                get {
+                    return this.columnDisplayType;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn AddressColumn {
+                get {
+                    return this.columnAddress;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ParentTypeColumn {
+                get {
+                    return this.columnParentType;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ParentEntryIdColumn {
+                get {
+                    return this.columnParentEntryId;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn IndexInMessageColumn {
+                get {
+                    return this.columnIndexInMessage;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn IsOptionalColumn {
+                get {
+                    return this.columnIsOptional;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ParentStartTimeColumn {
+                get {
+                    return this.columnParentStartTime;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn IsCCColumn {
+                get {
+                    return this.columnIsCC;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn IsBCCColumn {
+                get {
+                    return this.columnIsBCC;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn ToEnumerationColumn {
+                get {
+                    return this.columnToEnumeration;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.ComponentModel.Browsable(false)]
+            public int Count {
+                get {
+                    return this.Rows.Count;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public RecipientsRow this[int index] {
+                get {
+                    return ((RecipientsRow)(this.Rows[index]));
+                }
+            }
+            
+            public event RecipientsRowChangeEventHandler RecipientsRowChanging {
+                add {
+                    this.recipientsRowChangingHandler += value;
+                }
+                remove {
+                    this.recipientsRowChangingHandler -= value;
+                }
+            }
+            
+            public event RecipientsRowChangeEventHandler RecipientsRowChanged {
+                add {
+                    this.recipientsRowChangedHandler += value;
+                }
+                remove {
+                    this.recipientsRowChangedHandler -= value;
+                }
+            }
+            
+            public event RecipientsRowChangeEventHandler RecipientsRowDeleting {
+                add {
+                    this.recipientsRowDeletingHandler += value;
+                }
+                remove {
+                    this.recipientsRowDeletingHandler -= value;
+                }
+            }
+            
+            public event RecipientsRowChangeEventHandler RecipientsRowDeleted {
+                add {
+                    this.recipientsRowDeletedHandler += value;
+                }
+                remove {
+                    this.recipientsRowDeletedHandler -= value;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public void AddRecipientsRow(RecipientsRow row) {
+                this.Rows.Add(row);
+            }
+        }
+    }
+}
+
+#pragma warning restore 1591
