@@ -82,6 +82,7 @@ namespace TorleRen.Outlook.Logic
             FoldersManagerProp = new FoldersManager(_Application, this);
             InboxCleanerProp = new InboxCleaner(_Application, this);
             RulesManagerProp = RulesManager.Instance();
+            RulesManagerProp.Initialize(_Application, this);
             MailManagerProp.Initialize();
             CalendarManagerProp.Initialize();
             FoldersManagerProp.Initialize();
@@ -102,7 +103,14 @@ namespace TorleRen.Outlook.Logic
         {
             LogWriter.GetLogger().WriteInfo("Begin AddInManager Shutdown");
             if (_IndexingTimer != null)
-                _IndexingTimer.Dispose();
+            {
+                // Waits for an index the timer started to end.
+                using (ManualResetEvent timerDone = new ManualResetEvent(false))
+                {
+                    _IndexingTimer.Dispose(timerDone);
+                    timerDone.WaitOne();
+                }
+            }
             GlobalSettings.GeneralOptions.LastShutdownDate = DateTime.Now;
             CacheManagerProp.SaveSettings();
             if (_TrayIcon != null)
@@ -316,9 +324,17 @@ namespace TorleRen.Outlook.Logic
                     if (from < earliest)
                         earliest = from;
                     if (folder.FolderItemType == OlItemType.olAppointmentItem)
-                        CacheManagerProp.PersistAppointmentItemsInFolder(CalendarManagerProp.RetrieveSpecificFolderAppointmentItems(folder.EntryID, folder.StoreId, from, maxDate, folder.IsSharedFolder, null, isBackground));
+                    {
+                        List<InternalAppointmentItem> appointments = CalendarManagerProp.RetrieveSpecificFolderAppointmentItems(folder.EntryID, folder.StoreId, from, maxDate, folder.IsSharedFolder, null, isBackground);
+                        if (appointments != null)
+                            CacheManagerProp.PersistAppointmentItemsInFolder(appointments);
+                    }
                     else
-                        CacheManagerProp.PersistMailsItemsInFolder(MailManagerProp.RetrieveSpecificFolderMailItems(folder.EntryID, folder.StoreId, from, indexTime, null, isBackground));
+                    {
+                        List<InternalEMailItem> mails = MailManagerProp.RetrieveSpecificFolderMailItems(folder.EntryID, folder.StoreId, from, maxDate, null, isBackground);
+                        if (mails != null)
+                            CacheManagerProp.PersistMailsItemsInFolder(mails);
+                    }
                     folder.LastFolderIndexDate = indexTime;
                     CacheManagerProp.PersistFolder(folder);
                     if (progress != null)

@@ -284,13 +284,13 @@ namespace TorleRen.Outlook.Logic
         private ToEnumeration CalcRecipientToState(InternalRecipient r)
         {
             if (r.IsTo)
-                return ToEnumeration.TO;
+                return ToEnumeration.To;
             else if (r.IsCC)
                 return ToEnumeration.CC;
             else if (r.IsBCC)
                 return ToEnumeration.BCC;
             else
-                return ToEnumeration.TO;
+                return ToEnumeration.To;
         }
 
         public int PersistAppointmentItemsInFolder(List<InternalAppointmentItem> appointments)
@@ -309,7 +309,7 @@ namespace TorleRen.Outlook.Logic
                         continue;
                     
                     //OR Free/Tentative appointments from other users that are not categorized and does not have an "Organizer" (sent to the "Free/Busy" public folder)
-                    if(item.BusyStatus != Microsoft.Office.Interop.Outlook.OlBusyStatus.olFree && !AnalysisOptions.IncludeFreeBusyMeetings)
+                    if(item.BusyStatus != Microsoft.Office.Interop.Outlook.OlBusyStatus.olFree && !AnalysisOptions.IncludeOutOfOfficeMeetings)
                     {
                         if (item.Organizer == null || string.IsNullOrEmpty(item.Organizer.Address))
                             continue;
@@ -392,7 +392,7 @@ namespace TorleRen.Outlook.Logic
                                             recItem.StartTime,
                                             false,
                                             false,
-                                            ToEnumeration.TO
+                                            ToEnumeration.To
                                             );
                                         LogWriter.GetLogger().WriteInfo(string.Format("Persisted recurrance appointment recipient: {0}", rec.ToString()));
                                     }
@@ -455,7 +455,7 @@ namespace TorleRen.Outlook.Logic
                                     item.StartTime,
                                     false,
                                     false,
-                                    ToEnumeration.TO
+                                    ToEnumeration.To
                                     );
                                 LogWriter.GetLogger().WriteInfo(string.Format("Persisted Master appointment recipient: {0}", rec.ToString()));
                             }

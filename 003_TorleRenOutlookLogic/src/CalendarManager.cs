@@ -9,7 +9,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Runtime.InteropServices;
-using TorleRen.Utils.Extensions;
+using Exception = System.Exception;
 namespace TorleRen.Outlook.Logic
 {
     /// <summary>
@@ -229,7 +229,7 @@ namespace TorleRen.Outlook.Logic
                                                                                         fld,
                                                                                         storeId,
                                                                                         rawMailingList,
-                                                                                        Enums.ToEnumeration.REQUIRED,
+                                                                                        Enums.ToEnumeration.Required,
                                                                                         isNoExternalLookupFeatureAllowed,
                                                                                         out rawMailingList,
                                                                                         isBackground);
@@ -241,7 +241,7 @@ namespace TorleRen.Outlook.Logic
                                                         fld,
                                                         storeId,
                                                         rawReqMailingList,
-                                                        Enums.ToEnumeration.OPTIONAL,
+                                                        Enums.ToEnumeration.Optional,
                                                         isNoExternalLookupFeatureAllowed,
                                                         out rawReqMailingList,
                                                         isBackground);
@@ -340,7 +340,7 @@ namespace TorleRen.Outlook.Logic
             string sqlFilter = string.Empty;
             switch (ruleFilter.ApplyRuleTo)
             {
-                case Enums.RuleApplyTo.Me:
+                case Enums.RuleApplyTo.Sender:
                     sqlFilter = string.Format(" AND [Organizer] = '{0}'", ruleFilter.User.Name.Trim().Replace("'", "''"));
                     break;
                 case Enums.RuleApplyTo.Subject:
@@ -456,10 +456,10 @@ namespace TorleRen.Outlook.Logic
                             {
                                 switch (toEnum)
                                 {
-                                    case Enums.ToEnumeration.OPTIONAL:
+                                    case Enums.ToEnumeration.Optional:
                                         rawMailingList = myItem.OptionalAttendees;
                                         break;
-                                    case Enums.ToEnumeration.REQUIRED:
+                                    case Enums.ToEnumeration.Required:
                                         rawMailingList = myItem.RequiredAttendees;
                                         break;
                                 }
@@ -540,10 +540,10 @@ namespace TorleRen.Outlook.Logic
                     {
                         switch (toEnum)
                         {
-                            case Enums.ToEnumeration.OPTIONAL:
+                            case Enums.ToEnumeration.Optional:
                                 internalRecipient.IsOptional = true;
                                 break;
-                            case Enums.ToEnumeration.REQUIRED:
+                            case Enums.ToEnumeration.Required:
                                 internalRecipient.IsReqruired = true;
                                 break;
                         }
@@ -595,9 +595,9 @@ namespace TorleRen.Outlook.Logic
                     LogWriter.GetLogger().WriteTrace(cr.ToString());
 
                     // The dates are bounded by both the pattern's limits and the requested range,
-                    // whichever is narrower on each side.
+                    // whichever is narrower on each side; the pattern's last day is included.
                     List<DateTime> recDates = cr.GetRecDates(recPat.PatternStartDate > startTime ? recPat.PatternStartDate : startTime,
-                                                             recPat.PatternEndDate < endTime ? recPat.PatternEndDate : endTime);
+                                                             recPat.PatternEndDate.AddDays(1) < endTime ? recPat.PatternEndDate.AddDays(1) : endTime);
                     if (recDates.Count > 0)
                     {
                         for (int z = 0; z < recDates.Count; z++)

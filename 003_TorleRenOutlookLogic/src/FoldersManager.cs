@@ -9,12 +9,8 @@ namespace TorleRen.Outlook.Logic
     using Microsoft.Office.Interop.Outlook;
     using TorleRen.Common;
     using TorleRen.Data;
-    using TorleRen.Common.Rules.RuleConditions;
     using TorleRen.Utils;
     using static TorleRen.Utils.Enums;
-    using TorleRen.Common.Rules.RuleActions;
-    using TorleRen.WebCommon.Responses;
-    using TorleRen.Common.Rules;
 
     using System.Threading;
     using System.Runtime.InteropServices;
@@ -462,7 +458,7 @@ namespace TorleRen.Outlook.Logic
                     {
                         // If more than one child has the deferred name, the last match wins. The
                         // earlier matches are not released here.
-                        if (f.Name == ResourceManager.GetString(ResourcesStrings.DEFFEREDFOLDERNAME))
+                        if (f.Name == ResourceManager.GetString(ResourcesStrings.INLOOK_DEFFERED_FOLDER_NAME))
                         {
                             parentFolder = f;
 
@@ -472,7 +468,7 @@ namespace TorleRen.Outlook.Logic
                 // still not found if parentFolder == null
                 if (parentFolder == null)
                 {
-                    parentFolder = inboxFolder.Folders.Add(ResourceManager.GetString(ResourcesStrings.DEFFEREDFOLDERNAME), OlDefaultFolders.olFolderInbox) as Folder;
+                    parentFolder = inboxFolder.Folders.Add(ResourceManager.GetString(ResourcesStrings.INLOOK_DEFFERED_FOLDER_NAME), OlDefaultFolders.olFolderInbox) as Folder;
                 }
                 // now find or create date folder
                 string dateFolderName = folderDate.Date.ToShortDateString().Replace(@"/", @"-");

@@ -492,11 +492,11 @@ namespace TorleRen.Outlook.Logic
             string subFolderName = string.Empty;
             switch (archiveMode)
             {
-                case Enums.AutoArchiveMode.Flat:
-                    subFolderName = ResourceManager.GetString(Enums.ResourcesStrings.Archive);
+                case Enums.AutoArchiveMode.OneFolder:
+                    subFolderName = ResourceManager.GetString(Enums.ResourcesStrings.ARCHIVE_FOLDER);
                     break;
 
-                case Enums.AutoArchiveMode.Time:
+                case Enums.AutoArchiveMode.ByTime:
                     subFolderName = GetTimeArhcivingFolderName(email, timePeriodArch);
                     break;
 
@@ -504,7 +504,7 @@ namespace TorleRen.Outlook.Logic
                     subFolderName = GetPriorityForMailItem(email);
                     break;
 
-                case Enums.AutoArchiveMode.BySender:
+                case Enums.AutoArchiveMode.ByPerson:
                     subFolderName = email.RawSenderName;
                     break;
 
@@ -533,11 +533,11 @@ namespace TorleRen.Outlook.Logic
                     }
                     break;
 
-                case Enums.AutoArchiveMode.Theme:
+                case Enums.AutoArchiveMode.ByConversationSubject:
                     subFolderName = email.ConversationTopic;
                     break;
 
-                case Enums.AutoArchiveMode.ByCustomRegex:
+                case Enums.AutoArchiveMode.Custom:
                     subFolderName = GetCustomExpression(email, regexWrappers);
                     if (subFolderName == string.Empty)
                     {
@@ -744,7 +744,7 @@ namespace TorleRen.Outlook.Logic
         {
             switch (timePeriodArch)
             {
-                case Enums.TimePeriodArchiving.ByWeek:
+                case Enums.TimePeriodArchiving.Weekly:
                     {
                         Calendar myCal = CultureInfo.CurrentCulture.Calendar;
                         CalendarWeekRule myCWR = CultureInfo.CurrentCulture.DateTimeFormat.CalendarWeekRule;
@@ -753,15 +753,15 @@ namespace TorleRen.Outlook.Logic
                         // day of week. Example: "2024 <Week> 7", where <Week> is the localized
                         // resource string.
                         int weekOfYear = myCal.GetWeekOfYear(email.ReceivedTime, myCWR, myFirstDOW);
-                        return email.ReceivedTime.Year + " " + ResourceManager.GetString(Enums.ResourcesStrings.Week) + " " + weekOfYear;
+                        return email.ReceivedTime.Year + " " + ResourceManager.GetString(Enums.ResourcesStrings.WEEK) + " " + weekOfYear;
                     }
-                case Enums.TimePeriodArchiving.ByMonth:
+                case Enums.TimePeriodArchiving.Monthly:
                     {
                         // Month folders use the current culture's month name, so the same mail can
                         // get differently named folders under different UI cultures.
                         return string.Format("{0:yyyy MMMM}", email.ReceivedTime);
                     }
-                case Enums.TimePeriodArchiving.ByQuarter:
+                case Enums.TimePeriodArchiving.Quarterly:
                     {
                         if ((email.ReceivedTime.Month >= 1) && (email.ReceivedTime.Month <= 3))
                         {
@@ -785,11 +785,11 @@ namespace TorleRen.Outlook.Logic
 
                         return string.Empty;
                     }
-                case Enums.TimePeriodArchiving.ByYear:
+                case Enums.TimePeriodArchiving.Yearly:
                     {
                         return email.ReceivedTime.Year.ToString();
                     }
-                case Enums.TimePeriodArchiving.OwnFiscalYear:
+                case Enums.TimePeriodArchiving.FiscalYear:
                     {
                         string subFolderName = string.Empty;
 
@@ -1039,9 +1039,9 @@ namespace TorleRen.Outlook.Logic
                         Folder inboxFolder = (Folder)AddInManager.Instance.GetAccountDefualtFolder(OlDefaultFolders.olFolderInbox);
                         if (GlobalSettings.InboxCleanerOptions.AutomaticArchivingEnabled)
                         {
-                            AddInManager.Instance.SendTrayNotification(Enums.ResourcesStrings.NotificationCleanupMailStarted, true);
+                            AddInManager.Instance.SendTrayNotification(Enums.ResourcesStrings.NOT_CLEANER_STARTED, true);
                             InternalCleanInbox(inboxFolder);
-                            AddInManager.Instance.SendTrayNotification(Enums.ResourcesStrings.NotificationCleanupMailComplete, true);
+                            AddInManager.Instance.SendTrayNotification(Enums.ResourcesStrings.NOT_CLEANER_ENDED, true);
                         }
                         // The inbox count is reported on every run that passes the check, even
                         // when automatic archiving is off.
@@ -1176,10 +1176,10 @@ namespace TorleRen.Outlook.Logic
                 if (IsPSTFolder(archiveFolder.Name))
                 {
                     isPST = true;
-                    Folder pstArchiveFolder = IsFolderExitst(archiveFolder, ResourceManager.GetString(Enums.ResourcesStrings.Archive));
+                    Folder pstArchiveFolder = IsFolderExitst(archiveFolder, ResourceManager.GetString(Enums.ResourcesStrings.ARCHIVE_FOLDER));
                     if (pstArchiveFolder == null)
                     {
-                        pstArchiveFolder = (Folder)archiveFolder.Folders.Add(ResourceManager.GetString(Enums.ResourcesStrings.Archive), OlDefaultFolders.olFolderInbox);
+                        pstArchiveFolder = (Folder)archiveFolder.Folders.Add(ResourceManager.GetString(Enums.ResourcesStrings.ARCHIVE_FOLDER), OlDefaultFolders.olFolderInbox);
                     }
                     return pstArchiveFolder;
                 }
@@ -1314,7 +1314,7 @@ namespace TorleRen.Outlook.Logic
         private Folder GetArchiveFolderByArchiveMode(Folder f, string newFolderName, Enums.AutoArchiveMode autoMode)
         {
             Folder subFolder = null;
-            if (autoMode != Enums.AutoArchiveMode.Flat)
+            if (autoMode != Enums.AutoArchiveMode.OneFolder)
             {
                 // The existing subfolder is reused when a child with the same name exists,
                 // compared without regard to case. Otherwise a mail folder is created that shows

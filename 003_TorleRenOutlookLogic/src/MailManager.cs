@@ -331,7 +331,7 @@ namespace TorleRen.Outlook.Logic
             string filter = string.Empty;
             switch (ruleFilter.ApplyRuleTo)
             {
-                case Enums.RuleApplyTo.FROM:
+                case Enums.RuleApplyTo.Sender:
                     {
                         // A user name that looks like an address is matched on SenderEmailAddress;
                         // anything else is matched on the sent-on-behalf display name. Both are
@@ -346,7 +346,7 @@ namespace TorleRen.Outlook.Logic
                         }
                         break;
                     }
-                case Enums.RuleApplyTo.SUBJECT:
+                case Enums.RuleApplyTo.Subject:
                     {
                         // The subject must match exactly, so a subject with an added prefix such
                         // as a reply marker does not match.

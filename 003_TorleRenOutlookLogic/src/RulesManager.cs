@@ -81,6 +81,19 @@ namespace TorleRen.Outlook.Logic
         {
         }
 
+        /// <summary>
+        /// Loads the installed categories and rules from the cache and categorises new mail as it
+        /// arrives.
+        /// </summary>
+        public void Initialize(Application application, AddInManager addInManager)
+        {
+            _Application = application;
+            _AddInManager = addInManager;
+            _InstalledCategoriesByName = _AddInManager.CacheManagerProp.GetInstalledCategories();
+            _InstalledRules = _AddInManager.CacheManagerProp.GetRules();
+            _Application.NewMailEx += new ApplicationEvents_11_NewMailExEventHandler(_Application_NewMailEx);
+        }
+
         #endregion
 
         #region Start New Mail Handler
@@ -91,6 +104,61 @@ namespace TorleRen.Outlook.Logic
         private void _Application_NewMailEx(string EntryIDCollection)
         {
             ApplyRuleToMailItem(EntryIDCollection, _Application.Session.DefaultStore.StoreID);
+        }
+
+        /// <summary>
+        /// Categorises each item of the comma-separated EntryIDs by the installed rules of its
+        /// kind (mail, or calendar for meeting requests): the sender's rule, or its domain's rule
+        /// when that one is more important.
+        /// </summary>
+        public void ApplyRuleToMailItem(string entryIDCollection, string storeId)
+        {
+            foreach (string entryId in entryIDCollection.Split(','))
+            {
+                object item = null;
+                try
+                {
+                    item = _Application.Session.GetItemFromID(entryId, storeId);
+                    MeetingItem meeting = item as MeetingItem;
+                    MailItem mail = item as MailItem;
+                    if (meeting == null && mail == null)
+                        continue;
+                    Folder folder = (Folder)(meeting != null ? meeting.Parent : mail.Parent);
+                    string senderAddress = meeting != null ? meeting.SenderEmailAddress : mail.SenderEmailAddress;
+                    string senderName = meeting != null ? meeting.SenderName : mail.SenderName;
+                    AnalysisType analysisType = meeting != null ? AnalysisType.Calendar : AnalysisType.Email;
+
+                    string address = _AddInManager.CalendarManagerProp.FillRpctDetails(folder, storeId, entryId, senderAddress, false, 1, OlItemType.olMailItem, false, senderName).First().Address;
+                    InternalRule rule = FindInternalRuleByUser(address, analysisType);
+                    InternalRule domainRule = FindInternalRuleByDomain(OutlookUtils.ParseDomain(address), analysisType);
+                    if (rule == null || (domainRule != null && domainRule.Category.Importance < rule.Category.Importance))
+                        rule = domainRule;
+                    if (rule == null)
+                        continue;
+
+                    string categories = rule.Category.Color != OlCategoryColor.olCategoryColorNone ? rule.Category.Name : string.Empty;
+                    if (meeting != null)
+                    {
+                        meeting.Categories = categories;
+                        meeting.Save();
+                    }
+                    else
+                    {
+                        mail.Categories = categories;
+                        mail.Save();
+                    }
+                    _AddInManager.CacheManagerProp.UpdateCategoryForMailItem(rule.Category.CategoryId, entryId);
+                }
+                catch (Exception e)
+                {
+                    LogWriter.GetLogger().WriteError(string.Format("RulesManager ApplyRuleToMailItem failed for item {0}", entryId), e);
+                }
+                finally
+                {
+                    if (item != null)
+                        TorleRen.Utils.ComUtils.FinalReleaseComObject(item);
+                }
+            }
         }
 
         #endregion
@@ -193,15 +261,15 @@ namespace TorleRen.Outlook.Logic
         public bool CreateDefaultCategories()
         {
             var olOutlookCategoryColors = ChooseColors();
-            InternalCategory first = CreateCategory(ResourcesStrings.STRING_DEFAULT_CATEGORY_ONE,
+            InternalCategory first = CreateCategory(ResourcesStrings.DEFAULT_VERY_HIGH_IMPORTANCE_PRIORITY,
                                                     olOutlookCategoryColors[0], 1);
-            InternalCategory second = CreateCategory(ResourcesStrings.STRING_DEFAULT_CATEGORY_TWO,
+            InternalCategory second = CreateCategory(ResourcesStrings.DEFAULT_HIGH_PRIORITY,
                                                      olOutlookCategoryColors[1], 2);
-            InternalCategory third = CreateCategory(ResourcesStrings.STRING_DEFAULT_CATEGORY_THREE,
+            InternalCategory third = CreateCategory(ResourcesStrings.DEFAULT_AVG_IMPORTANCE_PRIORITY,
                                                     olOutlookCategoryColors[2], 3);
-            InternalCategory fourth = CreateCategory(ResourcesStrings.STRING_DEFAULT_CATEGORY_FOUR,
+            InternalCategory fourth = CreateCategory(ResourcesStrings.DEFAULT_LOW_IMPORTANCE_PRIORITY,
                                                      olOutlookCategoryColors[3], 4);
-            InternalCategory fifth = CreateCategory(ResourcesStrings.STRING_DEFAULT_CATEGORY_FIVE,
+            InternalCategory fifth = CreateCategory(ResourcesStrings.DEFAULT_VERY_LOW_IMPORTANCE_PRIORITY,
                                                     olOutlookCategoryColors[4], 5);
 
 
@@ -734,7 +802,7 @@ namespace TorleRen.Outlook.Logic
                             {
                                 Store tmpStore = _Application.Session.Stores[storeCounter];
                                 if (tmpStore.ExchangeStoreType != OlExchangeStoreType.olExchangePublicFolder &&
-                                    rule.AnalysisType == AnalysisType.Mail)
+                                    rule.AnalysisType == AnalysisType.Email)
                                 {
                                     ClearFolderItemsRules((Folder)tmpStore.GetRootFolder(), rule);
                                 }
@@ -920,12 +988,12 @@ namespace TorleRen.Outlook.Logic
                 LogWriter.GetLogger().WriteInfo("Begin RulesManager UpdateRuleDefinition");
                 switch (rulDef.ApplyRuleTo)
                 {
-                    case RuleApplyTo.User:
+                    case RuleApplyTo.Sender:
                         InternalRule rule = FindInternalRuleByUser(rulDef.User, rulDef.AnalysisType);
                         if (rule != null)
                         {
                             InternalRule uCatRule = FindInternalRuleByCategory(
-                                rulDef.Category, rulDef.AnalysisType, RuleApplyTo.User);
+                                rulDef.Category, rulDef.AnalysisType, RuleApplyTo.Sender);
                             if (uCatRule != null)
                             {
                                 // Rules are compared through ToString here and through
@@ -970,7 +1038,7 @@ namespace TorleRen.Outlook.Logic
                         else
                         {
                             InternalRule uCatRule = FindInternalRuleByCategory(
-                                rulDef.Category, rulDef.AnalysisType, RuleApplyTo.User);
+                                rulDef.Category, rulDef.AnalysisType, RuleApplyTo.Sender);
                             if (uCatRule != null)
                             {
                                 AddUserToInternalRule(uCatRule, rulDef.User);
@@ -1396,7 +1464,7 @@ namespace TorleRen.Outlook.Logic
                                                                     }
                                                                 }
                                                             }
-                                                            else if (subRuleDef.ApplyRuleTo == RuleApplyTo.User)
+                                                            else if (subRuleDef.ApplyRuleTo == RuleApplyTo.Sender)
                                                             {
                                                                 InternalRule intRuleUser =
                                                                     FindInternalRuleByUser(
@@ -1553,7 +1621,7 @@ namespace TorleRen.Outlook.Logic
                                                                 }
                                                             }
                                                         }
-                                                        else if (subRuleDef.ApplyRuleTo == RuleApplyTo.User)
+                                                        else if (subRuleDef.ApplyRuleTo == RuleApplyTo.Sender)
                                                         {
                                                             InternalRule intRuleUser =
                                                                 FindInternalRuleByUser(recips.First().Address,
@@ -1678,7 +1746,7 @@ namespace TorleRen.Outlook.Logic
 
 
                                                         string domain = OutlookUtils.ParseDomain(mailSendFromFolders.First().Address);
-                                                        InternalRule internalRuleDomain = FindInternalRuleByDomain(domain, AnalysisType.Mail);
+                                                        InternalRule internalRuleDomain = FindInternalRuleByDomain(domain, AnalysisType.Email);
 
                                                         if (internalRuleDomain != null)
                                                         {
@@ -1704,11 +1772,11 @@ namespace TorleRen.Outlook.Logic
                                                             }
                                                         }
                                                     }
-                                                    else if (subRuleDef.ApplyRuleTo == RuleApplyTo.User)
+                                                    else if (subRuleDef.ApplyRuleTo == RuleApplyTo.Sender)
                                                     {
                                                         InternalRule intRuleUser =
                                                             FindInternalRuleByUser(mailSendFromFolders.First().Address,
-                                                                                   AnalysisType.Mail);
+                                                                                   AnalysisType.Email);
 
                                                         if (intRuleUser != null)
                                                         {
@@ -1734,7 +1802,7 @@ namespace TorleRen.Outlook.Logic
                                                     // User rules record the category against the item's
                                                     // entry ID. Domain rules pass the domain string in
                                                     // that argument instead.
-                                                    if (subRuleDef.ApplyRuleTo == RuleApplyTo.User)
+                                                    if (subRuleDef.ApplyRuleTo == RuleApplyTo.Sender)
                                                     {
                                                         AddInManager.Instance.CacheManagerProp.
                                                             UpdateCategoryForMailItem(subRuleDef.Category.CategoryId,
@@ -1846,7 +1914,7 @@ namespace TorleRen.Outlook.Logic
                                 rulDefs.Add(new RuleDefinition(analysis,
                                     rec,
                                     InternalCategory.NO_SELECTION_CATEGORY,
-                                    RuleApplyTo.User,
+                                    RuleApplyTo.Sender,
                                     string.Empty));
                             }
                         }
@@ -1855,7 +1923,7 @@ namespace TorleRen.Outlook.Logic
                             rulDefs.Add(new RuleDefinition(analysis,
                                 rec,
                                 InternalCategory.NO_SELECTION_CATEGORY,
-                                RuleApplyTo.User,
+                                RuleApplyTo.Sender,
                                 string.Empty));
                         }
                     }
@@ -1981,7 +2049,7 @@ namespace TorleRen.Outlook.Logic
                     if (!_AddInManager.CacheManagerProp.UpdateRecipientImportance(rule.AnalysisType, recip.Address,
                                                                                  rule.Category.Importance))
                     {
-                        if (rule.AnalysisType == AnalysisType.Mail)
+                        if (rule.AnalysisType == AnalysisType.Email)
                         {
                             recip.MailImportance = rule.Category.Importance;
                         }
@@ -2291,7 +2359,7 @@ namespace TorleRen.Outlook.Logic
                                     CachedRecipients.RecipientsByAddress[irecip.Address].ToString());
                         }
                         string recDispName = rec.Name;
-                        if (rule.ApplyRuleTo == RuleApplyTo.User && rule.AnalysisType == analysisType)
+                        if (rule.ApplyRuleTo == RuleApplyTo.Sender && rule.AnalysisType == analysisType)
                         {
                             object[,] items = GetItems(startTime, endTime, recDispName, analysisType);
                             if (items.Length > 0)
@@ -2335,7 +2403,7 @@ namespace TorleRen.Outlook.Logic
             object[,] items = null;
             try
             {
-                if (analysisType == AnalysisType.Mail)
+                if (analysisType == AnalysisType.Email)
                 {
                     sourceFolder =
                     AddInManager.Instance.GetAccountDefualtFolder(OlDefaultFolders.olFolderInbox) as
@@ -2352,7 +2420,7 @@ namespace TorleRen.Outlook.Logic
                 // Event folders There wont be a SentRepresentingDisplayName
                 if (!string.IsNullOrEmpty(sender))
                 {
-                    if (analysisType == AnalysisType.Mail)
+                    if (analysisType == AnalysisType.Email)
                     {
                         // For mail the sender is matched on the display name, SentOnBehalfOfName,
                         // not on the address.

@@ -333,7 +333,7 @@ namespace TorleRen.Utils
         #region reflection helpers
 
         /// <summary>
-        /// This method goes out and traverses the stack down to its outermost frame.
+        /// This method goes out and traverses the stack to the first frame outside the logger.
         /// </summary>
         /// <param name="isStackTraceFull">True if the stack can be traced back to a caller outside 
         /// of the system and framework</param>
@@ -365,6 +365,12 @@ namespace TorleRen.Utils
                     {
                         return null;
                     }
+                }
+
+                // The first frame outside this class and the ignored classes is the caller.
+                if (method.ReflectedType != typeof(ApplicationLog) && !m_ignoreList.Contains(method.ReflectedType.FullName))
+                {
+                    return method;
                 }
 
                 prevframe = frame;

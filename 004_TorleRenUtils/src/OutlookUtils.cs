@@ -64,19 +64,55 @@ namespace TorleRen.Utils
         }
 
         /// <summary>
-        /// The first day of the week set in Outlook's calendar options (the FirstDOW value of the
-        /// given Outlook version's registry key); the culture's first day when Outlook has none.
+        /// The first day of the week set in Outlook's calendar options (FirstDOW); the culture's
+        /// first day when Outlook has none.
         /// </summary>
         public static CDayOfWeek GetFirstDayOfWeek(string outlookVersion)
         {
-            DayOfWeek firstDay = CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek;
+            DayOfWeek firstDay = (DayOfWeek)GetCalendarOption(outlookVersion, "FirstDOW", (int)CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek);
+            return new CDayOfWeek(firstDay, firstDay.ToString().Substring(0, 2).ToUpperInvariant());
+        }
+
+        /// <summary>
+        /// The working days and hours set in Outlook's calendar options: WorkDay (a mask of
+        /// Outlook's OlDaysOfWeek, Monday to Friday when unset), CalDefStart and CalDefEnd (minutes
+        /// from midnight, nine to six when unset).
+        /// </summary>
+        public static COutlookWorkingHours GetConfiguredWorkingDaysAndHours(string outlookVersion)
+        {
+            COutlookWorkingHours workingHours = new COutlookWorkingHours();
+            int workDays = GetCalendarOption(outlookVersion, "WorkDay", 62);
+            workingHours.OutlookWorkingDays = Enum.GetValues(typeof(DayOfWeek)).Cast<DayOfWeek>().Where(d => (workDays & (1 << (int)d)) != 0).ToList();
+            workingHours.TotalStartMinuteFromMidnight = GetCalendarOption(outlookVersion, "CalDefStart", workingHours.TotalStartMinuteFromMidnight);
+            workingHours.TotalEndMinuteFromMidnight = GetCalendarOption(outlookVersion, "CalDefEnd", workingHours.TotalEndMinuteFromMidnight);
+            workingHours.OutlookStartHour = workingHours.OutlookStartHour.Date.AddMinutes(workingHours.TotalStartMinuteFromMidnight);
+            workingHours.OutlookEndHour = workingHours.OutlookEndHour.Date.AddMinutes(workingHours.TotalEndMinuteFromMidnight);
+            return workingHours;
+        }
+
+        /// <summary>
+        /// One value of the given Outlook version's calendar options in the registry.
+        /// </summary>
+        private static int GetCalendarOption(string outlookVersion, string name, int defaultValue)
+        {
             using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Office\" + outlookVersion.Split('.')[0] + @".0\Outlook\Options\Calendar"))
             {
-                object value = key == null ? null : key.GetValue("FirstDOW");
-                if (value != null)
-                    firstDay = (DayOfWeek)Convert.ToInt32(value);
+                object value = key == null ? null : key.GetValue(name);
+                return value == null ? defaultValue : Convert.ToInt32(value);
             }
-            return new CDayOfWeek(firstDay, firstDay.ToString().Substring(0, 2).ToUpperInvariant());
+        }
+
+        /// <summary>
+        /// The stores of the running Outlook, the default store first.
+        /// </summary>
+        public static IEnumerable<Outlook.Store> BuildOrderedStores()
+        {
+            Outlook.NameSpace session = OutlookApplication.Session;
+            string defaultStoreId = session.DefaultStore.StoreID;
+            List<Outlook.Store> stores = new List<Outlook.Store>();
+            foreach (Outlook.Store store in session.Stores)
+                stores.Add(store);
+            return stores.OrderBy(s => s.StoreID == defaultStoreId ? 0 : 1).ToList();
         }
     }
 }

@@ -826,7 +826,7 @@ namespace TorleRen.UI
                                     AddInManager.Instance.CacheManagerProp.UpdateIgnoreRecipient(recipient.EntryId, true);
                                 }
                             }
-                            defaultRules.Add(new RuleDefinition(AnalysisType.Mail, recipient, category, isDomain ? RuleApplyTo.DomainLevel : RuleApplyTo.UserLevel, string.Empty,typeof(Microsoft.Office.Interop.Outlook.MailItem)));
+                            defaultRules.Add(new RuleDefinition(AnalysisType.Email, recipient, category, isDomain ? RuleApplyTo.DomainLevel : RuleApplyTo.UserLevel, string.Empty,typeof(Microsoft.Office.Interop.Outlook.MailItem)));
                         }
                     }
                     else if (comItemSelection is Outlook.MeetingItem)

@@ -1,6 +1,7 @@
 using System;
+using TorleRen.UI;
 using TorleRen.Utils;
-using Outlook = Microsoft.Office.Interop.Outlook;
+using Application = Microsoft.Office.Interop.Outlook.Application;
 
 namespace TorleRen
 {
@@ -10,9 +11,11 @@ namespace TorleRen
     /// </summary>
     public partial class ThisAddIn
     {
-        public Outlook.Application Application { get; private set; }
+        public static OutlookUIManager _UIManager;
 
-        public ThisAddIn(Outlook.Application application)
+        public Application Application { get; private set; }
+
+        public ThisAddIn(Application application)
         {
             Application = application;
             Globals.ThisAddIn = this;
@@ -22,12 +25,15 @@ namespace TorleRen
         {
             LogWriter.GetLogger().WriteInfo("Begin ThisAddIn Startup");
             OutlookUtils.OutlookApplication = Application;
+            _UIManager = new OutlookUIManager(Application);
+            _UIManager.Initialize();
             LogWriter.GetLogger().WriteInfo("End ThisAddIn Startup");
         }
 
         public void ThisAddIn_Shutdown(object sender, EventArgs e)
         {
             LogWriter.GetLogger().WriteInfo("ThisAddIn Shutdown");
+            _UIManager.Shutdown();
         }
     }
 

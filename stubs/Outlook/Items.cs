@@ -15,7 +15,9 @@ namespace Microsoft.Office.Interop.Outlook
         public string SenderName { get; set; }
         public string SenderEmailAddress { get; set; }
         public DateTime SentOn { get; set; }
-        public DateTime ReceivedTime { get; set; }
+        [JsonProperty("ReceivedTime")] DateTime _ReceivedTime;
+        /// <summary>When the message arrived; a message the user sent arrived when it was sent.</summary>
+        [JsonIgnore] public DateTime ReceivedTime { get { return _ReceivedTime != default(DateTime) ? _ReceivedTime : SentOn; } set { _ReceivedTime = value; } }
         public bool UnRead { get; set; }
         public List<Recipient> RecipientList { get; set; } = new List<Recipient>();
 

@@ -15,7 +15,10 @@ namespace TorleRen.Tests
             string mailbox = Path.GetTempFileName();
             File.Copy(Path.Combine(Paths.Root, "stubs/OutlookHost/sample-mailbox.json"), mailbox, true);
 
-            int exitCode = AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OutlookHost.exe"), new[] { mailbox });
+            // The host runs in a domain of its own, as in a process of its own.
+            AppDomain host = AppDomain.CreateDomain("OutlookHost", null, AppDomain.CurrentDomain.SetupInformation);
+            int exitCode = host.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OutlookHost.exe"), new[] { mailbox });
+            AppDomain.Unload(host);
 
             Assert.Equal(0, exitCode);
             Application saved = Application.Load(mailbox);

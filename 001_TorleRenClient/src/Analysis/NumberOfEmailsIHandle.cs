@@ -62,7 +62,7 @@ namespace TorleRen.Client.Analysis
             _ChartUISettings = new ChartUISettings();
             _ChartUISettings.UIType = ChartUIType.Trend;
 			_ChartUISettings.AnalysisType = AnalysisType.Email;
-            _ChartUISettings.RuleApplyTo = RuleApplyTo.User;
+            _ChartUISettings.RuleApplyTo = RuleApplyTo.Sender;
 
             // The chart is initialized before any series is added. "Date" and "Number" are the
             // column names used for the axes.

@@ -34,7 +34,7 @@ namespace TorleRen.Client.Analysis
 
             _ChartUISettings = new TorleRen.Client.WPFClient.ChartUISettings();
             _ChartUISettings.UIType = ChartUIType.ColumnAndPie;
-            _ChartUISettings.AnalysisType = AnalysisType.Mail;
+            _ChartUISettings.AnalysisType = AnalysisType.Email;
             _ChartUISettings.RuleApplyTo = RuleApplyTo.Emails;
             // The chart lets the user ignore a recipient but offers no option to ignore meetings.
             _ChartUISettings.ShowIgnoreMeeting = false;

@@ -53,7 +53,7 @@ namespace TorleRen.Client.Analysis.Domain
             _ChartUISettings = new ChartUISettings();
             _ChartUISettings.UIType = ChartUIType.Bar;
 			_ChartUISettings.AnalysisType = AnalysisType.Email;
-            _ChartUISettings.RuleApplyTo = RuleApplyTo.User;
+            _ChartUISettings.RuleApplyTo = RuleApplyTo.Sender;
             _ChartUISettings.ShowIgnoreMeeting = false;
             _ChartUISettings.ShowIgnoreUser = true;
 

@@ -67,7 +67,7 @@ namespace TorleRen.Client.Analysis.Domain
             base.Init(settings);
             _ChartUISettings = new TorleRen.Client.WPFClient.ChartUISettings();
             _ChartUISettings.UIType = ChartUIType.ColumnAndPie;
-            _ChartUISettings.AnalysisType = AnalysisType.Mail;
+            _ChartUISettings.AnalysisType = AnalysisType.Email;
             _ChartUISettings.RuleApplyTo = RuleApplyTo.Emails;
             _ChartUISettings.ShowIgnoreMeeting = false;
             _ChartUISettings.ShowIgnoreUser = true;

@@ -60,7 +60,7 @@ namespace TorleRen.Client.Grids.Domain
         public override void Init(AnalysisDetails settings, bool automaticCategoryUpdate)
         {
             base.Init(settings, automaticCategoryUpdate);
-            _analysisType = AnalysisType.Mail;
+            _analysisType = AnalysisType.Email;
             _ruleApplyTo = RuleApplyTo.Emails;
             SetupGrid(_data);
             dataGrid.BackgroundColor = Color.White;

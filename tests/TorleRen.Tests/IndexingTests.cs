@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.IO;
+using System.Threading;
+using Microsoft.Office.Interop.Outlook;
+using TorleRen.Outlook.Logic;
+using TorleRen.Utils;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TorleRen.Tests
+{
+    /// <summary>Starts the add-in as Outlook does, on a copy of the sample mailbox.</summary>
+    static class RunningAddIn
+    {
+        public static Application Start()
+        {
+            string mailbox = Path.GetTempFileName();
+            File.Copy(Path.Combine(Paths.Root, "stubs/OutlookHost/sample-mailbox.json"), mailbox, true);
+            Application application = Application.Load(mailbox);
+            // Settings are loaded with the cache; the indexing timer then stays off, so each test
+            // indexes when it says.
+            CacheManager.GetCacheManager();
+            GlobalSettings.IndexingOptions.IndexPeriod = Enums.IndexPeriod.Never;
+            // The add-in's background workers must not count as the test's pending operations.
+            SynchronizationContext testContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            new ThisAddIn(application).ThisAddIn_Startup(application, EventArgs.Empty);
+            SynchronizationContext.SetSynchronizationContext(testContext);
+            return application;
+        }
+
+        public static long Count(string sql)
+        {
+            return Convert.ToInt64(new SQLiteCommand(sql, CacheManager.GetCacheManager().DatabaseConnection).ExecuteScalar());
+        }
+    }
+
+    public class IndexingTests
+    {
+        [Fact]
+        public void FullIndexFillsTheCacheFromTheMailbox()
+        {
+            RunningAddIn.Start();
+            var progress = new List<int>();
+            bool? succeeded = null;
+
+            AddInManager.Instance.FullReindex((n, total) => progress.Add(total), s => { }, (ok, text) => succeeded = ok, f => { });
+
+            Assert.True(succeeded);
+            Assert.Equal(AddInManager.Instance.FoldersManagerProp.TotalNumberOfFolders, progress.Count);
+            Assert.Equal(3, RunningAddIn.Count("SELECT COUNT(*) FROM MailIndex"));
+            Assert.Equal(9, RunningAddIn.Count("SELECT COUNT(*) FROM CalendarIndex WHERE Subject = 'Weekly sync'"));
+            Assert.Equal(1, RunningAddIn.Count("SELECT COUNT(*) FROM CalendarIndex WHERE Subject = 'Contract review' AND MeetingOrganizer = 'bob@partner.co.uk'"));
+            // A foreground index keeps, of another sender's recipients, only the user's own address.
+            Assert.Equal("dana@example.com", new SQLiteCommand("SELECT Address FROM Recipients WHERE ParentEntryId = 'M2'", CacheManager.GetCacheManager().DatabaseConnection).ExecuteScalar());
+            Assert.Equal(2, RunningAddIn.Count("SELECT COUNT(*) FROM DomainItems WHERE EntryId = 'M1'"));
+            Assert.Equal(3, RunningAddIn.Count("SELECT COUNT(*) FROM CachedRecipients"));
+            Assert.Equal(1, RunningAddIn.Count("SELECT NumberOfRecipients FROM tblAggregatedEmails WHERE EntryID = 'M2'"));
+            Assert.Equal(44, RunningAddIn.Count("SELECT ResponseTime FROM MailIndex WHERE EntryID = 'M3'"));
+        }
+
+        [Fact]
+        public void DeltaIndexAddsOnlyWhatIsNewAndKeepsTheFoldersIndexDates()
+        {
+            Application application = RunningAddIn.Start();
+            AddInManager.Instance.FullReindex(null, null, null, null);
+            DateTime fullIndexDate = GlobalSettings.IndexingOptions.LastIndexDateTime;
+            application.DeliverNewMail(new MailItem { EntryID = "NEW", Subject = "Invoice", SenderName = "Carol White", SenderEmailAddress = "carol@example.com",
+                SentOn = DateTime.Now, RecipientList = { new Recipient { Name = "Dana Lee", Address = "dana@example.com" } } });
+
+            AddInManager.Instance.DeltaReindex(null, null, null, null);
+
+            Assert.Equal(4, RunningAddIn.Count("SELECT COUNT(*) FROM MailIndex"));
+            Assert.Equal(1, RunningAddIn.Count("SELECT COUNT(*) FROM MailIndex WHERE EntryID = 'NEW'"));
+            Assert.Equal(9, RunningAddIn.Count("SELECT COUNT(*) FROM CalendarIndex WHERE Subject = 'Weekly sync'"));
+            DateTime deltaIndexDate = GlobalSettings.IndexingOptions.LastIndexDateTime;
+            Assert.True(deltaIndexDate > fullIndexDate);
+            AddInManager.Instance.FoldersManagerProp.Refresh(true, false);
+            Assert.Equal(deltaIndexDate, AddInManager.Instance.FoldersManagerProp.InternalMailFolders["INBOX"].LastFolderIndexDate);
+            Assert.Equal(5, RunningAddIn.Count("SELECT COUNT(*) FROM Folders"));
+        }
+    }
+}
