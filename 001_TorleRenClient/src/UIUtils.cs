@@ -7,7 +7,6 @@ using System.Collections;
 using System.Reflection;
 using Outlook = Microsoft.Office.Interop.Outlook;
 
-using TorleRen.Client.Logic;
 using TorleRen.Common;
 using TorleRen.Utils;
 using static TorleRen.Utils.Enums;
@@ -391,7 +390,7 @@ namespace TorleRen.Client
             }
 
             // check the "no category" text
-            SizeF noCategorySize = graphics.MeasureString(ResourceManager.GetString(ResourcesStrings.NO_CATEGORY), UIStyles.GridTextFont);
+            SizeF noCategorySize = graphics.MeasureString(ResourceManager.GetString(ResourcesStrings.NO_SELECTION), UIStyles.GridTextFont);
 
             if (noCategorySize.Width > maxWidth)
             {
@@ -416,31 +415,31 @@ namespace TorleRen.Client
             switch (columnName)
             {
                 case "MeetingOrganizer":
-                    strAlias = ResourceManager.GetString(ResourcesStrings.ALIAS_MEETING_ORGANIZER);
+                    strAlias = ResourceManager.GetString(ResourcesStrings.COLUMN_TITLE_MEETING_ORGANIZER);
                     break;
 
                 case "NumberOfMeetings":
-                    strAlias = ResourceManager.GetString(ResourcesStrings.ALIAS_NUMBER_OF_MEETINGS);
+                    strAlias = ResourceManager.GetString(ResourcesStrings.COLUMN_TITLE_NUMBER_OF_MEETINGS);
                     break;
 
                 case "colCategory":
-                    strAlias = ResourceManager.GetString(ResourcesStrings.ALIAS_CATEGORY);
+                    strAlias = ResourceManager.GetString(ResourcesStrings.COLUMN_TITLE_CATEGORY);
                     break;
 
                 case "colCategoryPicker":
-                    strAlias = ResourceManager.GetString(ResourcesStrings.ALIAS_CATEGORY_PICKER);
+                    strAlias = ResourceManager.GetString(ResourcesStrings.COLUMN_TITLE_CATEGORY_PICKER);
                     break;
 
                 case "Name":
-                    strAlias = ResourceManager.GetString(ResourcesStrings.ALIAS_NAME);
+                    strAlias = ResourceManager.GetString(ResourcesStrings.COLUMN_TITLE_NAME);
                     break;
 
                 case "Number":
-                    strAlias = ResourceManager.GetString(ResourcesStrings.ALIAS_NUMBER);
+                    strAlias = ResourceManager.GetString(ResourcesStrings.COLUMN_TITLE_NUMBER);
                     break;
 
                 case "UserID":
-                    strAlias = ResourceManager.GetString(ResourcesStrings.ALIAS_USER_ID);
+                    strAlias = ResourceManager.GetString(ResourcesStrings.COLUMN_TITLE_USER_ID);
                     break;
 
                 default:
@@ -570,7 +569,7 @@ namespace TorleRen.Client
             if (false == GlobalSettings.InboxCleanerOptions.ArchiveReadEmails
                 && false == GlobalSettings.InboxCleanerOptions.ArchiveUnreadEmails)
             {
-                DialogResult result = InlookMessageBox.ShowYesNoMessageBox(ResourcesStrings.NO_READ_UNREAD_OPTIONS, win);
+                DialogResult result = InlookMessageBox.ShowYesNoMessageBox(ResourcesStrings.NO_SELECTED_READ_UNREAD_FOR_CLEANING_MOVE_TO_SETTINGS, win);
 
                 if (result == DialogResult.Yes)
                 {
@@ -598,7 +597,7 @@ namespace TorleRen.Client
                 || GlobalSettings.InboxCleanerOptions.ArchiveRootFolderEntryID.FolderStoreId == String.Empty 
                 || GlobalSettings.InboxCleanerOptions.ArchiveRootFolderEntryID.Name == String.Empty)
             {
-                DialogResult result = InlookMessageBox.ShowYesNoMessageBox(ResourcesStrings.NO_INBOX_CLEANER_FOLDER_DEFINED, win);
+                DialogResult result = InlookMessageBox.ShowYesNoMessageBox(ResourcesStrings.NO_SELECTED_TARGET_FOLDER_FOR_CLEANING_MOVE_TO_SETTINGS, win);
 
                 if (result == DialogResult.Yes)
                 {

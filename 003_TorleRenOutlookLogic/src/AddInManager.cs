@@ -45,6 +45,11 @@ namespace TorleRen.Outlook.Logic
         public FoldersManager FoldersManagerProp { get; private set; }
         public RulesManager RulesManagerProp { get; private set; }
         public InboxCleaner InboxCleanerProp { get; private set; }
+        /// <summary>
+        /// The quick configuration window (001) the configuration wizard creates when it finishes.
+        /// </summary>
+        public System.Windows.Forms.Form QuickConfigWindowWindow { get; set; }
+        public LicenseManager LicenseManager { get; private set; }
         public Dictionary<string, InternalStoreInfo> CurrentStores { get; private set; }
         public bool IsInitalized { get; private set; }
         public bool IsReIndexing { get; private set; }
@@ -74,6 +79,8 @@ namespace TorleRen.Outlook.Logic
             LogWriter.GetLogger().WriteInfo("Begin AddInManager Initialize");
             OutlookUtils.OutlookApplication = _Application;
             CacheManagerProp = CacheManager.GetCacheManager();
+            LicenseManager = new LicenseManager(ProductVersion);
+            LicenseManager.Initialize();
             LoadAccountsAndStores();
 
             BaseManager.CachedRecipients = CacheManagerProp.GetCachedRecipients();
@@ -88,6 +95,8 @@ namespace TorleRen.Outlook.Logic
             FoldersManagerProp.Initialize();
             InboxCleanerProp.Initialize();
             FoldersManagerProp.Refresh(true, true);
+            // Mail that came while Outlook was closed is categorised by the installed rules.
+            FoldersManagerProp.ApplyRulesOnFolders(false);
 
             IsInitalized = true;
             ReInitializeIdexingTimer();
@@ -170,8 +179,20 @@ namespace TorleRen.Outlook.Logic
             return GetDefaultExchangeAccount();
         }
 
-        public object GetAccountDefualtFolder(OlDefaultFolders folderType)
+        /// <summary>
+        /// The default folder of that type in the store the account delivers to, or in the
+        /// default store when no account is given.
+        /// </summary>
+        public object GetAccountDefualtFolder(OlDefaultFolders folderType, InternalAccountInfo account = null)
         {
+            if (account != null)
+            {
+                foreach (Account outlookAccount in _Application.Session.Accounts)
+                {
+                    if (outlookAccount.SmtpAddress == account.AccountAddress && outlookAccount.DeliveryStore != null)
+                        return outlookAccount.DeliveryStore.GetDefaultFolder(folderType);
+                }
+            }
             return _Application.Session.GetDefaultFolder(folderType);
         }
 

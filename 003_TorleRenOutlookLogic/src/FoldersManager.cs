@@ -440,13 +440,14 @@ namespace TorleRen.Outlook.Logic
             }
         }
         /// <summary>
-        /// Returns the dated folder under the inbox's deferred parent, creating the parent and the
-        /// date folder when they are missing. Every call also registers the folder as deferred in
-        /// _InternalMailFolders and persists it to the cache. Returns null on any failure.
+        /// Returns the dated folder under the deferred parent of the inbox (the account's, when one
+        /// is given), creating the parent and the date folder when they are missing. Every call
+        /// also registers the folder as deferred in _InternalMailFolders and persists it to the
+        /// cache. Returns null on any failure.
         /// </summary>
-        public Microsoft.Office.Interop.Outlook.Folder FindOrCreateDefferedFolder(DateTime folderDate)
+        public Microsoft.Office.Interop.Outlook.Folder FindOrCreateDefferedFolder(DateTime folderDate, InternalAccountInfo account = null)
         {
-            Folder inboxFolder = (Folder)AddInManager.Instance.GetAccountDefualtFolder(OlDefaultFolders.olFolderInbox);
+            Folder inboxFolder = (Folder)AddInManager.Instance.GetAccountDefualtFolder(OlDefaultFolders.olFolderInbox, account);
             // first find or create the parent
             Folder parentFolder = null;
             try

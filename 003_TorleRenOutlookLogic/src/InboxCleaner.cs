@@ -673,10 +673,9 @@ namespace TorleRen.Outlook.Logic
                     }
                 }
 
-                // Only the contact address is lower-cased, so a sender address that has capital
-                // letters finds no match. First() then throws, the catch below handles it, and the
-                // method returns an empty string.
-                IEnumerable<InternalContact> matches = allContacts.Where(temp => temp.MailAddress.ToLower() == email.Sender.Address);
+                // Both addresses are lower-cased, so the match ignores case. With no match First()
+                // throws, the catch below handles it, and the method returns an empty string.
+                IEnumerable<InternalContact> matches = allContacts.Where(temp => temp.MailAddress.ToLower() == email.Sender.Address.ToLower());
                 
                 return matches.First().Department;
             }
@@ -1335,7 +1334,7 @@ namespace TorleRen.Outlook.Logic
         }
 
         /// <summary>
-        /// Moves mail from the subfolders of sourceFolder back to the default Inbox. sourceFolder
+        /// Moves the mail of sourceFolder and its subfolders back to the default Inbox. sourceFolder
         /// is released afterwards, so the caller must not reuse it.
         /// </summary>
         public void ReturnItemsToInbox(Folder sourceFolder)
@@ -1376,10 +1375,9 @@ namespace TorleRen.Outlook.Logic
                     {
                         if (folder.DefaultItemType == OlItemType.olMailItem)
                         {
-                            // This loop goes through the parent folder f's items for each mail
-                            // subfolder, not through the subfolder's own items. The recursion that
-                            // follows handles the subfolder.
-                            foreach (var item in f.Items)
+                            // The mail subfolder's own items, then its subfolders through the
+                            // recursion.
+                            foreach (var item in folder.Items)
                             {
                                 if (item is MailItem)
                                 {
@@ -1397,11 +1395,9 @@ namespace TorleRen.Outlook.Logic
                         
                         TorleRen.Utils.ComUtils.FinalReleaseComObject(folder);
                     }
-                    return;
                 }
 
-                // A folder with no subfolders has its own mail moved; items that are not mail
-                // stay.
+                // The folder's own mail is moved too; items that are not mail stay.
                 foreach (var item in f.Items)
                 {
                     if (item is MailItem)

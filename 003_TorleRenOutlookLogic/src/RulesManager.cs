@@ -336,11 +336,11 @@ namespace TorleRen.Outlook.Logic
                 availableColors.Contains(OlCategoryColor.olCategoryColorYellow) &&
                 availableColors.Contains(OlCategoryColor.olCategoryColorGreen))
             {
-                outlookColorsToReturn[0] = OlCategoryColor.olCategoryColorDarkRed;
-                outlookColorsToReturn[1] = OlCategoryColor.olCategoryColorDarkOrange;
-                outlookColorsToReturn[2] = OlCategoryColor.olCategoryColorDarkPeach;
-                outlookColorsToReturn[3] = OlCategoryColor.olCategoryColorDarkYellow;
-                outlookColorsToReturn[4] = OlCategoryColor.olCategoryColorDarkGreen;
+                outlookColorsToReturn[0] = OlCategoryColor.olCategoryColorRed;
+                outlookColorsToReturn[1] = OlCategoryColor.olCategoryColorOrange;
+                outlookColorsToReturn[2] = OlCategoryColor.olCategoryColorPeach;
+                outlookColorsToReturn[3] = OlCategoryColor.olCategoryColorYellow;
+                outlookColorsToReturn[4] = OlCategoryColor.olCategoryColorGreen;
                 return outlookColorsToReturn;
             }
             if (availableColors.Contains(OlCategoryColor.olCategoryColorDarkMaroon) &&
@@ -356,11 +356,11 @@ namespace TorleRen.Outlook.Logic
                 outlookColorsToReturn[4] = OlCategoryColor.olCategoryColorDarkTeal;
                 return outlookColorsToReturn;
             }
-            if (availableColors.Contains(OlCategoryColor.olCategoryColorDarkMaroon) &&
-                availableColors.Contains(OlCategoryColor.olCategoryColorDarkPurple) &&
-                availableColors.Contains(OlCategoryColor.olCategoryColorDarkBlue) &&
-                availableColors.Contains(OlCategoryColor.olCategoryColorDarkOlive) &&
-                availableColors.Contains(OlCategoryColor.olCategoryColorDarkTeal))
+            if (availableColors.Contains(OlCategoryColor.olCategoryColorMaroon) &&
+                availableColors.Contains(OlCategoryColor.olCategoryColorPurple) &&
+                availableColors.Contains(OlCategoryColor.olCategoryColorBlue) &&
+                availableColors.Contains(OlCategoryColor.olCategoryColorOlive) &&
+                availableColors.Contains(OlCategoryColor.olCategoryColorTeal))
             {
                 outlookColorsToReturn[0] = OlCategoryColor.olCategoryColorMaroon;
                 outlookColorsToReturn[1] = OlCategoryColor.olCategoryColorPurple;
@@ -1451,7 +1451,7 @@ namespace TorleRen.Outlook.Logic
                                                                 // "Example.com" matches "example.com". When they
                                                                 // differ, the item is saved unchanged.
                                                                 if (domain.ToLower().Equals(
-                                                                    subRuleDef.User.Domain.ToLower()))
+                                                                    subRuleDef.Domain.ToLower()))
                                                                 {
                                                                     if (subRuleDef.Category.Color !=
                                                                         OlCategoryColor.olCategoryColorNone)
@@ -1608,7 +1608,7 @@ namespace TorleRen.Outlook.Logic
                                                                 }
                                                             }
 
-                                                            if (domain.ToLower().Equals(subRuleDef.User.Domain.ToLower()))
+                                                            if (domain.ToLower().Equals(subRuleDef.Domain.ToLower()))
                                                             {
                                                                 if (subRuleDef.Category.Color !=
                                                                     OlCategoryColor.olCategoryColorNone)
@@ -1801,7 +1801,7 @@ namespace TorleRen.Outlook.Logic
                                                     mail.Save();
                                                     // User rules record the category against the item's
                                                     // entry ID. Domain rules pass the domain string in
-                                                    // that argument instead.
+                                                    // that argument instead, which is how the domain reports read it (they join MailItemId on the domain).
                                                     if (subRuleDef.ApplyRuleTo == RuleApplyTo.Sender)
                                                     {
                                                         AddInManager.Instance.CacheManagerProp.
@@ -2094,12 +2094,8 @@ namespace TorleRen.Outlook.Logic
                 if (r.FromRecipients.Count == 0)
                 {
                     _InstalledRules.Remove(r.GetDisplayName());
-                    // This loop runs only after FromRecipients has become empty, so it iterates
-                    // nothing.
-                    foreach (InternalRecipient recipient in r.FromRecipients)
-                    {
-                        _AddInManager.CacheManagerProp.UpdateRecipientImportance(r.AnalysisType, recipient.Address,999);
-                    }
+                    // The removed sender was the rule's last one; its importance goes back to none.
+                    _AddInManager.CacheManagerProp.UpdateRecipientImportance(r.AnalysisType, tmpRecip.Address,999);
                 }
                 else
                 {
@@ -2369,11 +2365,11 @@ namespace TorleRen.Outlook.Logic
                                 DataRow[] dr = tableToFill.Select("Name = '" + rule.Category.Name.Replace("'", "''") + "'");
                                 if (dr.Length > 0)
                                 {
-                                    dr[0]["Number"] = (int)dr[0]["Number"] + items.Length;
+                                    dr[0]["Number"] = (int)dr[0]["Number"] + items.GetLength(0);
                                 }
                                 else
                                 {
-                                    tableToFill.Rows.Add(new object[] { items.Length, rule.Category.Name });
+                                    tableToFill.Rows.Add(new object[] { items.GetLength(0), rule.Category.Name });
                                 }
                             }
                         }
@@ -2429,7 +2425,7 @@ namespace TorleRen.Outlook.Logic
                     else
                     {
                         // Not important
-                        string.Format(" AND [Organizer] = '{0}'", sender.Trim());
+                        extraFilerParams = string.Format(" AND [Organizer] = '{0}'", sender.Trim());
                     }
                 }
 

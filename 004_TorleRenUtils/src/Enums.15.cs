@@ -313,7 +313,13 @@ namespace TorleRen.Utils
 			/// New members are safest added after this last one, so earlier positions stay the
 			/// same.
 			/// </summary>
-			REINDEX_FAILED_TRY_DELTA_BEFORE_FULL
+			REINDEX_FAILED_TRY_DELTA_BEFORE_FULL,
+			PIE_CHART_3D,
+			HORIZONTAL_BAR_CHART,
+			TREND_CHART,
+			TREND_CHART_WITH_AREA,
+			STOP_CONFIGURATION_WIZARD,
+			CATEGORY_HAS_RULES
 
 		};
 

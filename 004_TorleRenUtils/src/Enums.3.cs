@@ -69,6 +69,7 @@ namespace TorleRen.Utils
 			DomainMeetingImportance = 24,
 			DomainMeetingImportanceTrend = 25,
 			DomainMeetingsSummary = 26,
+			DomainNotInNetwork = 27,
 		};
 
 		#endregion

@@ -19,6 +19,9 @@ namespace Microsoft.Office.Interop.Outlook
         }
 
         public NavigationPane NavigationPane { get { return new NavigationPane(_App); } }
+
+        /// <summary>The explorer's toolbars (Outlook 2007).</summary>
+        public Microsoft.Office.Core.CommandBars CommandBars { get; } = new Microsoft.Office.Core.CommandBars();
     }
 
     public class NavigationPane

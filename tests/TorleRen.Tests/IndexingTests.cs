@@ -15,7 +15,8 @@ namespace TorleRen.Tests
     /// <summary>Starts the add-in as Outlook does, on a copy of the sample mailbox.</summary>
     static class RunningAddIn
     {
-        public static Application Start()
+        /// <param name="prepare">Runs on the loaded mailbox, with the settings loaded, before Outlook starts the add-in.</param>
+        public static Application Start(Action<Application> prepare = null)
         {
             string mailbox = Path.GetTempFileName();
             File.Copy(Path.Combine(Paths.Root, "stubs/OutlookHost/sample-mailbox.json"), mailbox, true);
@@ -24,11 +25,20 @@ namespace TorleRen.Tests
             // indexes when it says.
             CacheManager.GetCacheManager();
             GlobalSettings.IndexingOptions.IndexPeriod = Enums.IndexPeriod.Never;
+            if (prepare != null)
+                prepare(application);
             // The add-in's background workers must not count as the test's pending operations.
             SynchronizationContext testContext = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(null);
             new ThisAddIn(application).ThisAddIn_Startup(application, EventArgs.Empty);
             SynchronizationContext.SetSynchronizationContext(testContext);
+            // Each start's background workers keep a pool thread for good, so the pool starts new
+            // ones late; once a work item queued after them runs, they have begun their first pass.
+            using (var queued = new ManualResetEvent(false))
+            {
+                ThreadPool.QueueUserWorkItem(_ => queued.Set());
+                queued.WaitOne();
+            }
             return application;
         }
 
@@ -57,7 +67,8 @@ namespace TorleRen.Tests
             // A foreground index keeps, of another sender's recipients, only the user's own address.
             Assert.Equal("dana@example.com", new SQLiteCommand("SELECT Address FROM Recipients WHERE ParentEntryId = 'M2'", CacheManager.GetCacheManager().DatabaseConnection).ExecuteScalar());
             Assert.Equal(2, RunningAddIn.Count("SELECT COUNT(*) FROM DomainItems WHERE EntryId = 'M1'"));
-            Assert.Equal(3, RunningAddIn.Count("SELECT COUNT(*) FROM CachedRecipients"));
+            // Other tests add recipients of their own to the same database.
+            Assert.Equal(3, RunningAddIn.Count("SELECT COUNT(*) FROM CachedRecipients WHERE MailAddress IN ('dana@example.com', 'carol@example.com', 'bob@partner.co.uk')"));
             Assert.Equal(1, RunningAddIn.Count("SELECT NumberOfRecipients FROM tblAggregatedEmails WHERE EntryID = 'M2'"));
             Assert.Equal(44, RunningAddIn.Count("SELECT ResponseTime FROM MailIndex WHERE EntryID = 'M3'"));
         }

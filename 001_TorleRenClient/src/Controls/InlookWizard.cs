@@ -107,7 +107,6 @@ namespace TorleRen.Client.Controls
 			// Next acts as Finish.
 			if( _iCurrentStep + 1 < _steps.Count )
 			{
-				_steps[_iCurrentStep + 1].LoadStep();
 				_iCurrentStep++;
 				HandleNewStep();
 			}
@@ -138,7 +137,6 @@ namespace TorleRen.Client.Controls
 			// On the first step Back does nothing.
 			if( _iCurrentStep - 1 >= 0 )
 			{
-				_steps[_iCurrentStep - 1].LoadStep();
 				_iCurrentStep--;
 				HandleNewStep();
 			}
@@ -159,7 +157,7 @@ namespace TorleRen.Client.Controls
 
 				// Only a configuration wizard on its first run asks for confirmation. Answering No
 				// keeps the wizard open.
-				DialogResult result = InlookMessageBox.ShowYesNoMessageBox(ResourcesStrings.StopConfigurationWizardMessage, this);
+				DialogResult result = InlookMessageBox.ShowYesNoMessageBox(ResourcesStrings.STOP_CONFIGURATION_WIZARD, this);
 
 				if (result == DialogResult.No)
 					return;

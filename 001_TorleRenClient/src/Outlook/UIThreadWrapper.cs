@@ -59,9 +59,9 @@ namespace TorleRen.Client.Outlook
 				// Only these four window types are handled. For any other type m_Cntx stays null,
 				// the next line throws, and the catch block ends the thread without ever
 				// signalling ev.
-				if (_formType == typeof(InlookAnalytics))
+				if (_formType == typeof(DalbenexAnalytics))
 				{
-					InlookAnalytics _InlookAnalytics = new InlookAnalytics(true);
+					DalbenexAnalytics _InlookAnalytics = new DalbenexAnalytics(true);
 					_InlookAnalytics.Init();
 					m_Cntx = new ApplicationContext(_InlookAnalytics);
 					m_Cntx.MainForm.WindowState = FormWindowState.Maximized;

@@ -34,12 +34,12 @@ namespace TorleRen.Client.Settings
             this.chkHierchy2 = new System.Windows.Forms.CheckBox();
             this.chkHierchy3 = new System.Windows.Forms.CheckBox();
             this.blLevel1 = new System.Windows.Forms.Label();
-            this.btnCancel = new TorleRen.Client.Controls.DalbenexButton();
-            this.btnOk = new TorleRen.Client.Controls.DalbenexButton();
+            this.btnCancel = new TorleRen.Client.Controls.InlookButton();
+            this.btnOk = new TorleRen.Client.Controls.InlookButton();
             this.cleanerFolderOptionsLevel3 = new TorleRen.Client.Settings.CleanerFolderOptions();
             this.cleanerFolderOptionsLevel2 = new TorleRen.Client.Settings.CleanerFolderOptions();
             this.cleanerFolderOptionsLevel1 = new TorleRen.Client.Settings.CleanerFolderOptions();
-            this.btnSimulate = new TorleRen.Client.Controls.DalbenexButton();
+            this.btnSimulate = new TorleRen.Client.Controls.InlookButton();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.pnlTop.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
@@ -131,7 +131,7 @@ namespace TorleRen.Client.Settings
             // cleanerFolderOptionsLevel3
             // 
             this.cleanerFolderOptionsLevel3.AdvancedButtonSelected = false;
-            this.cleanerFolderOptionsLevel3.ArchiveMode = TorleRen.Utils.Enums.AutoArchiveMode.CreatePersonFolders;
+            this.cleanerFolderOptionsLevel3.ArchiveMode = TorleRen.Utils.Enums.AutoArchiveMode.ByPerson;
             this.cleanerFolderOptionsLevel3.BackColor = System.Drawing.Color.FloralWhite;
             this.cleanerFolderOptionsLevel3.CustomRegex = null;
             this.cleanerFolderOptionsLevel3.EnableAllInOneFolder = true;
@@ -153,7 +153,7 @@ namespace TorleRen.Client.Settings
             // cleanerFolderOptionsLevel2
             // 
             this.cleanerFolderOptionsLevel2.AdvancedButtonSelected = false;
-            this.cleanerFolderOptionsLevel2.ArchiveMode = TorleRen.Utils.Enums.AutoArchiveMode.CreatePersonFolders;
+            this.cleanerFolderOptionsLevel2.ArchiveMode = TorleRen.Utils.Enums.AutoArchiveMode.ByPerson;
             this.cleanerFolderOptionsLevel2.BackColor = System.Drawing.Color.FloralWhite;
             this.cleanerFolderOptionsLevel2.CustomRegex = null;
             this.cleanerFolderOptionsLevel2.EnableAllInOneFolder = true;
@@ -175,7 +175,7 @@ namespace TorleRen.Client.Settings
             // cleanerFolderOptionsLevel1
             // 
             this.cleanerFolderOptionsLevel1.AdvancedButtonSelected = false;
-            this.cleanerFolderOptionsLevel1.ArchiveMode = TorleRen.Utils.Enums.AutoArchiveMode.CreatePersonFolders;
+            this.cleanerFolderOptionsLevel1.ArchiveMode = TorleRen.Utils.Enums.AutoArchiveMode.ByPerson;
             this.cleanerFolderOptionsLevel1.BackColor = System.Drawing.Color.FloralWhite;
             this.cleanerFolderOptionsLevel1.CustomRegex = null;
             this.cleanerFolderOptionsLevel1.EnableAllInOneFolder = true;
@@ -262,9 +262,9 @@ namespace TorleRen.Client.Settings
         private System.Windows.Forms.CheckBox chkHierchy2;
         private System.Windows.Forms.CheckBox chkHierchy3;
         private System.Windows.Forms.Label blLevel1;
-        private TorleRen.Client.Controls.DalbenexButton btnCancel;
-        private TorleRen.Client.Controls.DalbenexButton btnOk;
-        private TorleRen.Client.Controls.DalbenexButton btnSimulate;
+        private TorleRen.Client.Controls.InlookButton btnCancel;
+        private TorleRen.Client.Controls.InlookButton btnOk;
+        private TorleRen.Client.Controls.InlookButton btnSimulate;
         private System.Windows.Forms.PictureBox pictureBox1;
     }
 }

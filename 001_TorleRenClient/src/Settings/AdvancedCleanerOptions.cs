@@ -5,6 +5,7 @@ using TorleRen.Client.Controls;
 using TorleRen.Outlook.Logic;
 using TorleRen.Utils;
 using static TorleRen.Utils.Enums;
+using DalbenexMessageBox = TorleRen.Client.Controls.InlookMessageBox;
 
 namespace TorleRen.Client.Settings
 {
@@ -78,7 +79,7 @@ namespace TorleRen.Client.Settings
         /// </summary>
         public void SaveSettings()
         {
-            InboxCleanerSettings inboxCleanerSettings;
+            TorleRen.Utils.InboxCleanerSettings inboxCleanerSettings;
             FillSettings(out inboxCleanerSettings);
             //Shall save all settings
             GlobalSettings.InboxCleanerOptions = inboxCleanerSettings;
@@ -119,7 +120,7 @@ namespace TorleRen.Client.Settings
             AutoArchiveMode level1Mode = cleanerFolderOptionsLevel1.ArchiveMode;
             switch (level1Mode)
             {
-                case AutoArchiveMode.CreateDomainSubFolders:
+                case AutoArchiveMode.ByDomain:
 
                     chkHierchy2.Enabled = true;
                     //Enable all the options except create domain subfolders for the next lower level of hierarchy
@@ -131,7 +132,7 @@ namespace TorleRen.Client.Settings
                     cleanerFolderOptionsLevel3.EnablePerDomain = false;
 
                     break;
-                case AutoArchiveMode.CreateDepartmentSubFolders:
+                case AutoArchiveMode.ByDepartment:
                     chkHierchy2.Enabled = true;
                     cleanerFolderOptionsLevel2.EnableAll();
                     cleanerFolderOptionsLevel2.EnablePerDepartment = false;
@@ -139,7 +140,7 @@ namespace TorleRen.Client.Settings
                     cleanerFolderOptionsLevel3.EnableAll();
                     cleanerFolderOptionsLevel3.EnablePerDepartment = false;
                     break;
-                case AutoArchiveMode.CreatePersonFolders:
+                case AutoArchiveMode.ByPerson:
                     chkHierchy2.Enabled = true;
                     cleanerFolderOptionsLevel2.EnableAll();
                     cleanerFolderOptionsLevel2.EnablePerPerson = false;
@@ -147,7 +148,7 @@ namespace TorleRen.Client.Settings
                     cleanerFolderOptionsLevel3.EnableAll();
                     cleanerFolderOptionsLevel3.EnablePerPerson = false;
                     break;
-                case AutoArchiveMode.CreatePriorityFolders:
+                case AutoArchiveMode.ByPriority:
                     chkHierchy2.Enabled = true;
                     cleanerFolderOptionsLevel2.EnableAll();
                     cleanerFolderOptionsLevel2.EnablePerPriority = false;
@@ -157,7 +158,7 @@ namespace TorleRen.Client.Settings
                     break;
                 // The time-frame case disables no option, because a lower level may also group by
                 // time frame. VerifyRules rejects it only when the periods match.
-                case AutoArchiveMode.CreateTimeFrameFolder:
+                case AutoArchiveMode.ByTime:
                     chkHierchy2.Enabled = true;
                     cleanerFolderOptionsLevel2.EnableAll();
 
@@ -169,7 +170,7 @@ namespace TorleRen.Client.Settings
                 // All-in-one is a single flat folder, so no lower levels can exist. Unchecking the
                 // boxes raises their CheckedChanged handlers, which disable the level panels as
                 // well.
-                case AutoArchiveMode.CreateAllInOneFolder:
+                case AutoArchiveMode.OneFolder:
                     //Hide another level of heirarchy
                     chkHierchy2.Enabled = false;
                     chkHierchy2.Checked = false;
@@ -180,7 +181,7 @@ namespace TorleRen.Client.Settings
                     break;
 
 
-                case AutoArchiveMode.CreateConversationSubjectFolders:
+                case AutoArchiveMode.ByConversationSubject:
                     chkHierchy2.Enabled = true;
                     cleanerFolderOptionsLevel2.EnableAll();
                     cleanerFolderOptionsLevel2.EnablePerConversationSubject = false;
@@ -188,7 +189,7 @@ namespace TorleRen.Client.Settings
                     cleanerFolderOptionsLevel3.EnablePerConversationSubject = false;
                     break;
                 // Custom regex folders may repeat on lower levels, so nothing is disabled here.
-                case AutoArchiveMode.CreateCustomRegexFolders:
+                case AutoArchiveMode.Custom:
                     chkHierchy2.Enabled = true;
                     cleanerFolderOptionsLevel2.EnableAll();
                     cleanerFolderOptionsLevel3.EnableAll();
@@ -206,26 +207,26 @@ namespace TorleRen.Client.Settings
             {
 
 
-                case AutoArchiveMode.CreateDomainSubFolders:
+                case AutoArchiveMode.ByDomain:
                     cleanerFolderOptionsLevel3.EnablePerDomain = false;
                     break;
-                case AutoArchiveMode.CreateDepartmentSubFolders:
+                case AutoArchiveMode.ByDepartment:
                     cleanerFolderOptionsLevel3.EnablePerDepartment = false;
                     break;
-                case AutoArchiveMode.CreatePersonFolders:
+                case AutoArchiveMode.ByPerson:
                     cleanerFolderOptionsLevel3.EnablePerPerson = false;
                     break;
-                case AutoArchiveMode.CreatePriorityFolders:
+                case AutoArchiveMode.ByPriority:
                     cleanerFolderOptionsLevel3.EnablePerPriority = false;
                     break;
 
                 // An all-in-one level 2 leaves nothing for level 3 to nest in.
-                case AutoArchiveMode.CreateAllInOneFolder:
+                case AutoArchiveMode.OneFolder:
                     chkHierchy3.Enabled = false;
                     cleanerFolderOptionsLevel3.Enabled = false;
                     break;
 
-                case AutoArchiveMode.CreateConversationSubjectFolders:
+                case AutoArchiveMode.ByConversationSubject:
                     cleanerFolderOptionsLevel3.EnablePerConversationSubject = false;
                     break;
             }
@@ -239,9 +240,9 @@ namespace TorleRen.Client.Settings
 
             // Level 1 must always have a mode; TurnOff there leaves nothing to archive into. The
             // checks run in order and the first failure shows one warning and stops.
-            if (cleanerFolderOptionsLevel1.ArchiveMode == AutoArchiveMode.TurnOff)
+            if (cleanerFolderOptionsLevel1.ArchiveMode == AutoArchiveMode.None)
             {
-                DalbenexMessageBox.ShowWarningMessageBox(ResourcesStrings.ChooseAUtoArchiveLevel1, this);
+                DalbenexMessageBox.ShowWarningMessageBox(ResourcesStrings.NO_SELECTED_CLEANING_METHOD, this);
                 return false;
             }
 
@@ -253,30 +254,30 @@ namespace TorleRen.Client.Settings
             {
                 switch (cleanerFolderOptionsLevel2.ArchiveMode)
                 {
-                    case AutoArchiveMode.CreateDomainSubFolders:
-                    case AutoArchiveMode.CreateDepartmentSubFolders:
-                    case AutoArchiveMode.CreatePersonFolders:
-                    case AutoArchiveMode.CreatePriorityFolders:
+                    case AutoArchiveMode.ByDomain:
+                    case AutoArchiveMode.ByDepartment:
+                    case AutoArchiveMode.ByPerson:
+                    case AutoArchiveMode.ByPriority:
 
-                    case AutoArchiveMode.CreateConversationSubjectFolders:
-                        DalbenexMessageBox.ShowWarningMessageBox(ResourcesStrings.ArchiveMode2LevelWithSameArchiveMode1Level, this);
+                    case AutoArchiveMode.ByConversationSubject:
+                        DalbenexMessageBox.ShowWarningMessageBox(ResourcesStrings.CLEANING_LEVEL1_EQUALS_LEVEL2, this);
 
                         return false;
 
-                    case AutoArchiveMode.CreateTimeFrameFolder:
+                    case AutoArchiveMode.ByTime:
                         if (cleanerFolderOptionsLevel2.TimePeriodArchiving == cleanerFolderOptionsLevel1.TimePeriodArchiving)
                         {
                             DalbenexMessageBox.ShowWarningMessageBox
-                                (ResourcesStrings.TimePeriods, this);
+                                (ResourcesStrings.CLEANING_LEVEL1_TIME_EQUALS_LEVEL2_TIME, this);
 
                             return false;
                         }
 
                         break;
                     // Both levels set to TurnOff also ends up here, because the modes are equal.
-                    case AutoArchiveMode.TurnOff:
+                    case AutoArchiveMode.None:
 
-                        DalbenexMessageBox.ShowWarningMessageBox(ResourcesStrings.ArchiveSelectionWarningMessage, this);
+                        DalbenexMessageBox.ShowWarningMessageBox(ResourcesStrings.NO_SELECTED_CLEANING_METHOD_LEVEL2, this);
                         return false;
 
 
@@ -289,28 +290,28 @@ namespace TorleRen.Client.Settings
             {
                 switch (cleanerFolderOptionsLevel3.ArchiveMode)
                 {
-                    case AutoArchiveMode.CreateDomainSubFolders:
-                    case AutoArchiveMode.CreateDepartmentSubFolders:
-                    case AutoArchiveMode.CreatePersonFolders:
-                    case AutoArchiveMode.CreatePriorityFolders:
+                    case AutoArchiveMode.ByDomain:
+                    case AutoArchiveMode.ByDepartment:
+                    case AutoArchiveMode.ByPerson:
+                    case AutoArchiveMode.ByPriority:
 
-                    case AutoArchiveMode.CreateConversationSubjectFolders:
-                        DalbenexMessageBox.ShowWarningMessageBox(ResourcesStrings.ArchiveMode2LevelWithSameArchiveMode3Level, this);
+                    case AutoArchiveMode.ByConversationSubject:
+                        DalbenexMessageBox.ShowWarningMessageBox(ResourcesStrings.CLEANING_LEVEL2_EQUALS_LEVEL3, this);
                         return false;
 
-                    case AutoArchiveMode.CreateTimeFrameFolder:
+                    case AutoArchiveMode.ByTime:
                         if (cleanerFolderOptionsLevel2.TimePeriodArchiving == cleanerFolderOptionsLevel3.TimePeriodArchiving)
                         {
                             DalbenexMessageBox.ShowWarningMessageBox
-                                (ResourcesStrings.TimePeriod2LevelWith3rdLevel, this);
+                                (ResourcesStrings.CLEANING_LEVEL2_TIME_EQUALS_LEVEL3_TIME, this);
 
                             return false;
                         }
 
                         break;
-                    case AutoArchiveMode.TurnOff:
+                    case AutoArchiveMode.None:
 
-                        DalbenexMessageBox.ShowWarningMessageBox(ResourcesStrings.ArchiveSelectionAllInOneWarningMessage, this);
+                        DalbenexMessageBox.ShowWarningMessageBox(ResourcesStrings.NO_SELECTED_CLEANING_METHOD_LEVEL3, this);
                         return false;
                 }
             }
@@ -319,22 +320,22 @@ namespace TorleRen.Client.Settings
             {
                 switch (cleanerFolderOptionsLevel3.ArchiveMode)
                 {
-                    case AutoArchiveMode.CreateDomainSubFolders:
-                    case AutoArchiveMode.CreateDepartmentSubFolders:
-                    case AutoArchiveMode.CreatePersonFolders:
-                    case AutoArchiveMode.CreatePriorityFolders:
+                    case AutoArchiveMode.ByDomain:
+                    case AutoArchiveMode.ByDepartment:
+                    case AutoArchiveMode.ByPerson:
+                    case AutoArchiveMode.ByPriority:
 
-                    case AutoArchiveMode.CreateConversationSubjectFolders:
-                        DalbenexMessageBox.ShowWarningMessageBox(ResourcesStrings.ArchiveMode3LevelWithSameArchiveMode1Level, this);
+                    case AutoArchiveMode.ByConversationSubject:
+                        DalbenexMessageBox.ShowWarningMessageBox(ResourcesStrings.CLEANING_LEVEL3_EQUALS_LEVEL1, this);
                         return false;
 
 
 
-                    case AutoArchiveMode.CreateTimeFrameFolder:
+                    case AutoArchiveMode.ByTime:
                         if (cleanerFolderOptionsLevel1.TimePeriodArchiving == cleanerFolderOptionsLevel3.TimePeriodArchiving)
                         {
                             DalbenexMessageBox.ShowWarningMessageBox
-                                (ResourcesStrings.TimePeriod1LevelWith3rdLevel, this);
+                                (ResourcesStrings.CLEANING_LEVEL3_TIME_EQUALS_LEVEL1_TIME, this);
 
                             return false;
                         }
@@ -418,10 +419,11 @@ namespace TorleRen.Client.Settings
         /// Builds a new settings object from the dialog. Level 2 and 3 modes and periods are stored
         /// even when their box is unchecked, so they come back on the next load.
         /// </summary>
-        private void FillSettings(out InboxCleanerSettings settings)
+        private void FillSettings(out TorleRen.Utils.InboxCleanerSettings settings)
         {
-            settings = new InboxCleanerSettings();
+            settings = new TorleRen.Utils.InboxCleanerSettings();
 
+            settings.IsAdvancedMode = true;
             settings.ArchiveMode = cleanerFolderOptionsLevel1.ArchiveMode;
             settings.TimePeriodArchivingInterval = cleanerFolderOptionsLevel1.TimePeriodArchiving;
             settings.IsLevel2Enabled = chkHierchy2.Checked;
@@ -465,7 +467,7 @@ namespace TorleRen.Client.Settings
         private void btnSimulate_Click(object sender, EventArgs e)
         {
             CleaningSimulatorForm frm = new CleaningSimulatorForm();
-            InboxCleanerSettings settings;
+            TorleRen.Utils.InboxCleanerSettings settings;
             FillSettings(out settings);
             frm.Init(settings);
             frm.ShowDialog();
@@ -479,7 +481,7 @@ namespace TorleRen.Client.Settings
 
         private void pictureBox1_Click(object sender, EventArgs e)
         {
-            HelperUtils.OpenHelpContent(HelpTopicIds.ArchiveSelectedErrorRequiredIn10);
+            HelperUtils.OpenHelpContent(HelpTopicIds.IDH_TOPIC_ADVANCED_INBOX_CLEANER_SETTINGS_WINDOW);
         }
     }
 }

@@ -68,7 +68,7 @@ namespace TorleRen.Client.Settings
         public virtual bool ValidateData(out ResourcesStrings errorMessage)
         {
             // The base accepts any input, so this value is never read.
-            errorMessage = ResourcesStrings.Unknown;
+            errorMessage = ResourcesStrings.NONE;
 
             return true;
         }

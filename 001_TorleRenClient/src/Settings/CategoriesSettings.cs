@@ -49,7 +49,7 @@ namespace TorleRen.Client.Settings
             }
             if (!AddInManager.CheckOutlookConnectiviy)
             {
-                InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.Warning_OutlookDisconnected, this.FindForm());
+                InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.OUTLOOK_NOT_CONNECTED, this.FindForm());
                 return;
             }
             IRuleManager rulesManager = RuleManagerFactory.GetRuleManager();
@@ -78,6 +78,7 @@ namespace TorleRen.Client.Settings
             // top-to-bottom order of the list.
             SortedList priorities = UIUtils.GetPrioritiesByImportance(_installedCategories);
             ListViewItem item;
+            lwCategories.Items.Clear();
             foreach (InternalCategory cat in priorities.Values)
             {
                 // Icons are keyed by the color's enum name, so each color gets one shared image no
@@ -107,14 +108,14 @@ namespace TorleRen.Client.Settings
 
         public override bool ValidateData(out ResourcesStrings errorMessage)
         {
-            errorMessage = ResourcesStrings.None;
+            errorMessage = ResourcesStrings.NONE;
             // Only the cached _installedCategories are checked, so a category with an empty name
             // fails validation for the whole page.
             foreach (InternalCategory i in _installedCategories.Values)
             {
                 if (i.Name == "")
                 {
-                    errorMessage = ResourcesStrings.ErrorMsg_EmptyCategoryNotAllowed;
+                    errorMessage = ResourcesStrings.CATEGORY_NAME_IS_EMPTY;
                     return false;
                 }
             }
@@ -137,7 +138,7 @@ namespace TorleRen.Client.Settings
         {
             if (!AddInManager.CheckOutlookConnectiviy)
             {
-                InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.Warning_OutlookDisconnected, this.FindForm());
+                InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.OUTLOOK_NOT_CONNECTED, this.FindForm());
                 return;
             }
             if (lwCategories.SelectedItems.Count < 1)
@@ -145,6 +146,10 @@ namespace TorleRen.Client.Settings
                 return;
             }
             InternalCategory selectedCategory = (InternalCategory)lwCategories.SelectedItems[0].Tag;
+            if (!ValidateItem(new InternalCategory(selectedCategory.CategoryId, txtCatName.Text, 0, 0, 0)))
+            {
+                return;
+            }
             IRuleManager rulesManager = RuleManagerFactory.GetRuleManager();
             string oldCatName = selectedCategory.Name;
             int catIndex = -1;
@@ -153,13 +158,15 @@ namespace TorleRen.Client.Settings
             // current name.
             if (rulesManager.FindCategoryByName(txtCatName.Text, out cat, out catIndex))
             {
-                InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.ErrorMsg_UpdatedPriorityExists, this.FindForm());
+                InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.PRIORTY_IN_USE, this.FindForm());
                 return;
             }
             // The name is changed on the same object referenced by the list item's Tag, and
             // oldCatName is kept so the rule manager can find the category under its previous
-            // name.
+            // name. The page's table keys the category by its new name.
             selectedCategory.Name = txtCatName.Text;
+            _installedCategories.Remove(oldCatName);
+            _installedCategories[selectedCategory.Name] = selectedCategory;
             lwCategories.SelectedItems[0].Text = selectedCategory.Name;
             lwCategories.SelectedItems[0].Tag = selectedCategory;
             rulesManager.UpdateCategory(oldCatName, selectedCategory);
@@ -178,7 +185,7 @@ namespace TorleRen.Client.Settings
             {
                 if (!AddInManager.CheckOutlookConnectiviy)
                 {
-                    InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.Warning_OutlookDisconnected, this.FindForm());
+                    InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.OUTLOOK_NOT_CONNECTED, this.FindForm());
                     return;
                 }
                 // The first free color is offered as the default; olCategoryColorNone means every
@@ -186,7 +193,7 @@ namespace TorleRen.Client.Settings
                 color = FindUnusedCategoryColor();
                 if (color == OlCategoryColor.olCategoryColorNone)
                 {
-                    InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.ErrorMsg_NoColorAvailable, this.FindForm());
+                    InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.NO_AVAILABLE_CATEGORIES_TO_ADD, this.FindForm());
                     return;
                 }
                 NewPriority newPriorityForm = new NewPriority();
@@ -224,7 +231,7 @@ namespace TorleRen.Client.Settings
             catch (System.Exception ex)
             {
                 LogWriter.GetLogger().WriteError("btnNew_Click - Failed to create category", ex);
-                InlookMessageBox.ShowCriticalMessageBox(ResourceManager.GetString(ResourcesStrings.ErrorMsg_CategoryCreationFailed), this);
+                InlookMessageBox.ShowCriticalMessageBox(ResourceManager.GetString(ResourcesStrings.FAILED_TO_CREATE_CATEGORY), this);
             }
             
         }
@@ -233,40 +240,35 @@ namespace TorleRen.Client.Settings
         {
             if(!AddInManager.CheckOutlookConnectiviy)
             {
-                InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.Warning_OutlookDisconnected, this.FindForm());
+                InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.OUTLOOK_NOT_CONNECTED, this.FindForm());
                 return;
             }
             if(lwCategories.SelectedItems.Count < 1)
             {
                 return;
             }
-            DialogResult result = InlookMessageBox.ShowYesNoMessageBox(ResourcesStrings.WarningMsg_DeleteCategory, this.FindForm());
+            DialogResult result = InlookMessageBox.ShowYesNoMessageBox(ResourcesStrings.DELETE_CATEGORY, this.FindForm());
             if (result != DialogResult.Yes)
             {
                 return;
             }
             // The category is looked up by the selected item's text rather than its Tag, so this
-            // relies on the hashtable key matching the visible name; a missing key yields null,
-            // which then reaches FindInternalRulesByCategory.
+            // relies on the hashtable key matching the visible name.
             InternalCategory category = (InternalCategory)_installedCategories[lwCategories.SelectedItems[0].Text];
-            _installedCategories.Remove(lwCategories.SelectedItems[0].Text);
-            lwCategories.Items.Remove(lwCategories.SelectedItems[0]);
             IRuleManager rulesManager = RuleManagerFactory.GetRuleManager();
-            // The list item and the hashtable entry are already removed at this point, so
-            // answering No to the rules prompt leaves the category in Outlook while it is gone
-            // from this page.
+            // A category with rules is deleted, together with its rules, only when the user
+            // agrees; otherwise it stays in Outlook and on this page.
             if (rulesManager.FindInternalRulesByCategory(category).Count > 0)
             {
-                result = InlookMessageBox.ShowYesNoMessageBox(ResourcesStrings.WarningMsg_CatHasRules, this.FindForm());
-                if (result == DialogResult.Yes)
+                result = InlookMessageBox.ShowYesNoMessageBox(ResourcesStrings.CATEGORY_HAS_RULES, this.FindForm());
+                if (result != DialogResult.Yes)
                 {
-                    rulesManager.DeleteCategory(category);
+                    return;
                 }
             }
-            else
-            {
-                rulesManager.DeleteCategory(category);
-            }
+            rulesManager.DeleteCategory(category);
+            _installedCategories.Remove(lwCategories.SelectedItems[0].Text);
+            lwCategories.Items.Remove(lwCategories.SelectedItems[0]);
             if (lwCategories.Items.Count > 0)
             {
                 lwCategories.Items[0].Selected = true;
@@ -280,7 +282,7 @@ namespace TorleRen.Client.Settings
         {
             if (!AddInManager.CheckOutlookConnectiviy)
             {
-                InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.Warning_OutlookDisconnected, this.FindForm());
+                InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.OUTLOOK_NOT_CONNECTED, this.FindForm());
                 return;
             }
             InternalCategory category = colorPicker.SelectedCategory;
@@ -337,7 +339,7 @@ namespace TorleRen.Client.Settings
 
         private void btnDeleteRules_Click(object sender, EventArgs e)
         {
-            DialogResult result = InlookMessageBox.ShowYesNoMessageBox(ResourcesStrings.WarningMsg_ClearRules, this.FindForm());
+            DialogResult result = InlookMessageBox.ShowYesNoMessageBox(ResourcesStrings.DO_YOU_WANT_TO_DELETE_RULES, this.FindForm());
             if (result != DialogResult.Yes)
             {
                 return;
@@ -396,7 +398,7 @@ namespace TorleRen.Client.Settings
         {
             if (cat.Name.Equals(String.Empty))
             {
-                InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.ErrorMsg_EmptyPriorityNotAllowed, this.FindForm());
+                InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.CATEGORY_NAME_IS_EMPTY, this.FindForm());
                 return false;
             }
             return true;
@@ -406,18 +408,16 @@ namespace TorleRen.Client.Settings
         {
             if (!AddInManager.CheckOutlookConnectiviy)
             {
-                InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.Warning_OutlookDisconnected, this.FindForm());
+                InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.OUTLOOK_NOT_CONNECTED, this.FindForm());
                 return;
             }
-            DialogResult result = InlookMessageBox.ShowYesNoMessageBox(ResourcesStrings.WarningMsg_DeleteAllCategory, this.FindForm());
+            DialogResult result = InlookMessageBox.ShowYesNoMessageBox(ResourcesStrings.CLEAR_CATEGORIES, this.FindForm());
             if (result == DialogResult.Yes)
             {
                 IRuleManager rulesManager = RuleManagerFactory.GetRuleManager();
                 InternalCategory cat;
-                // Removing items from lwCategories while enumerating lwCategories.Items changes
-                // the collection under the loop, so the enumerator can skip items or throw; any
-                // change here must keep that in mind.
-                foreach (ListViewItem i in lwCategories.Items)
+                // Items are removed from lwCategories in the loop, so it runs over a copy.
+                foreach (ListViewItem i in new ArrayList(lwCategories.Items))
                 {
                     // The category is looked up in _installedCategories by the item's display
                     // text, so the list text and the hashtable key must stay equal for this lookup
@@ -486,20 +486,18 @@ namespace TorleRen.Client.Settings
             if (colors.Count < 5)
             {
                 LogWriter.GetLogger().WriteTrace("Not Enough Categories available");
-                InlookMessageBox.ShowContinueCancelMessageBox(ResourcesStrings.InfoMsg_NotEnoughDeafultCategoriesAvailable, this);
+                InlookMessageBox.ShowContinueCancelMessageBox(ResourcesStrings.NOT_ENOUGH_CATEGORIES_AVAILABLE, this);
             }
             else
             {
                 rulesManager.CreateDefaultCategories();
-                // LoadSettings adds items to the list without clearing it, so categories already
-                // shown stay alongside the reloaded ones.
                 this.LoadSettings();
             }
         }
 
         private void pictureBox1_Click(object sender, EventArgs e)
         {
-            HelperUtils.OpenHelpContent(HelpTopicIds.Inlook_Help_CategorySettings_ManageCategories);
+            HelperUtils.OpenHelpContent(HelpTopicIds.IDH_TOPIC_MANAGING_INLOOK_PRIORITIES);
         }
 
         protected override void Dispose(bool disposing)

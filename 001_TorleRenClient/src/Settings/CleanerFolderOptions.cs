@@ -19,15 +19,15 @@ namespace TorleRen.Client.Settings
     {
         private bool _IsLoading;
         private bool _IsUpdated;
-        private readonly ComboItemWithValue _ArchiveTimeWeekly = new ComboItemWithValue(ResourceManager.GetString(Utils.Enums.ResourcesStrings.WeeklyBottom),
+        private readonly ComboItemWithValue _ArchiveTimeWeekly = new ComboItemWithValue(ResourceManager.GetString(Utils.Enums.ResourcesStrings.TIME_PERIOD_WEEKLY),
                         Enums.TimePeriodArchiving.Weekly);
-        private readonly ComboItemWithValue _ArchiveTimeMontly = new ComboItemWithValue(ResourceManager.GetString(Utils.Enums.ResourcesStrings.MonthlyTop),
+        private readonly ComboItemWithValue _ArchiveTimeMontly = new ComboItemWithValue(ResourceManager.GetString(Utils.Enums.ResourcesStrings.TIME_PERIOD_MONTHLY),
                         Enums.TimePeriodArchiving.Monthly);
-        private readonly ComboItemWithValue _ArchiveTimeQuarterly = new ComboItemWithValue(ResourceManager.GetString(Utils.Enums.ResourcesStrings.QuarterlyTop),
+        private readonly ComboItemWithValue _ArchiveTimeQuarterly = new ComboItemWithValue(ResourceManager.GetString(Utils.Enums.ResourcesStrings.TIME_PERIOD_QUARTERLY),
                         Enums.TimePeriodArchiving.Quarterly);
-        private readonly ComboItemWithValue _ArchiveTimeYearly = new ComboItemWithValue(ResourceManager.GetString(Utils.Enums.ResourcesStrings.YearlyBottom),
+        private readonly ComboItemWithValue _ArchiveTimeYearly = new ComboItemWithValue(ResourceManager.GetString(Utils.Enums.ResourcesStrings.TIME_PERIOD_ANNUALY),
                         Enums.TimePeriodArchiving.Yearly);
-        private readonly ComboItemWithValue _ArchiveTimeFiscalYear = new ComboItemWithValue(ResourceManager.GetString(Utils.Enums.ResourcesStrings.FiscalYearBottom),
+        private readonly ComboItemWithValue _ArchiveTimeFiscalYear = new ComboItemWithValue(ResourceManager.GetString(Utils.Enums.ResourcesStrings.TIME_PERIOD_FISCALYEAR),
                         Enums.TimePeriodArchiving.FiscalYear);
         private List<RegexWrapper> _regex;
         private bool _enablePerDomain = true;
@@ -51,13 +51,13 @@ namespace TorleRen.Client.Settings
         GroupBox gpModeArchive;
         RadioButton rbFolderPerTime;
         ComboBox cmbTimePeriod;
-        DalbenexButton btnView;
+        InlookButton btnView;
         RadioButton rbAdvanced;
         RadioButton rbPerOrganization;
         RadioButton rbPerDepartment;
         RadioButton rbByConversation;
         RadioButton rbCustom;
-        DalbenexButton btnEditCustom;
+        InlookButton btnEditCustom;
 
         public CleanerFolderOptions()
         {
@@ -116,7 +116,7 @@ namespace TorleRen.Client.Settings
                 {
                     // The message ends with the level string: "1", "2" or "3", or nothing for any
                     // other level.
-                    DalbenexMessageBox.ShowWarningMessageBox(ResourceManager.GetString(Utils.Enums.ResourcesStrings.NoCustomDefined) + this.GetArchiveLevelString(), this.ParentForm);
+                    InlookMessageBox.ShowWarningMessageBox(ResourceManager.GetString(Utils.Enums.ResourcesStrings.NO_CUSTOM_REGEX_DEFINED) + this.GetArchiveLevelString(), this.ParentForm);
                     return false;
                 }
             }
@@ -220,11 +220,11 @@ namespace TorleRen.Client.Settings
         {
             switch (_archiveLevel)
             {
-                case ArchiveLevel.GroupLevel:
+                case ArchiveLevel.Level1:
                     return "1";
-                case ArchiveLevel.PersonalLevel:
+                case ArchiveLevel.Level2:
                     return "2";
-                case ArchiveLevel.OrganizationLevel:
+                case ArchiveLevel.Level3:
                     return "3";
                 default:
                     return String.Empty;
@@ -237,7 +237,7 @@ namespace TorleRen.Client.Settings
         /// </summary>
         private void HandleEnableButtons()
         {
-            if (AddInManager.Instance.LicenseManager.LicenseInfo.LicenseLevel == LicenseLevel.Advanced)
+            if (AddInManager.Instance.LicenseManager.LicenseInfo.LicenseLevel == LicenseLevel.Professional)
             {
                 rbPerOrganization.Visible = false;
                 rbByConversation.Visible = false;
@@ -283,31 +283,31 @@ namespace TorleRen.Client.Settings
             {
                 if (this.rbAllInOneFolder.Checked)
                 {
-                    return Enums.AutoArchiveMode.AllInOneFolder;
+                    return Enums.AutoArchiveMode.OneFolder;
                 }
                 else if (this.rbFolderPerPriority.Checked)
                 {
-                    return Enums.AutoArchiveMode.PerPriority;
+                    return Enums.AutoArchiveMode.ByPriority;
                 }
                 else if (this.rbFolderPerTime.Checked)
                 {
-                    return Enums.AutoArchiveMode.PerTimeframe;
+                    return Enums.AutoArchiveMode.ByTime;
                 }
                 else if (this.rbPersonPerFolder.Checked)
                 {
-                    return Enums.AutoArchiveMode.PerPerson;
+                    return Enums.AutoArchiveMode.ByPerson;
                 }
                 else if (this.rbPerOrganization.Checked)
                 {
-                    return Enums.AutoArchiveMode.PerOrganization;
+                    return Enums.AutoArchiveMode.ByDomain;
                 }                
                 else if (this.rbPerDepartment.Checked)
                 {
-                    return Enums.AutoArchiveMode.PerDepartment;
+                    return Enums.AutoArchiveMode.ByDepartment;
                 }
                 else if (this.rbByConversation.Checked)
                 {
-                    return Enums.AutoArchiveMode.PerConversation;
+                    return Enums.AutoArchiveMode.ByConversationSubject;
                 }
                 else if (this.rbCustom.Checked)
                 {
@@ -326,32 +326,32 @@ namespace TorleRen.Client.Settings
                 this.cmbTimePeriod.Enabled = false;
                 switch (value)
                 {
-                    case Enums.AutoArchiveMode.PerPerson:
+                    case Enums.AutoArchiveMode.ByPerson:
                         this.rbPersonPerFolder.Checked = true;
                         break;
 
-                    case Enums.AutoArchiveMode.PerPriority:
+                    case Enums.AutoArchiveMode.ByPriority:
                         this.rbFolderPerPriority.Checked = true;
                         break;
 
-                    case Enums.AutoArchiveMode.PerTimeframe:
+                    case Enums.AutoArchiveMode.ByTime:
                         this.rbFolderPerTime.Checked = true;
                         this.cmbTimePeriod.Enabled = true;
                         break;
 
-                    case Enums.AutoArchiveMode.AllInOneFolder:
+                    case Enums.AutoArchiveMode.OneFolder:
                         this.rbAllInOneFolder.Checked = true;
                         break;
 
-                    case Enums.AutoArchiveMode.PerOrganization:
+                    case Enums.AutoArchiveMode.ByDomain:
                         this.rbPerOrganization.Checked = true;
                         break;
 
-                    case Enums.AutoArchiveMode.PerDepartment:
+                    case Enums.AutoArchiveMode.ByDepartment:
                         this.rbPerDepartment.Checked = true;
                         break;
 
-                    case Enums.AutoArchiveMode.PerConversation:
+                    case Enums.AutoArchiveMode.ByConversationSubject:
                         this.rbByConversation.Checked = true;
                         break;
 
@@ -418,7 +418,7 @@ namespace TorleRen.Client.Settings
                 btnView.Visible = !value;
                 // Under the Advanced licence the four extra options stay hidden whatever value is
                 // set.
-                if (AddInManager.Instance.LicenseManager.LicenseInfo.LicenseLevel == LicenseLevel.Advanced)
+                if (AddInManager.Instance.LicenseManager.LicenseInfo.LicenseLevel == LicenseLevel.Professional)
                 {
                     btnEditCustom.Visible = false;
                     rbCustom.Visible = false;
@@ -434,7 +434,7 @@ namespace TorleRen.Client.Settings
                 }
                 if (value)
                 {
-                    if (AddInManager.Instance.LicenseManager.LicenseInfo.LicenseLevel == LicenseLevel.Advanced)
+                    if (AddInManager.Instance.LicenseManager.LicenseInfo.LicenseLevel == LicenseLevel.Professional)
                     {
                         // The group box ends 15 px below the last visible option. With designer
                         // positions, rbPerDepartment gives 89 + 17 + 15 = 121.
@@ -576,11 +576,11 @@ namespace TorleRen.Client.Settings
         private void InitializeComponent()
         {
             this.gpModeArchive = new System.Windows.Forms.GroupBox();
-            this.btnEditCustom = new TorleRen.Client.Controls.DalbenexButton();
+            this.btnEditCustom = new TorleRen.Client.Controls.InlookButton();
             this.rbCustom = new System.Windows.Forms.RadioButton();
             this.rbByConversation = new System.Windows.Forms.RadioButton();
             this.cmbTimePeriod = new System.Windows.Forms.ComboBox();
-            this.btnView = new TorleRen.Client.Controls.DalbenexButton();
+            this.btnView = new TorleRen.Client.Controls.InlookButton();
             this.rbFolderPerTime = new System.Windows.Forms.RadioButton();
             this.rbFolderPerPriority = new System.Windows.Forms.RadioButton();
             this.rbAdvanced = new System.Windows.Forms.RadioButton();

@@ -8,18 +8,18 @@ namespace TorleRen.Client.Settings
 {
     public partial class GeneralSettings : BaseSettingTab
     {
-        ComboItemWithValue cmbItemMonth1 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.JANUARY), 1);
-        ComboItemWithValue cmbItemMonth2 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.FEBRUARY), 2);
-        ComboItemWithValue cmbItemMonth3 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.MARCH), 3);
-        ComboItemWithValue cmbItemMonth4 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.APRIL), 4);
-        ComboItemWithValue cmbItemMonth5 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.MAY), 5);
-        ComboItemWithValue cmbItemMonth6 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.JUNE), 6);
-        ComboItemWithValue cmbItemMonth7 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.JULY), 7);
-        ComboItemWithValue cmbItemMonth8 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.AUGUST), 8);
-        ComboItemWithValue cmbItemMonth9 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.SEPTEMBER), 9);
-        ComboItemWithValue cmbItemMonth10 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.OCTOBER), 10);
-        ComboItemWithValue cmbItemMonth11 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.NOVEMBER), 11);
-        ComboItemWithValue cmbItemMonth12 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.DECEMBER), 12);
+        ComboItemWithValue cmbItemMonth1 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.MONTH_JANUARY), 1);
+        ComboItemWithValue cmbItemMonth2 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.MONTH_FEBRUARY), 2);
+        ComboItemWithValue cmbItemMonth3 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.MONTH_MARCH), 3);
+        ComboItemWithValue cmbItemMonth4 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.MONTH_APRIL), 4);
+        ComboItemWithValue cmbItemMonth5 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.MONTH_MAY), 5);
+        ComboItemWithValue cmbItemMonth6 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.MONTH_JUNE), 6);
+        ComboItemWithValue cmbItemMonth7 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.MONTH_JULY), 7);
+        ComboItemWithValue cmbItemMonth8 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.MONTH_AUGUST), 8);
+        ComboItemWithValue cmbItemMonth9 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.MONTH_SEPTEMBER), 9);
+        ComboItemWithValue cmbItemMonth10 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.MONTH_OCTOBER), 10);
+        ComboItemWithValue cmbItemMonth11 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.MONTH_NOVEMBER), 11);
+        ComboItemWithValue cmbItemMonth12 = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.MONTH_DECEMBER), 12);
 
         public GeneralSettings()
         {
@@ -172,7 +172,7 @@ namespace TorleRen.Client.Settings
         }
         private void pictureBox1_Click(object sender, EventArgs e)
         {
-            HelperUtils.OpenHelpContent(HelpTopicIds.settingsGeneralContent);
+            HelperUtils.OpenHelpContent(HelpTopicIds.IDH_TOPIC_GENERAL_SETTINGS);
         }
     }
 }

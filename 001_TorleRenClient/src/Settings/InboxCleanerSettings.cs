@@ -2,10 +2,8 @@ using System;
 using System.Windows.Forms;
 using TorleRen.Client.Controls;
 using TorleRen.Utils;
-using TorleRen.Utils.Settings;
 using static TorleRen.Utils.Enums;
 using TorleRen.Outlook.Logic;
-using TorleRen.Outlook.Logic.ArchiveLeftPane;
 
 namespace TorleRen.Client.Settings
 {
@@ -27,7 +25,7 @@ namespace TorleRen.Client.Settings
         private System.Windows.Forms.ComboBox cmbReadEmailsPeriod;
         private System.Windows.Forms.CheckBox chkUnreadEmails;
         private System.Windows.Forms.Label lblExchange;
-        private TorleRen.Client.Controls.DalbenexButton btnWizard;
+        private TorleRen.Client.Controls.InlookButton btnWizard;
         private System.Windows.Forms.Label lblRunWizard;
         private System.Windows.Forms.Label label2;
         private CleanerFolderOptions cleanerFolderOptions1;
@@ -37,27 +35,27 @@ namespace TorleRen.Client.Settings
         /// Each ComboValue is a day count, and it is what SaveSettings stores. The switch cases in
         /// LoadSettings must list the same numbers, or a saved value will not select its item.
         /// </summary>
-        private ComboItemWithValue _ReadEmails1Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.SETTINGS_ALL_READ_EMAILS_DAYS_OLDER_THAN_COMBO_ITEM_1DAY), 1);
-        private ComboItemWithValue _ReadEmails2Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.SETTINGS_ALL_READ_EMAILS_DAYS_OLDER_THAN_COMBO_ITEM_2DAYS), 2);
-        private ComboItemWithValue _ReadEmails3Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.SETTINGS_ALL_READ_EMAILS_DAYS_OLDER_THAN_COMBO_ITEM_3DAYS), 3);
-        private ComboItemWithValue _ReadEmails1Week = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.SETTINGS_ALL_READ_EMAILS_DAYS_OLDER_THAN_COMBO_ITEM_1WEEK), 7);
-        private ComboItemWithValue _ReadEmails2Week = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.SETTINGS_ALL_READ_EMAILS_DAYS_OLDER_THAN_COMBO_ITEM_2WEEKS), 14);
-        private ComboItemWithValue _ReadEmails1Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.SETTINGS_ALL_READ_EMAILS_DAYS_OLDER_THAN_COMBO_ITEM_1MONTH), 30);
-        private ComboItemWithValue _ReadEmails2Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.SETTINGS_ALL_READ_EMAILS_DAYS_OLDER_THAN_COMBO_ITEM_2MONTHS), 60);
-        private ComboItemWithValue _ReadEmails3Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.SETTINGS_ALL_READ_EMAILS_DAYS_OLDER_THAN_COMBO_ITEM_3MONTHS), 90);
+        private ComboItemWithValue _ReadEmails1Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_1DAY), 1);
+        private ComboItemWithValue _ReadEmails2Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_2DAY), 2);
+        private ComboItemWithValue _ReadEmails3Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_3DAY), 3);
+        private ComboItemWithValue _ReadEmails1Week = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_1WEEK), 7);
+        private ComboItemWithValue _ReadEmails2Week = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_2WEEK), 14);
+        private ComboItemWithValue _ReadEmails1Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_1MONTH), 30);
+        private ComboItemWithValue _ReadEmails2Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_2MONTH), 60);
+        private ComboItemWithValue _ReadEmails3Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_3MONTH), 90);
 
         /// <summary>
         /// The unread list uses the same day counts as the read list so that both switches in
         /// LoadSettings map stored values the same way.
         /// </summary>
-        private ComboItemWithValue _UnreadEmails1Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.SETTINGS_ALL_READ_EMAILS_DAYS_OLDER_THAN_COMBO_ITEM_1DAY), 1);
-        private ComboItemWithValue _UnreadEmails2Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.SETTINGS_ALL_READ_EMAILS_DAYS_OLDER_THAN_COMBO_ITEM_2DAYS), 2);
-        private ComboItemWithValue _UnreadEmails3Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.SETTINGS_ALL_READ_EMAILS_DAYS_OLDER_THAN_COMBO_ITEM_3DAYS), 3);
-        private ComboItemWithValue _UnreadEmails1Week = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.SETTINGS_ALL_READ_EMAILS_DAYS_OLDER_THAN_COMBO_ITEM_1WEEK), 7);
-        private ComboItemWithValue _UnreadEmails2Week = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.SETTINGS_ALL_READ_EMAILS_DAYS_OLDER_THAN_COMBO_ITEM_2WEEKS), 14);
-        private ComboItemWithValue _UnreadEmails1Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.SETTINGS_ALL_READ_EMAILS_DAYS_OLDER_THAN_COMBO_ITEM_1MONTH), 30);
-        private ComboItemWithValue _UnreadEmails2Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.SETTINGS_ALL_READ_EMAILS_DAYS_OLDER_THAN_COMBO_ITEM_2MONTHS), 60);
-        private ComboItemWithValue _UnreadEmails3Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.SETTINGS_ALL_READ_EMAILS_DAYS_OLDER_THAN_COMBO_ITEM_3MONTHS), 90);
+        private ComboItemWithValue _UnreadEmails1Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_1DAY), 1);
+        private ComboItemWithValue _UnreadEmails2Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_2DAY), 2);
+        private ComboItemWithValue _UnreadEmails3Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_3DAY), 3);
+        private ComboItemWithValue _UnreadEmails1Week = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_1WEEK), 7);
+        private ComboItemWithValue _UnreadEmails2Week = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_2WEEK), 14);
+        private ComboItemWithValue _UnreadEmails1Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_1MONTH), 30);
+        private ComboItemWithValue _UnreadEmails2Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_2MONTH), 60);
+        private ComboItemWithValue _UnreadEmails3Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_3MONTH), 90);
 
         /// <summary>
         /// Items are added once here, and LoadSettings selects among them by reference, so the same
@@ -243,16 +241,17 @@ namespace TorleRen.Client.Settings
                 (chkReadEmails.Checked && !GlobalSettings.InboxCleanerOptions.ArchiveReadEmails) ||
                 (chkUnreadEmails.Checked && !GlobalSettings.InboxCleanerOptions.ArchiveUnreadEmails))
             {
-                DialogResult dr = DalbenexMessageBox.ShowYesNoMessageBox(ResourcesStrings.INBOX_CLEANER_AUTOARCHIVING_SETTING_CHANGED, this.ParentForm);
+                DialogResult dr = InlookMessageBox.ShowYesNoMessageBox(ResourcesStrings.DO_YOU_WANT_TO_CLEAN_NOW, this.ParentForm);
                 if (dr == DialogResult.Yes)
                     AddInManager.Instance.InboxCleanerProp.CleanDefaultInbox();
             }
             
-            // In simple mode the chosen mode and period are stored and both extra levels are
-            // switched off. In advanced mode only the flag is set, because the advanced dialog has
+            // In simple mode advanced mode is left, the chosen mode and period are stored and both
+            // extra levels are switched off. In advanced mode only the flag is set, because the advanced dialog has
             // already saved its own values.
             if (!cleanerFolderOptions1.AdvancedButtonSelected)
             {
+                GlobalSettings.InboxCleanerOptions.IsAdvancedMode = false;
                 GlobalSettings.InboxCleanerOptions.ArchiveMode = cleanerFolderOptions1.ArchiveMode;
                 GlobalSettings.InboxCleanerOptions.TimePeriodArchivingInterval = cleanerFolderOptions1.TimePeriodArchiving;
                 GlobalSettings.InboxCleanerOptions.IsLevel2Enabled = false;
@@ -295,7 +294,7 @@ namespace TorleRen.Client.Settings
             // Empty settings validation.. 
             if (chkEnableAutoArchiving.Checked && outlookFoldersTree1.SelectedFolder == null)
             {
-                errorMessage = ResourcesStrings.INBOX_CLEANER_ARCHIVE_FOLDER_NOT_SELECTED;
+                errorMessage = ResourcesStrings.NO_SELECTED_TARGET_FOLDER_FOR_CLEANING;
                 return false;
             }
 
@@ -303,7 +302,7 @@ namespace TorleRen.Client.Settings
             // so this is refused.
             if (chkEnableAutoArchiving.Checked && !chkReadEmails.Checked && !chkUnreadEmails.Checked)
             {
-                errorMessage = ResourcesStrings.INBOX_CLEANER_ARCHIVE_READ_UNREAD_OPTIONS_NOT_SELECTED;
+                errorMessage = ResourcesStrings.SELECT_EITHER_READ_OR_UNREAD_EMAILS;
                 return false;
             }
 
@@ -425,7 +424,7 @@ namespace TorleRen.Client.Settings
 
         private void pictureBox1_Click_1(object sender, EventArgs e)
         {
-            HelperUtils.OpenHelpContent(HelpTopicIds.INBOX_CLEANER_SETTINGS);
+            HelperUtils.OpenHelpContent(HelpTopicIds.IDH_TOPIC_CONFIGURING_AUTOMATIC_ARCHIVING_RULES);
         }
 
         /// <summary>
@@ -460,7 +459,7 @@ namespace TorleRen.Client.Settings
             this.cmbReadEmailsPeriod = new System.Windows.Forms.ComboBox();
             this.chkUnreadEmails = new System.Windows.Forms.CheckBox();
             this.lblExchange = new System.Windows.Forms.Label();
-            this.btnWizard = new TorleRen.Client.Controls.DalbenexButton();
+            this.btnWizard = new TorleRen.Client.Controls.InlookButton();
             this.lblRunWizard = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
             this.cleanerFolderOptions1 = new CleanerFolderOptions();
@@ -647,7 +646,7 @@ namespace TorleRen.Client.Settings
             // cleanerFolderOptions1
             // 
             this.cleanerFolderOptions1.AdvancedButtonSelected = false;
-            this.cleanerFolderOptions1.ArchiveMode = AutoArchiveMode.PerTimeFrame;
+            this.cleanerFolderOptions1.ArchiveMode = AutoArchiveMode.ByTime;
             this.cleanerFolderOptions1.BackColor = System.Drawing.Color.FloralWhite;
             this.cleanerFolderOptions1.CustomRegex = null;
             this.cleanerFolderOptions1.EnableAllInOneFolder = true;
@@ -664,7 +663,7 @@ namespace TorleRen.Client.Settings
             this.cleanerFolderOptions1.PanelTitle = "Archiving Methodolgy";
             this.cleanerFolderOptions1.Size = new System.Drawing.Size(330, 161);
             this.cleanerFolderOptions1.TabIndex = 31;
-            this.cleanerFolderOptions1.TimePeriodArchiving = TimePeriodArchiving.Month;
+            this.cleanerFolderOptions1.TimePeriodArchiving = TimePeriodArchiving.Monthly;
             // 
             // pictureBox1
             // 

@@ -4,8 +4,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using TorleRen.Common;
-using TorleRen.Common.DataObjects;
-using TorleRen.Common.Exceptions;
 using TorleRen.Client.Configuration.ConfigurationWizard;
 using TorleRen.Client.Controls;
 using TorleRen.Outlook.Logic;
@@ -62,14 +60,14 @@ namespace TorleRen.Client.Settings
             lblLastIndex.Text = GlobalSettings.IndexingOptions.LastIndexDateTime.ToString();
 
             //Fill combo for delta index periods
-            DeltaFromLastIndexComboItem deltaFromLastIndexComboItem_1 = new DeltaFromLastIndexComboItem("1 Hour", Utils.Enums.IndexDeltaPeriod._60_MINUTES, 60);
+            DeltaFromLastIndexComboItem deltaFromLastIndexComboItem_1 = new DeltaFromLastIndexComboItem("1 Hour", Utils.Enums.IndexDeltaPeriod.OneHour, 60);
             // Minutes are the value saved and matched on load. For example, 3 Hours is 3 * 60 =
             // 180, and 1 Week is 7 * 24 * 60 = 10080.
-            DeltaFromLastIndexComboItem deltaFromLastIndexComboItem_2 = new DeltaFromLastIndexComboItem("3 Hours", Utils.Enums.IndexDeltaPeriod._3_HOURS, 3 * 60);
-            DeltaFromLastIndexComboItem deltaFromLastIndexComboItem_3 = new DeltaFromLastIndexComboItem("6 Hours", Utils.Enums.IndexDeltaPeriod._6_HOURS, 6 * 60);
-            DeltaFromLastIndexComboItem deltaFromLastIndexComboItem_4 = new DeltaFromLastIndexComboItem("12 Hours", Utils.Enums.IndexDeltaPeriod._12_HOURS, 12 * 60);
-            DeltaFromLastIndexComboItem deltaFromLastIndexComboItem_5 = new DeltaFromLastIndexComboItem("1 Day", Utils.Enums.IndexDeltaPeriod._DAY, 24 * 60);
-            DeltaFromLastIndexComboItem deltaFromLastIndexComboItem_6 = new DeltaFromLastIndexComboItem("1 Week", Utils.Enums.IndexDeltaPeriod._WEEK, 7 * 24 * 60);
+            DeltaFromLastIndexComboItem deltaFromLastIndexComboItem_2 = new DeltaFromLastIndexComboItem("3 Hours", Utils.Enums.IndexDeltaPeriod.ThreeHours, 3 * 60);
+            DeltaFromLastIndexComboItem deltaFromLastIndexComboItem_3 = new DeltaFromLastIndexComboItem("6 Hours", Utils.Enums.IndexDeltaPeriod.SixHours, 6 * 60);
+            DeltaFromLastIndexComboItem deltaFromLastIndexComboItem_4 = new DeltaFromLastIndexComboItem("12 Hours", Utils.Enums.IndexDeltaPeriod.TwelveHours, 12 * 60);
+            DeltaFromLastIndexComboItem deltaFromLastIndexComboItem_5 = new DeltaFromLastIndexComboItem("1 Day", Utils.Enums.IndexDeltaPeriod.OneDay, 24 * 60);
+            DeltaFromLastIndexComboItem deltaFromLastIndexComboItem_6 = new DeltaFromLastIndexComboItem("1 Week", Utils.Enums.IndexDeltaPeriod.OneWeek, 7 * 24 * 60);
             
             cmbIndexDeltaTime.Items.Add(deltaFromLastIndexComboItem_1);
             cmbIndexDeltaTime.Items.Add(deltaFromLastIndexComboItem_2);
@@ -96,14 +94,14 @@ namespace TorleRen.Client.Settings
             GlobalSettings.IndexingOptions.DailyIndexTime = dtIndexTime.Value;
             GlobalSettings.IndexingOptions.MinutesFromLastIndex = ((DeltaFromLastIndexComboItem)cmbIndexDeltaTime.SelectedItem).DeltaFromLastIndexInMinutes;
             if (rbSpecificTime.Checked)
-                GlobalSettings.IndexingOptions.IndexPeriod = Utils.Enums.IndexPeriod.SPECIFIC_TIME;
+                GlobalSettings.IndexingOptions.IndexPeriod = Utils.Enums.IndexPeriod.AtSpecifiedTime;
             else if (rbDontIndex.Checked)
             {
-                GlobalSettings.IndexingOptions.IndexPeriod = Utils.Enums.IndexPeriod.DONT_INDEX;
+                GlobalSettings.IndexingOptions.IndexPeriod = Utils.Enums.IndexPeriod.Never;
             }
             else if (rbWhenIdle.Checked)
             {
-                GlobalSettings.IndexingOptions.IndexPeriod = Utils.Enums.IndexPeriod.IDLE_TIME;                
+                GlobalSettings.IndexingOptions.IndexPeriod = Utils.Enums.IndexPeriod.WhenIdleAfterXMinutes;                
             }
             
             // The indexing timer is restarted only when the user changed something after loading
@@ -132,21 +130,21 @@ namespace TorleRen.Client.Settings
             // picker stays disabled and the combo keeps its current enabled state.
             switch (GlobalSettings.IndexingOptions.IndexPeriod)
             {
-                case Utils.Enums.IndexPeriod.SPECIFIC_TIME:
+                case Utils.Enums.IndexPeriod.AtSpecifiedTime:
                     rbSpecificTime.Checked = true;
                     dtIndexTime.Enabled = true;
                     cmbIndexDeltaTime.Enabled = false;
 
                     break;
 
-                case Utils.Enums.IndexPeriod.DONT_INDEX:
+                case Utils.Enums.IndexPeriod.Never:
                     rbDontIndex.Checked = true;
                     dtIndexTime.Enabled = false;
                     cmbIndexDeltaTime.Enabled = false;
                     
                     break;
 
-                case Utils.Enums.IndexPeriod.IDLE_TIME:
+                case Utils.Enums.IndexPeriod.WhenIdleAfterXMinutes:
                     rbWhenIdle.Checked = true;
                     dtIndexTime.Enabled = false;
                     cmbIndexDeltaTime.Enabled = true;
@@ -194,7 +192,7 @@ namespace TorleRen.Client.Settings
         {
             if (!VerifiyConnectivity())
             {
-                InlookMessageBox.ShowWarningMessageBox(Utils.Enums.ResourcesStrings.OFFLINE_FULL_INDEX,
+                InlookMessageBox.ShowWarningMessageBox(Utils.Enums.ResourcesStrings.REINDEX_FAILED_NO_EXCH_CON,
                                                        OutlookWin32Window.GetOutlookWindow());
                 return;
             }
@@ -203,7 +201,7 @@ namespace TorleRen.Client.Settings
             // from this click.
             if(GlobalSettings.GeneralOptions.IsFirstTimeRun)    
             {
-                InlookMessageBox.ShowWarningMessageBox(Utils.Enums.ResourcesStrings.FIRST_TIME_WARNING,
+                InlookMessageBox.ShowWarningMessageBox(Utils.Enums.ResourcesStrings.PLEASE_RUN_CONFIG_WIZARD_FOR_INIT,
                                                        OutlookWin32Window.GetOutlookWindow());
                 ConfigurationWizard diag = new ConfigurationWizard();
                 diag.ShowWizard();
@@ -248,14 +246,14 @@ namespace TorleRen.Client.Settings
         {
             if(!VerifiyConnectivity())
                 {
-                    InlookMessageBox.ShowWarningMessageBox(Utils.Enums.ResourcesStrings.OFFLINE_FULL_INDEX,
+                    InlookMessageBox.ShowWarningMessageBox(Utils.Enums.ResourcesStrings.REINDEX_FAILED_NO_EXCH_CON,
                                                            OutlookWin32Window.GetOutlookWindow());
                     return;
                 }
 
                 if (GlobalSettings.GeneralOptions.IsFirstTimeRun)
                 {
-                    InlookMessageBox.ShowWarningMessageBox(Utils.Enums.ResourcesStrings.FIRST_TIME_WARNING,
+                    InlookMessageBox.ShowWarningMessageBox(Utils.Enums.ResourcesStrings.PLEASE_RUN_CONFIG_WIZARD_FOR_INIT,
                                                            OutlookWin32Window.GetOutlookWindow());
                     ConfigurationWizard diag = new ConfigurationWizard();
                     diag.ShowWizard();
@@ -333,7 +331,7 @@ namespace TorleRen.Client.Settings
                 return;
             }
             if (success)
-                InlookMessageBox.ShowInformationMessageBox(Utils.Enums.ResourcesStrings.INDEXING_COMPLITED, FindForm());
+                InlookMessageBox.ShowInformationMessageBox(Utils.Enums.ResourcesStrings.INDEXING_COMPLETED, FindForm());
             else
                 InlookMessageBox.ShowCriticalMessageBox(Utils.ResourceManager.GetString(resStr), FindForm());
         }
@@ -365,29 +363,27 @@ namespace TorleRen.Client.Settings
 
         /// <summary>
         /// Runs on a worker thread started from the menu or button handler. EnableControls marshals
-        /// itself to the UI thread, and the callbacks passed to FullReindex all marshal themselves
-        /// too. The prgIndexing.Value reset is the exception: it is assigned directly from this
-        /// thread.
+        /// itself to the UI thread (where it also resets the progress bar), and the callbacks
+        /// passed to FullReindex all marshal themselves too. A failure ends the index as failed.
         /// </summary>
         private void IndexFull()
         {
             try
             {
                 EnableControls(false);
-                
-                prgIndexing.Value = 0;
 
                 AddInManager.Instance.FullReindex(_AddinManager_ReportProgressEvent, _AddinManager_ReportStatusEvent, _AddinManager_EndIndexingEvent, Instance_UpdateIndexedFolderEvent);
             }
             catch (Exception ex)
             {
                 LogWriter.GetLogger().WriteError("IndexingSettings IndexFull Failed",ex);
+                _AddinManager_EndIndexingEvent(false, Utils.Enums.ResourcesStrings.REINDEX_FAILED);
             }
         }
 
         /// <summary>
         /// Same threading contract as IndexFull. EnableControls and the passed callbacks marshal
-        /// through BeginInvoke, while the progress reset runs on the worker thread.
+        /// through BeginInvoke.
         /// </summary>
         private void IndexDelta()
         {
@@ -395,19 +391,19 @@ namespace TorleRen.Client.Settings
             {
                 EnableControls(false);
                 
-                prgIndexing.Value = 0;
                 AddInManager.Instance.DeltaReindex(_AddinManager_ReportProgressEvent, _AddinManager_ReportStatusEvent, _AddinManager_EndIndexingEvent, Instance_UpdateIndexedFolderEvent);
 
              }
              catch (Exception ex)
              {
                  LogWriter.GetLogger().WriteError("IndexingSettings IndexDelta Failed", ex);
+                 _AddinManager_EndIndexingEvent(false, Utils.Enums.ResourcesStrings.REINDEX_FAILED);
              }
         }
 
         /// <summary>
         /// Locks OK, Cancel and the re-index button while indexing runs, and unlocks them at the
-        /// end. This assumes the hosting form is a SettingsWindow, so the cast fails in any other
+        /// end; locking also empties the progress bar. This assumes the hosting form is a SettingsWindow, so the cast fails in any other
         /// host.
         /// </summary>
         private void EnableControls(bool enable)
@@ -424,6 +420,8 @@ namespace TorleRen.Client.Settings
 
 
             btnReIndex.Enabled = enable;
+            if (!enable)
+                prgIndexing.Value = 0;
         }
         #endregion
 
@@ -454,7 +452,7 @@ namespace TorleRen.Client.Settings
 
         private void pictureBox1_Click(object sender, EventArgs e)
         {
-            HelperUtils.OpenHelpContent(Utils.Enums.HelpTopicIds.INLOOK_SETTING_INDEXING);
+            HelperUtils.OpenHelpContent(Utils.Enums.HelpTopicIds.IDH_TOPIC_CONFIGURING_INDEXING);
         }
     }
 }

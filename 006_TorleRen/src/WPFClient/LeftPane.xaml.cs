@@ -32,7 +32,7 @@ namespace TorleRen.WPFClient
 			// Stops selection changes from being forwarded until LoadingDone is called.
 			_isLoading = true;
 
-            if (AddInManager.Instance.LicenseManager.LicenseInfo.LicenseLevel == LicenseLevel.freemium)
+            if (AddInManager.Instance.LicenseManager.LicenseInfo.LicenseLevel == LicenseLevel.LimitedVersion)
             {
                 //Hide the organization analysis for freemium
                 this.OrganizationsOutlookItem.Visibility = System.Windows.Visibility.Hidden;

@@ -82,42 +82,42 @@ namespace TorleRen.WPFClient
 
         private void RadRadioButtonResponseTime_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.AverageOrgResponseTime);
+            this.HandleClick(AnalysisTypes.DomainResponseTime);
 
         }
 
         private void RadRadioButtonSentEmails_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.SentEmailByOrganization);
+            this.HandleClick(AnalysisTypes.DomainSentEmails);
         }
 
         private void RadRadioRecievedEmails_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.ReceivedEmailByOrganization);
+            this.HandleClick(AnalysisTypes.DomainReceivedEmails);
         }
 
         private void RadRadioButtonMeetings_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.MeetingsCount);
+            this.HandleClick(AnalysisTypes.DomainMeetings);
         }
         private void RadRadioButtonEmailImportance_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.ImportantEmailsByOrganization);
+            this.HandleClick(AnalysisTypes.DomainEmailsImportance);
         }
 
         private void RadRadioButtonEmailImportanceTrend_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.ImportanceDistributionByOrganization);
+            this.HandleClick(AnalysisTypes.DomainEmailImportanceTrend);
         }
 
         private void RadRadioButtonMeetingImportance_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.ImportanceEmailSentByOrganization);
+            this.HandleClick(AnalysisTypes.DomainMeetingImportance);
         }
 
         private void RadRadioButtonMeetingImportanceTrend_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.ImportanceEmailReceivedByOrganization);
+            this.HandleClick(AnalysisTypes.DomainMeetingImportanceTrend);
         }
 
         /// <summary>
@@ -125,7 +125,7 @@ namespace TorleRen.WPFClient
         /// </summary>
         private void TimeSpent_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.TimeSpentByOrgs);
+            this.HandleClick(AnalysisTypes.DomainMeetingsSummary);
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace TorleRen.WPFClient
         /// </summary>
         private void RadRadioButton_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.NotSN);
+            this.HandleClick(AnalysisTypes.DomainNotInNetwork);
         }
 
         #endregion

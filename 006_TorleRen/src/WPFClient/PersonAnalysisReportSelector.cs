@@ -87,23 +87,23 @@ namespace TorleRen.WPFClient
         #region Folders Category
         private void RadRadioButtonSenders_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.FavoriteSenders);
+            this.HandleClick(AnalysisTypes.EmailSenders);
         }
         private void RadRadioButtonSentRecieved_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.SentRecieved);
+            this.HandleClick(AnalysisTypes.EmailSentRecieved);
         }
         private void RadRadioButtonSentTo_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.SentTo);
+            this.HandleClick(AnalysisTypes.EmailReciepients);
         }
         private void RadRadioButtonInbox_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.MostActiveFolders);
+            this.HandleClick(AnalysisTypes.InboxTrend);
         }
          private void RadRadioButtonResponseTime_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.AverageResponseTime);
+            this.HandleClick(AnalysisTypes.ResponseTimeTrend);
         }
         #endregion
 
@@ -111,51 +111,52 @@ namespace TorleRen.WPFClient
 
         private void RadRadioButtonHoursSpent_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.UserCommunictinPerHour);
+            this.HandleClick(AnalysisTypes.CalendarTimeSpent);
         }
 
         private void RadRadioButton1on1_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.UserSpentMeetings);  
+            this.HandleClick(AnalysisTypes.Calendar1on1);  
         }
 
         private void RadRadioButtonRecurring_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.RecuringMeetings);
+            this.HandleClick(AnalysisTypes.CalendarRecurring);
         }
 
         private void RadRadioButtonSchedulers_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.SchedulersCount);
+            this.HandleClick(AnalysisTypes.CalendarWhoSchedules);
         }
 
         private void RadRadioButtonEmailImportance_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.MostActiveImoretanEmailsOfTheSender);
+            this.HandleClick(AnalysisTypes.TimeEmailImportance);
         }
 
         private void RadRadioButtonEmailImportanceTrend_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.ImportanceDistribution);
+            this.HandleClick(AnalysisTypes.TimeEmailImportanceTrend);
         }
 
         private void RadRadioButtonMeetingImportance_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.ImportanceEmailSent);
+            this.HandleClick(AnalysisTypes.TimeMeetingImportance);
         }
 
         private void RadRadioButtonMeetingImportanceTrend_Click(object sender, RoutedEventArgs e)
         {
-            this.HandleClick(AnalysisTypes.ImportanceEmailReceived);
+            this.HandleClick(AnalysisTypes.TimeMeetingImportanceTrend);
         }
 
         /// <summary>
-        /// Selects Sent / Received by calling the click handler directly with null args; the
-        /// handler ignores them. The radio button's checked state is not changed here. If Sent /
-        /// Received is already current, no event is raised.
+        /// Selects Sent / Received by checking its button and calling the click handler directly
+        /// with null args; the handler ignores them. If Sent / Received is already current, no
+        /// event is raised.
         /// </summary>
         internal void SetDefaultReport()
         {
+            this.btnSendRecieve.IsChecked = true;
             this.RadRadioButtonSentRecieved_Click(this, null);
         }
 

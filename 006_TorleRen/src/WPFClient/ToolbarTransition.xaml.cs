@@ -5,27 +5,30 @@ using System.Windows.Media.Animation;
 namespace TorleRen.WPFClient
 {
     /// <summary>
-    /// Members take the implicit values 0 to 15 in declaration order. Inserting or reordering
+    /// Members take the implicit values 0 to 18 in declaration order. Inserting or reordering
     /// members shifts every later value wherever they are stored or compared as integers.
     /// </summary>
     public enum ToolbarButton
     {
         Print,
-        SaveAs,
+        Save,
         CopyToClipboard,
-        Send,
-        MoveToPie,
-        MoveToPie3D,
-        MoveToColumn,
+        SendTo,
+        PieChart,
+        PieChartWith3D,
+        VerticalBarChart,
         MoveToColumn3D,
         Purchase,
-        Preferences,
+        Settings,
         ColumnSeries,
-        TrendLines,
+        TrendChart,
         FocusAll,
         MaximizeGrid,
         MaximizeChart1,
-        MaximizeChart2
+        MaximizeChart2,
+        HorizontalBarChart,
+        TrendChartWithArea,
+        PurchaseNow
     }
 
 }

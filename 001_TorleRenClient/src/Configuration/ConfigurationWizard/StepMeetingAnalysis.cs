@@ -36,7 +36,7 @@ namespace TorleRen.Client.Configuration.ConfigurationWizard
         {
             bool validationResult = gridMeeting.AreAllRowsSelected();
             if (!validationResult)
-                InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.CategoryMustBeSpecified, OwnerWindow);
+                InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.SELECT_ALL_CATEGORIES_IS_REQUIRED, OwnerWindow);
 
             return validationResult;
         }

@@ -1,17 +1,10 @@
 using System.Drawing;
 using System.Windows.Forms;
 using TorleRen.Client.Controls;
-using TorleRen.Client.Controls.TreeListView;
-using TorleRen.Client.Forms;
-using TorleRen.Client.Localization;
 using TorleRen.Client.Settings;
 using TorleRen.Utils;
-using TorleRen.Utils.Configuration;
-using TorleRen.Utils.UserEvents;
 using Microsoft.Office.Interop.Outlook;
 using static TorleRen.Utils.Enums;
-using TorleRen.Common.Data;
-using TorleRen.Client.IOperationsProcessor;
 
 namespace TorleRen.Client.Configuration.ConfigurationWizard
 {

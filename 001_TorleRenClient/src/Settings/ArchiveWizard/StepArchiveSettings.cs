@@ -26,23 +26,23 @@ namespace TorleRen.Client.Settings.ArchiveWizard
         /// number stored with each item is the period in days, so a month counts as 30 and three
         /// months as 90.
         /// </summary>
-        private ComboItemWithValue _ReadEmails1Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.Day_1), 1);
-        private ComboItemWithValue _ReadEmails2Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.Day_2), 2);
-        private ComboItemWithValue _ReadEmails3Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.Day_3), 3);
-        private ComboItemWithValue _ReadEmails1Week = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.Week_1), 7);
-        private ComboItemWithValue _ReadEmails2Week = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.Week_2), 14);
-        private ComboItemWithValue _ReadEmails1Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.Month_1), 30);
-        private ComboItemWithValue _ReadEmails2Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.Month_2), 60);
-        private ComboItemWithValue _ReadEmails3Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.Month_3), 90);
+        private ComboItemWithValue _ReadEmails1Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_1DAY), 1);
+        private ComboItemWithValue _ReadEmails2Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_2DAY), 2);
+        private ComboItemWithValue _ReadEmails3Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_3DAY), 3);
+        private ComboItemWithValue _ReadEmails1Week = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_1WEEK), 7);
+        private ComboItemWithValue _ReadEmails2Week = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_2WEEK), 14);
+        private ComboItemWithValue _ReadEmails1Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_1MONTH), 30);
+        private ComboItemWithValue _ReadEmails2Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_2MONTH), 60);
+        private ComboItemWithValue _ReadEmails3Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_3MONTH), 90);
 
-        private ComboItemWithValue _UnreadEmails1Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.Day_1), 1);
-        private ComboItemWithValue _UnreadEmails2Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.Day_2), 2);
-        private ComboItemWithValue _UnreadEmails3Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.Day_3), 3);
-        private ComboItemWithValue _UnreadEmails1Week = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.Week_1), 7);
-        private ComboItemWithValue _UnreadEmails2Week = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.Week_2), 14);
-        private ComboItemWithValue _UnreadEmails1Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.Month_1), 30);
-        private ComboItemWithValue _UnreadEmails2Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.Month_2), 60);
-        private ComboItemWithValue _UnreadEmails3Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.Month_3), 90);
+        private ComboItemWithValue _UnreadEmails1Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_1DAY), 1);
+        private ComboItemWithValue _UnreadEmails2Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_2DAY), 2);
+        private ComboItemWithValue _UnreadEmails3Day = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_3DAY), 3);
+        private ComboItemWithValue _UnreadEmails1Week = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_1WEEK), 7);
+        private ComboItemWithValue _UnreadEmails2Week = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_2WEEK), 14);
+        private ComboItemWithValue _UnreadEmails1Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_1MONTH), 30);
+        private ComboItemWithValue _UnreadEmails2Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_2MONTH), 60);
+        private ComboItemWithValue _UnreadEmails3Month = new ComboItemWithValue(ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_3MONTH), 90);
         private TorleRen.Client.Controls.RichLabel richTextBox1;
 		/// <summary>
 		/// Fills both period lists in the same order. InitStep assumes that every item it selects
@@ -173,7 +173,7 @@ namespace TorleRen.Client.Settings.ArchiveWizard
             // The question is asked every time the user moves forward, even when automatic
             // archiving is off. Answering No only skips the immediate clean, and the settings stay
             // saved.
-            DialogResult msgRes = InlookMessageBox.ShowYesNoMessageBox(ResourcesStrings.Archive_Ask_To_Clean_Now, this);
+            DialogResult msgRes = InlookMessageBox.ShowYesNoMessageBox(ResourcesStrings.DO_YOU_WANT_TO_CLEAN_NOW, this);
 
             if (msgRes == DialogResult.Yes)
             {
@@ -191,7 +191,7 @@ namespace TorleRen.Client.Settings.ArchiveWizard
 		{
             if (chkEnableAutoArchiving.Checked && !chkReadEmails.Checked && !chkUnreadEmails.Checked)
 			{
-				InlookMessageBox.ShowCriticalMessageBox(ResourceManager.GetString(ResourcesStrings.Validation_Select_Archive_Criteria), this);
+				InlookMessageBox.ShowCriticalMessageBox(ResourceManager.GetString(ResourcesStrings.SELECT_EITHER_READ_OR_UNREAD_EMAILS), this);
 				return false;
 			}
 

@@ -6,10 +6,7 @@ using System.Resources;
 using TorleRen.Utils;
 using static TorleRen.Utils.Enums;
 using TorleRen.Common;
-using TorleRen.Common.DataObjects;
-using TorleRen.Client.Logic;
 using TorleRen.Client.Controls;
-using TorleRen.Client.Forms;
 
 namespace TorleRen.Client.Settings.ArchiveWizard
 {

@@ -49,6 +49,7 @@ namespace TorleRen.Client.WPFClient
         public ColumnAndPieChart()
         {
             InitializeComponent();
+            timer.Tick += new EventHandler(timer_Tick);
 
             IRuleManager ruleMgr = RuleManagerFactory.GetRuleManager();
             _installedCategories = ruleMgr.InstalledCategories;
@@ -82,7 +83,7 @@ namespace TorleRen.Client.WPFClient
             this.radChart1.DefaultView.ChartArea.AxisX.LabelRotationAngle = (double)(30);
 
 
-            this.radChart1.DefaultView.ChartArea.NoDataString = ResourceManager.GetString(TorleRen.Utils.Enums.ResourcesStrings.NoItemsForSelectedUser);
+            this.radChart1.DefaultView.ChartArea.NoDataString = ResourceManager.GetString(TorleRen.Utils.Enums.ResourcesStrings.NO_AVAILABLE_DATA);
 
             this.radChart1.DefaultView.ChartArea.Margin = new Thickness(0, 0, 0, 0);
         }
@@ -168,11 +169,14 @@ namespace TorleRen.Client.WPFClient
         }
 
         /// <summary>
-        /// This needs a prior successful Init, since it writes straight into _chartUISettings and
-        /// rebuilds from m_Data.
+        /// Before a successful Init there is nothing to switch, and the call does nothing.
         /// </summary>
         public void SwitchUIView(TorleRen.Utils.Enums.ChartUIType view)
         {
+            if (_chartUISettings == null)
+            {
+                return;
+            }
             _chartUISettings.UIType = view;
             SetupChart();
         }
@@ -210,6 +214,7 @@ namespace TorleRen.Client.WPFClient
                     {
                         case TorleRen.Utils.Enums.ChartUIType.Column:
                         case TorleRen.Utils.Enums.ChartUIType.Column3D:
+                        default:
 
                             // The rows passed on are whatever DataUtil.FilterData returns for a
                             // limit of MAX_BARS_TO_DISPLAY, ordered by the Y field in descending
@@ -220,7 +225,7 @@ namespace TorleRen.Client.WPFClient
 
                             DataSeries iItem;
                             iItem = new DataSeries();
-                            if (_chartUISettings.UIType == TorleRen.Utils.Enums.ChartUIType.Column)
+                            if (_chartUISettings.UIType != TorleRen.Utils.Enums.ChartUIType.Column3D)
                             {
                                 iItem.Definition = new BarSeriesDefinition();
                             }
@@ -260,7 +265,6 @@ namespace TorleRen.Client.WPFClient
                             if (_chartUISettings.UIType == TorleRen.Utils.Enums.ChartUIType.Column3D)
                             {
                                 timer.Interval = TimeSpan.FromSeconds(2.0);
-                                timer.Tick += new EventHandler(timer_Tick);
                                 timer.Start();
                             }
                             break;
@@ -327,16 +331,12 @@ namespace TorleRen.Client.WPFClient
                             if (_chartUISettings.UIType == TorleRen.Utils.Enums.ChartUIType.Pie3D)
                             {
                                 timer.Interval = TimeSpan.FromSeconds(2.0);
-                                timer.Tick += new EventHandler(timer_Tick);
                                 timer.Start();
                             }
 
                             // The coloring delegate is set only on the pie path.
                             GetDataForSpecialColoringModels();
 
-                            break;
-
-                        default:
                             break;
                     }
 
@@ -409,7 +409,7 @@ namespace TorleRen.Client.WPFClient
         /// </summary>
         private void GetDataForSpecialColoringModels()
         {
-            if (_coloringModel == TorleRen.Utils.Enums.ChartColoringModel.BasedOnUseAsFilterRule)
+            if (_coloringModel == TorleRen.Utils.Enums.ChartColoringModel.ColorByUserByPriority)
             {
                 IRuleManager ruleMgr = RuleManagerFactory.GetRuleManager();
 
@@ -426,28 +426,29 @@ namespace TorleRen.Client.WPFClient
 
                 radChart1.CreateItemStyleDelegate = BuildCustomItemStyleForPie;
             }
-            if (_coloringModel == TorleRen.Utils.Enums.ChartColoringModel.BasedOnCategoryColoringRule)
+            if (_coloringModel == TorleRen.Utils.Enums.ChartColoringModel.ColorByPriority)
             {
                 radChart1.CreateItemStyleDelegate = BuildCustomItemStyleForPie;
             }
         }
 
         /// <summary>
-        /// Only the category coloring model varies the color. Every other model, and a null point,
-        /// gets RoyalBlue.
+        /// Only the category coloring model varies the color. Every other model, a null point and a
+        /// name that is no installed category get RoyalBlue.
         /// </summary>
         private Color GetColorForItem(DataPoint point)
         {
             Color color = Colors.RoyalBlue;
             
-            if (_coloringModel == TorleRen.Utils.Enums.ChartColoringModel.BasedOnCategoryColoringRule &&
+            if (_coloringModel == TorleRen.Utils.Enums.ChartColoringModel.ColorByPriority &&
                 point != null)
             {
                 // The slice's X value is used as the category name to look up.
                 InternalCategory iCategory = WPFUIUtils.FindInternalCategoryFromName(_installedCategories, point.XCategory);
 
                 // translate Category coloring rule to Media Color
-                return WPFUIUtils.ConvertOlCategoryColorToMediaColor(iCategory.Color);
+                if (iCategory != null)
+                    return WPFUIUtils.ConvertOlCategoryColorToMediaColor(iCategory.Color);
             }
 
 

@@ -88,7 +88,7 @@ namespace TorleRen.Client.WPFClient
             radChart1.DefaultView.ChartTitle.VerticalContentAlignment = System.Windows.VerticalAlignment.Center;
 
             radChart1.DefaultView.ChartArea.AxisX.LabelRotationAngle = 30;
-            radChart1.DefaultView.ChartArea.NoDataString = ResourceManager.GetString(ResourcesStrings.NO_CHART_DATA);
+            radChart1.DefaultView.ChartArea.NoDataString = ResourceManager.GetString(ResourcesStrings.NO_AVAILABLE_DATA);
             radChart1.DefaultView.ChartLegendPosition = System.Windows.Controls.Dock.Bottom;
         }
 

@@ -174,7 +174,7 @@ namespace TorleRen.Client.WPFClient
             this.radChart1.DefaultView.ChartLegendPosition = Dock.Bottom;
 
             
-            this.radChart1.DefaultView.ChartArea.NoDataString = ResourceManager.GetString(TorleRen.Utils.Enums.ResourcesStrings.NoItemsForSelectedUser);
+            this.radChart1.DefaultView.ChartArea.NoDataString = ResourceManager.GetString(TorleRen.Utils.Enums.ResourcesStrings.NO_AVAILABLE_DATA);
 
             IRuleManager ruleMgr = RuleManagerFactory.GetRuleManager();
             _installedCategories = ruleMgr.InstalledCategories;
@@ -345,12 +345,13 @@ namespace TorleRen.Client.WPFClient
 
             switch (_chartUISettings.UIType)
             {
-                case TorleRen.Utils.Enums.ChartUIType.Line:
+                case TorleRen.Utils.Enums.ChartUIType.Trend:
+                default:
                     {
                         mapping.SeriesDefinition = new SplineSeriesDefinition();
                         break;
                     }
-                case TorleRen.Utils.Enums.ChartUIType.Histogram:
+                case TorleRen.Utils.Enums.ChartUIType.SeriesColumn:
                     {
                         mapping.SeriesDefinition = new BarSeriesDefinition();
                         break;
@@ -378,17 +379,19 @@ namespace TorleRen.Client.WPFClient
             this.radChart1.SeriesMappings.Add(mapping);
 
             //default colors to installed categories
-            if (_coloringModel == TorleRen.Utils.Enums.ChartColoringModel.BasedOnCategoryColoringRule)
+            if (_coloringModel == TorleRen.Utils.Enums.ChartColoringModel.ColorByPriority)
             {
                 //map chart categories to installed categories
                InternalCategory category = WPFUIUtils.FindInternalCategoryFromName(_installedCategories, strName);
-
+               if (category != null)
+               {
                //translate to media color
                System.Windows.Media.Color color = WPFUIUtils.ConvertOlCategoryColorToMediaColor(category.Color);
                System.Windows.Media.SolidColorBrush brush = new System.Windows.Media.SolidColorBrush(color);
 
                mapping.SeriesDefinition.Appearance.Fill = brush; 
                mapping.SeriesDefinition.Appearance.Stroke = brush; 
+               }
             }
 
 
