@@ -118,13 +118,17 @@ namespace TorleRen.Client
 
         /// <summary>
         /// With a second chart, the area reports the combined line-and-bar type instead of the
-        /// first chart's own settings. Needs a first chart; with neither chart the getter throws
-        /// NullReferenceException.
+        /// first chart's own settings. With no first chart there are no settings (null).
         /// </summary>
         public ChartUISettings ChartSettings
         {
             get
             {
+                if (_analysis == null)
+                {
+                    return null;
+                }
+
                 if (_analysis2 == null)
                 {
                     return _analysis.GetChartUISettings();
@@ -132,7 +136,7 @@ namespace TorleRen.Client
 
                 return new ChartUISettings
                 {
-                    UIType = ChartUIType.LineAndBarChart
+                    UIType = ChartUIType.PieAndTrend
                 };
 
             }
@@ -161,6 +165,12 @@ namespace TorleRen.Client
                 if (value)
                 {
                     InitDomain();
+                    // The loaders read the domain from the settings, so the one the combo shows
+                    // goes there before the first load too.
+                    if (ChartSetting != null)
+                    {
+                        ChartSetting.Domain = Domain;
+                    }
                     UpdateOrganization();
                 }
             }
@@ -175,7 +185,8 @@ namespace TorleRen.Client
         /// <summary>
         /// Clears the old controls and creates new objects from ChartSetting.AnalysisType. Data
         /// loads on pool threads and a timer finishes the layout. When the type has no first chart
-        /// (LargestMeetings and unlisted types), it stops after Clear and leaves the area empty.
+        /// (LargestMeetings and unlisted types), it stops after Clear, leaves the area empty and
+        /// raises ChartInitDone.
         /// </summary>
         private void AddChart()
         {
@@ -187,6 +198,8 @@ namespace TorleRen.Client
             _analysis = CreateChartAnalysis();
             if (_analysis == null)
             {
+                // Nothing loads, so the owner is told at once and enables its nav bar again.
+                OnInitDone();
                 return;
             }
 
@@ -211,6 +224,12 @@ namespace TorleRen.Client
             else
             {
                 HandleGetData(ChartSetting, _analysis);
+            }
+            // A reload while the previous load is still polling replaces that load, so its timer
+            // stops too.
+            if (uiUpdateTmr != null)
+            {
+                uiUpdateTmr.Stop();
             }
             uiUpdateTmr = new Timer();
             uiUpdateTmr.Interval = 500;
@@ -316,6 +335,8 @@ namespace TorleRen.Client
             catch (Exception ex)
             {
                 LogWriter.GetLogger().WriteError("ChartArea uiUpdateTmr_Tick Failed", ex);
+                Controls.Remove(_chartLoading);
+                OnInitDone();
             }
             
         }
@@ -411,35 +432,35 @@ namespace TorleRen.Client
             BaseGrid grid;
             switch (ChartSetting.AnalysisType)
             {
-                case AnalysisTypes.MeetingSchedulers:
+                case AnalysisTypes.CalendarWhoSchedules:
                     grid = new TopMeetingSchedulers();
                     break;
-                case AnalysisTypes.LargestMeetings:
+                case AnalysisTypes.CalendarAboveXParticipants:
                     grid = new TopLargestMeetings();
                     break;
-                case AnalysisTypes.WhoSendsMeEmails:
+                case AnalysisTypes.EmailSenders:
                     grid = new TopEmailsSender();
                     break;
-                case AnalysisTypes.TopOneOnOneMeetings:
+                case AnalysisTypes.Calendar1on1:
                     grid = new TopOneOnOneMeetings();
                     break;
-                case AnalysisTypes.RecurringMeetings:
+                case AnalysisTypes.CalendarRecurring:
                     grid = new TopRecurringMeetings();
                     break;
-                case AnalysisTypes.ToWhomISendEmails:
+                case AnalysisTypes.EmailReciepients:
                     grid = new TopEmailsRecipients();
                     break;
-                case AnalysisTypes.WhoSendsMeEmailsWithLotsOfParticipants:
+                case AnalysisTypes.ReceivedEmailLargeDistributionLists:
                     grid = new TopReceivedEmailsWithLotsOfParticipants();
                     break;
-                case AnalysisTypes.ToWhomISendEmailsWithLotsOfParticipants:
+                case AnalysisTypes.SentEmailLargeDistributionLists:
                     grid = new TopSentEmailsWithLotsOfParticipants();
                     break;
-                case AnalysisTypes.DomainEmailsRecipients:
+                case AnalysisTypes.DomainSentEmails:
                     grid = new TopEmailsRecipientsByDomain();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.DomainEmailsSender:
+                case AnalysisTypes.DomainReceivedEmails:
                     grid = new TopEmailsSenderByDomain();
                     ShowFilters = false;
                     break;
@@ -447,11 +468,11 @@ namespace TorleRen.Client
                     grid = new TopMeetingsByDomain();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.DomainEmailsTrend:
+                case AnalysisTypes.DomainEmailsSummary:
                     grid = new TopEmailsForDomain();
                     ShowFilters = true;
                     break;
-                case AnalysisTypes.DomainMeetingTrend:
+                case AnalysisTypes.DomainMeetingsSummary:
                     grid = new TopMeetingsForDomain();
                     ShowFilters = true;
                     break;
@@ -467,63 +488,63 @@ namespace TorleRen.Client
             BaseAnalysis analysis;
             switch (ChartSetting.AnalysisType)
             {
-                case AnalysisTypes.TopOneOnOneMeetings:
+                case AnalysisTypes.Calendar1on1:
                     analysis = new OneOnOneMeetings();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.LargestMeetings:
+                case AnalysisTypes.CalendarAboveXParticipants:
                     analysis = null;
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.RecurringMeetings:
+                case AnalysisTypes.CalendarRecurring:
                     analysis = new RecurringMeetings();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.HoursSpentInMeetings:
+                case AnalysisTypes.CalendarTimeSpent:
                     analysis = new HoursSpentInMeetings();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.MeetingSchedulers:
+                case AnalysisTypes.CalendarWhoSchedules:
                     analysis = new MeetingSchedulers();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.WhoSendsMeEmailsWithLotsOfParticipants:
+                case AnalysisTypes.ReceivedEmailLargeDistributionLists:
                     analysis = new WhoSendsMeEmailsWithLotsOfParticipants();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.ToWhomISendEmails:
+                case AnalysisTypes.EmailReciepients:
                     analysis = new ToWhomISendEmails();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.WhoSendsMeEmails:
+                case AnalysisTypes.EmailSenders:
                     analysis = new WhoSendsMeEmails();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.NumberOfEmailsIHandle:
+                case AnalysisTypes.EmailSentRecieved:
                     analysis = new NumberOfEmailsIHandle();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.EmailByCategories:
+                case AnalysisTypes.TimeEmailImportance:
                     analysis = new ReceivedEmailsByCategoriesAnalysis();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.MeetingsByCategories:
+                case AnalysisTypes.TimeMeetingImportance:
                     analysis = new MeetingsByCategoriesAnalysis();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.ToWhomISendEmailsWithLotsOfParticipants:
+                case AnalysisTypes.SentEmailLargeDistributionLists:
                     analysis = new ToWhoISendEmailsWithLotsOfParticipants();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.EmailsImportanceTrend:
+                case AnalysisTypes.TimeEmailImportanceTrend:
                     analysis = new EmailImportanceTrend();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.MeetingsImportanceTrend:
+                case AnalysisTypes.TimeMeetingImportanceTrend:
                     analysis = new MeetingImportanceTrend();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.InboxEmails:
+                case AnalysisTypes.InboxTrend:
                     analysis = new NumberOfInboxEmails();
                     ShowFilters = false;
                     break;
@@ -531,15 +552,15 @@ namespace TorleRen.Client
                     analysis = new ResponseTimeTrend();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.DomainResponseTimeTrend:
+                case AnalysisTypes.DomainResponseTime:
                     analysis = new DomainResponseTimeTrend();
                     ShowFilters = true;
                     break;
-                case AnalysisTypes.DomainEmailsRecipients:
+                case AnalysisTypes.DomainSentEmails:
                     analysis = new DomainSentEmails();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.DomainEmailsSender:
+                case AnalysisTypes.DomainReceivedEmails:
                     analysis = new DomainReceivedEmails();
                     ShowFilters = false;
                     break;
@@ -547,27 +568,27 @@ namespace TorleRen.Client
                     analysis = new DomainMeetingsAnalysis();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.DomainMeetingsImportance:
+                case AnalysisTypes.DomainMeetingImportance:
                     analysis = new DomainMeetingImportance();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.DomainEmailsImpotance:
+                case AnalysisTypes.DomainEmailsImportance:
                     analysis = new DomainEmailsImpotance();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.DomainEmailsImportanceTrend:
+                case AnalysisTypes.DomainEmailImportanceTrend:
                     analysis = new DomainEmailsImportanceTrend();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.DomainMeetingsImportanceTrend:
+                case AnalysisTypes.DomainMeetingImportanceTrend:
                     analysis = new DomainMeetingImportanceTrend();
                     ShowFilters = false;
                     break;
-                case AnalysisTypes.DomainEmailsTrend:
+                case AnalysisTypes.DomainEmailsSummary:
                     analysis = new DomainEmailsTrend();
                     ShowFilters = true;
                     break;
-                case AnalysisTypes.DomainMeetingTrend:
+                case AnalysisTypes.DomainMeetingsSummary:
                     analysis = new DomainMeetingTrend();
                     ShowFilters = true;
                     break;
@@ -587,11 +608,11 @@ namespace TorleRen.Client
             BaseAnalysis analysis;
             switch (ChartSetting.AnalysisType)
             {
-                case AnalysisTypes.DomainEmailsTrend:
+                case AnalysisTypes.DomainEmailsSummary:
                     analysis = new DomainEmailDistribution();
                     ShowFilters = true;
                     break;
-                case AnalysisTypes.DomainMeetingTrend:
+                case AnalysisTypes.DomainMeetingsSummary:
                     analysis = new DomainMeetingDistribution();
                     ShowFilters = true;
                     break;
@@ -676,7 +697,7 @@ namespace TorleRen.Client
                 // after the mail is created. Nothing is sent when CheckSpecialFolder returns
                 // false.
                 string path = HelperUtils.UserSpecialFolderPath + "\\InlookChart" + DateTime.Now.Ticks + ".bmp";
-                bmp.Save(path);
+                bmp.Save(path, ImageFormat.Bmp);
                 var attachement = new List<string> { path };
                 
                 OutlookUtils.CreateEmailWithAttachment(string.Empty, string.Empty, string.Empty, attachement, OlAttachmentType.olOLE, string.Empty, true);
@@ -706,11 +727,11 @@ namespace TorleRen.Client
             ChartUIType type;
             if (button == ToolbarButton.VerticalBarChart)
             {
-                type = ChartUIType.BarChart;
+                type = ChartUIType.Column;
             }
             else
             {
-                type = ChartUIType.HorizontalBarChart;
+                type = ChartUIType.Column3D;
             }
 
             if (_analysis2 == null)
@@ -731,11 +752,11 @@ namespace TorleRen.Client
             ChartUIType type;
             if (button == ToolbarButton.TrendChart)
             {
-                type = ChartUIType.LineChart;
+                type = ChartUIType.Trend;
             }
             else
             {
-                type = ChartUIType.LineChartWithArea;
+                type = ChartUIType.SeriesColumn;
             }
 
             _analysis.UpdateChartUIType(type);
@@ -750,11 +771,11 @@ namespace TorleRen.Client
 
             if (button == ToolbarButton.PieChart)
             {
-                type = ChartUIType.PieChart;
+                type = ChartUIType.Pie;
             }
             else
             {
-                type = ChartUIType.PieChartWithThreeD;
+                type = ChartUIType.Pie3D;
             }
 
             if (_analysis2 == null)
@@ -1041,8 +1062,8 @@ namespace TorleRen.Client
                     PleaseWaitForm form = new PleaseWaitForm();
                     RuleDefinition[] apply = new[]
                                                  {
-                                                     new RuleDefinition(AnalysisType.ToWhomISendEmails,null,category,RuleApplyTo.Domain,string.Empty, Domain),
-                                                     new RuleDefinition(AnalysisType.WhoSendsMeEmails,null,category,RuleApplyTo.Domain,string.Empty,Domain)
+                                                     new RuleDefinition(AnalysisType.Email,null,category,RuleApplyTo.Domain,string.Empty, Domain),
+                                                     new RuleDefinition(AnalysisType.Email,null,category,RuleApplyTo.Domain,string.Empty,Domain)
                                                  };
 
                     IRuleManager manager = RuleManagerFactory.GetRuleManager();
@@ -1061,7 +1082,7 @@ namespace TorleRen.Client
         {
             IRuleManager manager = RuleManagerFactory.GetRuleManager();
 
-            var rules = manager.GetRulesForDomains(new[] { Domain }, AnalysisType.WhoSendsMeEmails);
+            var rules = manager.GetRulesForDomains(new[] { Domain }, AnalysisType.Email);
 
             foreach (DictionaryEntry singleResult in cmbCategoryPicker.AvailableCategories)
             {

@@ -5,19 +5,12 @@ using System.Windows.Forms;
 using System.Diagnostics;
 
 using TorleRen.Utils;
-using TorleRen.Client.Utils;
 using static TorleRen.Utils.Enums;
 using TorleRen.Common;
 using TorleRen.Data;
 using TorleRen.Client.Controls;
-using WinViews = TorleRen.Client.Views;
-using TorleRen.Utils.Graphics;
-using TorleRen.Client.Forms;
-using TorleRen.Config;
 using TorleRen.Client.Outlook;
-using TorleRen.Client.Taxonomy;
 using TorleRen.Client.Settings;
-using TorleRen.Client.ActionReport;
 using TorleRen.WPFClient;
 
 namespace TorleRen.Client {
@@ -36,12 +29,12 @@ namespace TorleRen.Client {
       /// Default chart for the first switch to organisation analysis, before the user has picked
       /// one there.
       /// </summary>
-      private AnalysisTypes LastCustomerAnalysisType = AnalysisTypes.FollowupDelays;
+      private AnalysisTypes LastCustomerAnalysisType = AnalysisTypes.DomainResponseTime;
 
       /// <summary>
       /// Default chart for the first switch back to people analysis.
       /// </summary>
-      private AnalysisTypes LastPeopleAnalysisType = AnalysisTypes.ResponsesFromMe;
+      private AnalysisTypes LastPeopleAnalysisType = AnalysisTypes.ResponseTimeTrend;
       private IContainer components;
       private bool _IsNewUIThread;
 
@@ -100,6 +93,7 @@ namespace TorleRen.Client {
          navBar.MoveToPeopleAnalysis += new TorleRen.WPFClient.LeftPane.ChangeHandler(navBar_MoveToPeopleAnalysis);
          navBar.MoveToOrganizationAnalysis += new TorleRen.WPFClient.LeftPane.ChangeHandler(navBar_MoveToOrganizationAnalysis);
          navBar.ChangeChart += new TorleRen.WPFClient.LeftPane.ChangeHandler(navBar_ChangeChart);
+         chartArea1.ChartInitDone += new ChartArea.ChartInitDoneHandler(chartArea1_ChartInitDone);
 
          _AnalysisDetails = new AnalysisDetails();
 
@@ -232,11 +226,6 @@ namespace TorleRen.Client {
          // while one is still loading.
          navBar.IsEnabled = false;
          chartArea1.UpdateChart();
-
-         // This subscribes again on every reload, so after N reloads chartArea1_ChartInitDone runs
-         // N times per init-done event. It only re-applies settings and re-enables the nav bar, so
-         // repeats are harmless, but any handler added here must stay idempotent.
-         chartArea1.ChartInitDone += new ChartArea.ChartInitDoneHandler(chartArea1_ChartInitDone);
 
          // Sets the top pane's settings now, and again in chartArea1_ChartInitDone once the chart
          // has finished initialising.

@@ -114,5 +114,110 @@ namespace TorleRen.Utils
                 stores.Add(store);
             return stores.OrderBy(s => s.StoreID == defaultStoreId ? 0 : 1).ToList();
         }
+
+        /// <summary>
+        /// The header a task or appointment made from a mail starts its body with: who sent the
+        /// mail, when, to whom, its subject and categories.
+        /// </summary>
+        public static string GenerateItemHeader(string sentOnBehalfOfName, DateTime sentOn, string to, string subject, string categories)
+        {
+            return string.Format("From: {0}\r\nSent: {1}\r\nTo: {2}\r\nSubject: {3}\r\nCategories: {4}\r\n\r\n",
+                                 sentOnBehalfOfName, sentOn, to, subject, categories);
+        }
+
+        /// <summary>
+        /// The header a task made from an appointment starts its body with; the recurrence line
+        /// only for a recurring one (recurrenceType not empty).
+        /// </summary>
+        public static string GenerateAppItemHeader(string organizer, DateTime start, DateTime end, string requiredAttendees, string subject, string categories, string location, string recurrenceType)
+        {
+            string header = string.Format("Organizer: {0}\r\nStart: {1}\r\nEnd: {2}\r\nRequired Attendees: {3}\r\nSubject: {4}\r\nCategories: {5}\r\nLocation: {6}\r\n",
+                                          organizer, start, end, requiredAttendees, subject, categories, location);
+            if (!string.IsNullOrEmpty(recurrenceType))
+                header += "Recurrence: " + recurrenceType + "\r\n";
+            return header + "\r\n";
+        }
+
+        /// <summary>
+        /// Creates and saves a task from a mail or appointment: the header, then the item's body.
+        /// An appointment's task starts on its date (a mail passes DateTime.MinValue: no start).
+        /// A task assigned to self is only saved; another is opened for the user to go on with.
+        /// Once it is saved, the callback (when given) cleans the source mail.
+        /// </summary>
+        public static Outlook.TaskItem CreateTask(string header, string subject, string body, string categories, DateTime date, bool assignToSelf, CleanItemCallback cleanCallback, object sourceItem)
+        {
+            LogWriter.GetLogger().WriteInfo("Begin OutlookUtils CreateTask");
+            Outlook.TaskItem task = (Outlook.TaskItem)OutlookApplication.CreateItem(Outlook.OlItemType.olTaskItem);
+            task.Subject = subject;
+            task.Body = header + body;
+            task.Categories = categories;
+            if (date != DateTime.MinValue)
+                task.StartDate = date;
+            if (assignToSelf)
+                task.Status = Outlook.OlTaskStatus.olTaskInProgress;
+            task.Save();
+            if (!assignToSelf)
+                task.Display(false);
+            InvokeCleanCallback(cleanCallback, sourceItem);
+            LogWriter.GetLogger().WriteInfo("End OutlookUtils CreateTask");
+            return task;
+        }
+
+        /// <summary>
+        /// Creates a meeting from a mail: the mail's sender and recipients are invited, the
+        /// header and body fill it, it starts at the next full hour for half an hour; it is saved
+        /// and opened for the user to send. Then the callback (when given) cleans the source mail.
+        /// </summary>
+        public static Outlook.AppointmentItem CreateAppointment(string header, string subject, string body, string categories, CleanItemCallback cleanCallback, object sourceItem)
+        {
+            LogWriter.GetLogger().WriteInfo("Begin OutlookUtils CreateAppointment");
+            Outlook.AppointmentItem appointment = (Outlook.AppointmentItem)OutlookApplication.CreateItem(Outlook.OlItemType.olAppointmentItem);
+            appointment.Subject = subject;
+            appointment.Body = header + body;
+            appointment.Categories = categories;
+            DateTime start = DateTime.Now.Date.AddHours(DateTime.Now.Hour + 1);
+            appointment.Start = start;
+            appointment.End = start.AddMinutes(30);
+            Outlook.MailItem mail = sourceItem as Outlook.MailItem;
+            if (mail != null)
+            {
+                appointment.MeetingStatus = Outlook.OlMeetingStatus.olMeeting;
+                if (!string.IsNullOrEmpty(mail.SenderEmailAddress))
+                    appointment.Recipients.Add(mail.SenderEmailAddress);
+                foreach (Outlook.Recipient recipient in mail.Recipients)
+                    appointment.Recipients.Add(recipient.Address);
+            }
+            appointment.Save();
+            appointment.Display(false);
+            InvokeCleanCallback(cleanCallback, sourceItem);
+            LogWriter.GetLogger().WriteInfo("End OutlookUtils CreateAppointment");
+            return appointment;
+        }
+
+        private static void InvokeCleanCallback(CleanItemCallback cleanCallback, object sourceItem)
+        {
+            if (cleanCallback == null || cleanCallback.CleanItemFuncCallback == null)
+                return;
+            Outlook.MailItem mail = sourceItem as Outlook.MailItem
+                                    ?? OutlookApplication.Session.GetItemFromID(cleanCallback.MailItemId, cleanCallback.MailItemStoreId) as Outlook.MailItem;
+            if (mail != null)
+                cleanCallback.CleanItemFuncCallback(mail, false);
+        }
+
+        /// <summary>
+        /// A new mail with the given files attached, shown to the user when display is set.
+        /// </summary>
+        public static Outlook.MailItem CreateEmailWithAttachment(string to, string subject, string body, List<string> attachments, Outlook.OlAttachmentType attachmentType, string displayName, bool display)
+        {
+            Outlook.MailItem mail = (Outlook.MailItem)OutlookApplication.CreateItem(Outlook.OlItemType.olMailItem);
+            mail.To = to;
+            mail.Subject = subject;
+            mail.Body = body;
+            foreach (string attachment in attachments)
+                mail.Attachments.Add(attachment, attachmentType, 1, string.IsNullOrEmpty(displayName) ? null : displayName);
+            if (display)
+                mail.Display(false);
+            return mail;
+        }
     }
 }

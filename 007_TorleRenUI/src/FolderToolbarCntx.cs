@@ -1,4 +1,3 @@
-using TorleRen.Outlook.Logic.Managers;
 using System;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Core;
@@ -46,6 +45,18 @@ namespace TorleRen.UI
             _OSTBar = oSTBar;
         }
 
+        /// <summary>
+        /// Adds the folder's entries to its context menu: apply rules, return to inbox (not on the
+        /// inbox itself), clean.
+        /// </summary>
+        public void Build()
+        {
+            AddButton(_OSTBar.Controls, "ContextMenuFolderApplyRules", ResourceManager.GetString(Enums.ResourcesStrings.OUTLOOK_FOLDER_CONTEXT_APPLY_RULES_FOLDER), RunFolderRulesClick);
+            if (!_isInboxFolder)
+                AddButton(_OSTBar.Controls, "ContextMenuFolderReturnToInbox", ResourceManager.GetString(Enums.ResourcesStrings.OUTLOOK_FOLDER_CONTEXT_RETURN_TO_INBOX), ReturnToInboxClick);
+            AddButton(_OSTBar.Controls, "ContextMenuFolderCleanFolder", ResourceManager.GetString(Enums.ResourcesStrings.OUTLOOK_FOLDER_CONTEXT_CLEAN_FOLDER), CleanInboxClick);
+        }
+
         #endregion
         #region Event Handlers
 
@@ -55,17 +66,13 @@ namespace TorleRen.UI
             {
                 MAPIFolder folder = _SelectedFolder;
 
-                // Runs the current rules only on items from the last seven days, up to now.
-                AddInManager.Instance.FoldersManagerProp.ApplyCurrentRulesToFolder(new InternalFolder(folder as Folder, false), DateTime.Now.AddDays(-7), DateTime.Now);
+                // Runs the current rules over the configured analysis window, up to now.
+                AddInManager.Instance.FoldersManagerProp.ApplyCurrentRulesToFolder(new InternalFolder(folder as Folder, false), DateTime.Now.AddDays(-GlobalSettings.AnalysisOptions.AnalyzeDurationInDays), DateTime.Now);
 
-                // This releases the wrapper that _SelectedFolder also points to, because the
-                // assignment above copies the reference. Later clicks on this instance then use a
-                // released object.
-                TorleRen.Utils.ComUtils.FinalReleaseComObject(folder);
             }
             catch (System.Exception ex)
             {
-                LogWriter.GetLogger().WriteError("RibbonManager RunFolderRulesxClick Failed", ex);
+                LogWriter.GetLogger().WriteError("FolderToolBarCntx RunFolderRulesClick Failed", ex);
             }
         }
 
@@ -93,7 +100,7 @@ namespace TorleRen.UI
             // A false result from CleanFolder brings up the defer warning.
             if (!res)
             {
-                DalbenexMessageBox.ShowWarningMessageBox(Utils.Enums.ResourcesStrings.CLEAN_DEFFER_MSG_BOX, OutlookWin32Window.GetOutlookWindow());
+                InlookMessageBox.ShowWarningMessageBox(Utils.Enums.ResourcesStrings.CLEAN_DEFFER_MSG_BOX, OutlookWin32Window.GetOutlookWindow());
             }
         }
 

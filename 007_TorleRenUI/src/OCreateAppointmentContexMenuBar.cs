@@ -20,14 +20,14 @@ namespace TorleRen.UI
 
         public OCreateAppointmentContexMenuBar(OlItemType defaultItemType, bool cacheBtns) : base(defaultItemType, cacheBtns)
         {
-            _ContextMenuType = OConextMenuType.CreateAppointmentMenu;
+            _ContextMenuType = OConextMenuType.CreateAppointment;
         }
 
         #endregion C'TORS
 
         protected override string GetCaption()
         {
-            return ResourceManager.GetString(ResourcesStrings.CreateDiscussion);
+            return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_SCHEDULE_IT);
         }
 
         protected override void PriorityButton_Click(CommandBarButton Ctrl, ref bool CancelDefault)

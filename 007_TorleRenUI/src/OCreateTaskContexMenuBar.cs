@@ -21,7 +21,7 @@ namespace TorleRen.UI
 
         public OCreateTaskContexMenuBar(OlItemType defaultItemType,bool cacheBtns): base(defaultItemType,cacheBtns)
         {
-            _ContextMenuType = OConextMenuType.CreateTaskMenu;
+            _ContextMenuType = OConextMenuType.CreateTask;
         }
         
         #endregion C'TORS
@@ -35,7 +35,7 @@ namespace TorleRen.UI
 
         private string GetCaption(bool assign)
         {
-            return assign ? ResourceManager.GetString(ResourcesStrings.AssignTaskToSelf) : ResourceManager.GetString(ResourcesStrings.CreateTask);
+            return assign ? ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_ASSIGN_TASK) : ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_TASK_IT);
         }
 
         protected override void PriorityButton_Click(CommandBarButton Ctrl, ref bool CancelDefault)
@@ -52,7 +52,7 @@ namespace TorleRen.UI
                         // The cast in foreach assumes every selected item is an AppointmentItem;
                         // any other item type throws and ends the loop, and the catch below only
                         // logs it.
-                        foreach (AppointmentItem appItem in OutlookUtils.OutlookApplication.ActiveExplorer().Selection)
+                        foreach (AppointmentItem appItem in OutlookUtils.OutlookApplication.ActiveExplorer().Selection.OfType<AppointmentItem>())
                         {
                             // The recurrence text is filled only for recurring entries, since
                             // non-recurring ones get an empty string instead of a pattern.

@@ -8,7 +8,6 @@ using static TorleRen.Utils.Enums;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
 using TorleRen.Outlook.Logic;
-using TorleRen.Client.UI;
 using TorleRen.Client.Controls;
 using Application = Microsoft.Office.Interop.Outlook.Application;
 
@@ -24,13 +23,13 @@ namespace TorleRen.UI
         public ODefferMailItemContexMenuBar(OlItemType defaultItemType, bool cacheBtns)
             : base(defaultItemType, cacheBtns)
         {
-            _ContextMenuType = OConextMenuType.DefferMailItemMenu;
+            _ContextMenuType = OConextMenuType.DefferMailItem;
         }
 
         public ODefferMailItemContexMenuBar(OlItemType defaultItemType, bool cacheBtns, string callingMenuTag)
             : base(defaultItemType, cacheBtns)
         {
-            _ContextMenuType = OConextMenuType.DefferMailItemMenu;
+            _ContextMenuType = OConextMenuType.DefferMailItem;
             // Decides how many prefix characters are stripped from button tags in the click
             // handler.
             _CallingMenuTag = callingMenuTag;
@@ -39,7 +38,7 @@ namespace TorleRen.UI
 
         protected override string GetCaption()
         {
-            return ResourceManager.GetString(ResourcesStrings.DeferItem);
+            return ResourceManager.GetString(ResourcesStrings.OUTLOOK_CONTEXT_DEFFER_MAIL_ITEM);
         }
 
         protected override void PriorityButton_Click(CommandBarButton Ctrl, ref bool CancelDefault)

@@ -5,7 +5,6 @@ using Microsoft.Office.Interop.Outlook;
 using TorleRen.Utils;
 using Microsoft.Office.Core;
 using System.Runtime.InteropServices;
-using TorleRen.Outlook.Logic.Managers;
 using TorleRen.Client;
 using TorleRen.Client.Controls;
 using TorleRen.Outlook.Logic;
@@ -65,6 +64,61 @@ namespace TorleRen.UI
 
         #endregion
 
+        #region Build
+
+        /// <summary>
+        /// Builds the explorer's "TorleRen" toolbar: its buttons (each hidden when the user hid its
+        /// tag in the menu options), the defer and priority sub-menus, and wires the buttons and
+        /// the licence events.
+        /// </summary>
+        public void Build(Explorer explorer)
+        {
+            _oExplorer = explorer;
+            _OSTBar = GetTorleRenOToolBar();
+            CommandBarControls controls = _OSTBar.Controls;
+            AddButton(controls, "TorleRenMainApp", ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_MAINAPP), MainAppButton_Click);
+            AddButton(controls, "TorleRenCreateTask", ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_TASK_IT), CreateTask_Click);
+            AddButton(controls, "TorleRenAssignTask", ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_ASSIGN_TASK), CreateTask_Click);
+            AddButton(controls, "TorleRenCreateAppointment", ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_SCHEDULE_IT), CreateAppointment_Click);
+            _DefferMailMenuCntx = new ODefferMailItemContexMenuBar(OlItemType.olMailItem, false, "MainMenu");
+            _DefferMailMenuCntx.Build(controls);
+            AddButton(controls, "TorleRenCleanIt", ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_CLEAN_IT), CleanIt_Click);
+            AddButton(controls, "TorleRenSuggestCleanIt", ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_CLEAN_IT_SUGGEST), CleanIt_Click);
+            _PriorityPopupBtn = AddPopup(controls, "TorleRenPrioritize", ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_PRIORITIZE_IT));
+            _PriorityUserMenuCntx = new OPriorityContexMenuBar(explorer.CurrentFolder.DefaultItemType, false, OConextMenuType.PriorityUser, "MainMenu");
+            _PriorityUserMenuCntx.Build(_PriorityPopupBtn.Controls);
+            _PriorityDomainMenuCntx = new OPriorityContexMenuBar(explorer.CurrentFolder.DefaultItemType, false, OConextMenuType.PriorityDomain, "MainMenu");
+            _PriorityDomainMenuCntx.Build(_PriorityPopupBtn.Controls);
+            AddButton(controls, "TorleRenMyPerformance", ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_KPI), MyPerformance_Click);
+            AddButton(controls, "TorleRenToolbar", ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_SETTINGS), SettingsButton_Click);
+            AddButton(controls, "TorleRenWizard", ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_WIZARD), ConfigWizardButton_Click);
+            AddButton(controls, "TorleRenHelp", ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_HELP), HelpButton_Click);
+            AddButton(controls, "TorleRenGettingStarted", ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_GETTING_STARTED), GettingStartedButton_Click);
+            AddButton(controls, "TorleRenSupport", ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_SUPPORT), SupportButton_Click);
+            AddButton(controls, "TorleRenAbout", ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_ABOUT), AboutButton_Click);
+            AddButton(controls, "TorleRenShareUs", ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_SEND_TO_A_FRIEND), ShareUs_Click);
+            AddButton(controls, "TorleRenShareFB", ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_SHARE_FACEBOOK), ShareUsFB_Click);
+            // Register and purchase are offered in the trial only, as on the ribbon.
+            AddButton(controls, "TorleRenRegisterDalbenex2", ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_REGISTER_INLOOK), Register_Click).Visible &= GlobalSettings.LicensingOptions.IsTrialVersion;
+            AddButton(controls, "TorleRenPurchaseNow", ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_PURCHASE_NOW), PurchaseNow_Click).Visible &= GlobalSettings.LicensingOptions.IsTrialVersion;
+            AddSeparatorAfterDalbenexControls();
+            if (GlobalSettings.LicensingOptions.IsLicenseExpired)
+                DisableToolbar();
+            AddInManager.Instance.LicenseManager.LicenseExpierd += DisableToolbar;
+            AddInManager.Instance.LicenseManager.LicenseExpierd += Instance_LicenseExpierd;
+            AddInManager.Instance.LicenseManager.LicenseActivated += Instance_LicenseActivated;
+        }
+
+        public override void DisableToolbar()
+        {
+            base.DisableToolbar();
+            _PriorityUserMenuCntx.DisableToolbar();
+            _PriorityDomainMenuCntx.DisableToolbar();
+            _DefferMailMenuCntx.DisableToolbar();
+        }
+
+        #endregion
+
         #region Event Handlers
 
         void Instance_LicenseExpierd()
@@ -85,7 +139,7 @@ namespace TorleRen.UI
             if (_FirstTimeMessage)
             {
                 _FirstTimeMessage = false;
-                DialogResult drs= DalbenexMessageBox.ShowYesNoMessageBox(ResourcesStrings.PRODUCT_EXPIERD_RECONNECT, OutlookWin32Window.GetOutlookWindow());
+                DialogResult drs= InlookMessageBox.ShowYesNoMessageBox(ResourcesStrings.PRODUCT_EXPIERD_RECONNECT, OutlookWin32Window.GetOutlookWindow());
                 if (drs == System.Windows.Forms.DialogResult.Yes)
                 {
                     ProcessStartInfo pInfo = new ProcessStartInfo("http://www.productsite.example/product_comparison.aspx");
@@ -227,7 +281,7 @@ namespace TorleRen.UI
             {
                 oMailItem = (MailItem)OutlookUtils.OutlookApplication.CreateItem(OlItemType.olMailItem);
                 oMailItem.Subject = "Dalbenex Time Management";
-                oMailItem.Body = ResourceManager.GetString(ResourcesStrings.SHARE_US_BODY);
+                oMailItem.Body = ResourceManager.GetString(ResourcesStrings.OUTLOOK_SHARE_US_BODY_TEXT);
                 // Appends the account name of the default Exchange account to the shared text. It
                 // throws, and is logged, when there is no such account.
                 oMailItem.Body +=AddInManager.Instance.GetDefaultExchangeAccount().AccountName;
@@ -366,7 +420,7 @@ namespace TorleRen.UI
                     // A foreach typed as MailItem throws InvalidCastException on the first
                     // non-mail item. The catch then ends the loop, so the rest of the selection is
                     // skipped.
-                    foreach (MailItem mailItem in OutlookUtils.OutlookApplication.ActiveExplorer().Selection)
+                    foreach (MailItem mailItem in OutlookUtils.OutlookApplication.ActiveExplorer().Selection.OfType<MailItem>())
                     {
                         mailHeader = OutlookUtils.GenerateItemHeader(mailItem.SentOnBehalfOfName, mailItem.SentOn, mailItem.To, mailItem.Subject, mailItem.Categories);
 
@@ -406,7 +460,7 @@ namespace TorleRen.UI
                 {
                     case OlItemType.olAppointmentItem:
 
-                        foreach (AppointmentItem appointment in OutlookUtils.OutlookApplication.ActiveExplorer().Selection)
+                        foreach (AppointmentItem appointment in OutlookUtils.OutlookApplication.ActiveExplorer().Selection.OfType<AppointmentItem>())
                         {
                             if (itemType == OlItemType.olTaskItem)
                             {
@@ -426,7 +480,7 @@ namespace TorleRen.UI
                         break;
                     case OlItemType.olMailItem:
                     
-                        foreach (MailItem mailItem in OutlookUtils.OutlookApplication.ActiveExplorer().Selection)
+                        foreach (MailItem mailItem in OutlookUtils.OutlookApplication.ActiveExplorer().Selection.OfType<MailItem>())
                         {
                             if (itemType == OlItemType.olTaskItem)
                             {

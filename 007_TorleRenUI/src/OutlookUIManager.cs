@@ -8,12 +8,15 @@ namespace TorleRen.UI
     /// The add-in's Outlook side: it owns the AddInManager that the ribbon and toolbars work
     /// through.
     /// </summary>
-    public class OutlookUIManager
+    public partial class OutlookUIManager
     {
         public AddInManager AddInManagerProp { get; private set; }
 
+        private readonly Application _Application;
+
         public OutlookUIManager(Application application)
         {
+            _Application = application;
             AddInManagerProp = new AddInManager(application);
         }
 
@@ -23,6 +26,16 @@ namespace TorleRen.UI
             AddInManagerProp.Initialize();
             LogWriter.GetLogger().WriteInfo("End OutlookUIManager Initialize");
         }
+
+        /// <summary>
+        /// The Outlook 2007 command bars (OutlookUIManager.CommandBars.cs).
+        /// </summary>
+        public void BuildCommandBars()
+        {
+            BuildCommandBarsPartial();
+        }
+
+        partial void BuildCommandBarsPartial();
 
         public void Shutdown()
         {

@@ -61,9 +61,9 @@ namespace TorleRen.UI
         /// <summary>
         /// Initialize ribbon manager
         /// </summary>
-        public RibbonManager()
+        public RibbonManager(Outlook.Application application)
         {
-
+            _Application = application;
         }
 
         /// <summary>
@@ -151,7 +151,7 @@ namespace TorleRen.UI
         }
 
         /// <summary>
-        /// Format ribbon button parameters - remove back slashes etc...
+        /// Format ribbon button parameters - escape the XML special characters
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
@@ -163,8 +163,7 @@ namespace TorleRen.UI
                         .Replace("<", "&lt;")
                         .Replace(">", "&gt;")
                         .Replace("\"", "&quot;")
-                        .Replace("'", "&apos;")
-                        .Replace("/", "&quot;");
+                        .Replace("'", "&apos;");
         }
 
 
@@ -404,34 +403,34 @@ namespace TorleRen.UI
 
                 case "TabMailPrioritizeItBtn":
                 case "TabCalendarPrioritizeItBtn":
-                    return ResourceManager.GetString(ResourcesStrings.PRIORITIZE_ITEM_TOOL_TIP);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_PRIORITIZE_IT_TOOLTIP);
 
                 case "TabMailCreateTask":
                 case "TabReadMessageCreateTask":
                 case "TabAppointmentCreateTask":
                 case "TabCalendarCreateTask":
-                    return ResourceManager.GetString(ResourcesStrings.CREATE_TASK_TOOL_TIP);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_TASK_IT_TOOLTIP);
                 case "TabMailAssignTask":
                 case "TabReadMessageAssignTask":
                 case "TabAppointmentAssignTask":
                 case "TabCalendarAssignTask":
-                    return ResourceManager.GetString(ResourcesStrings.ASSIGN_TASK_TOOL_TIP);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_ASSIGN_TASK_TOOLTIP);
                 case "TabMailCreateAppointment":
                 case "TabReadMessageCreateAppointment":
-                    return ResourceManager.GetString(ResourcesStrings.SCHEDULE_TASK_TOOL_TIP);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_SCHEDULE_IT_TOOLTIP);
                 case "TabMailCleanInboxItem":
                 case "TabReadMessageCleanInboxItem":
-                    return ResourceManager.GetString(ResourcesStrings.CLEAN_IT_TOOL_TIP);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_CLEAN_IT_TOOLTIP);
                 case "TabMailSuggestCleanInboxItem":
                 case "TabReadMessageSuggestCleanInboxItem":
-                    return ResourceManager.GetString(ResourcesStrings.SUGGEST_CLEAN_IT_TOOL_TIP);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_CLEAN_IT_SUGGEST_TOOLTIP);
                 case "TabMailDefferMail":
                 case "TabReadMessageDefferMail":
-                    return ResourceManager.GetString(ResourcesStrings.DEFER_MAIL);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_DEFFER_MAIL_ITEM_TOOLTIP);
                 case "TabCalendarIgnoreMeeting":
                 case "ContextMenuCalendarItemIgnoreMeeting":
                 case "TabAppointmentIgnoreMeeting":
-                    return ResourceManager.GetString(ResourcesStrings.IGNORE_MEETING);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_IGNORE_MEETING);
                 case "TabNewMailMessageAddNote":
                     return ResourceManager.GetString(ResourcesStrings.ADD_NOTE_TOOL_TIP);
                 case "TabReadMessageReviewNotes":
@@ -454,35 +453,35 @@ namespace TorleRen.UI
             {
 
                 case "TorleRenMainTabAnalytics":
-                    return ResourceManager.GetString(ResourcesStrings.analytics_tab);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_MAINAPP);
 
                 case "TorleRenMainTabMyPerformance":
-                    return ResourceManager.GetString(ResourcesStrings.MY_PERFORMANCE);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_KPI);
 #region Configuration Wizard Group
 
                 case "TorleRenMainTabWizard":
-                    return ResourceManager.GetString(ResourcesStrings.configuration_wizard_tab);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_WIZARD);
 
                 case "TorleRenMainTabPreferences":
-                    return ResourceManager.GetString(ResourcesStrings.preferences_tab);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_SETTINGS);
 
                 case "TorleRenMainTabRegister":
-                    return ResourceManager.GetString(ResourcesStrings.REGISTER);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_REGISTER_INLOOK);
 
                 case "TorleRenMainTabPurchaseNow":
-                    return GlobalSettings.LicensingOptions.IsLicenseExpired ? ResourceManager.GetString(ResourcesStrings.PURCHASE_NOW_AND_RENEW) : ResourceManager.GetString(ResourcesStrings.PURCHASE_NOW);
+                    return GlobalSettings.LicensingOptions.IsLicenseExpired ? ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_PURCHASE_NOW_EXPIRED) : ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_PURCHASE_NOW);
 
                 case "btnTorleRenMainHelp":
-                    return ResourceManager.GetString(ResourcesStrings.help);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_HELP);
 
                 case "btnTorleRenMainAbout":
-                    return ResourceManager.GetString(ResourcesStrings.about);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_ABOUT);
 
                 case "btnMainShareIt":
-                    return ResourceManager.GetString(ResourcesStrings.SHARE_IT);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_SEND_TO_A_FRIEND);
 
                 case "btnMainShareFB":
-                    return ResourceManager.GetString(ResourcesStrings.DALBENEX_FACEBOOK);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_SHARE_FACEBOOK);
 #endregion
 #region Mail Tab - Analyze Group
                 case "TabMailCreateTask":
@@ -492,7 +491,7 @@ namespace TorleRen.UI
                 case "ContextMenuMailItemCreateTask":
                 case "ContextMenuCalendarItemCreateTask":
                 case "ContextMenuMultipleItemsCreateTask":
-                    return ResourceManager.GetString(ResourcesStrings.CREATE_TASK);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_TASK_IT);
                 case "TabMailAssignTask":
                 case "TabAppointmentAssignTask":
                 case "TabReadMessageAssignTask":
@@ -500,17 +499,17 @@ namespace TorleRen.UI
                 case "ContextMenuMailItemAssignTask":
                 case "ContextMenuCalendarItemAssignTask":
                 case "ContextMenuMultipleItemsAssignTask":
-                    return ResourceManager.GetString(ResourcesStrings.ASSIGN_TASK);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_ASSIGN_TASK);
                 case "TabMailCreateAppointment":
                 case "TabReadMessageCreateAppointment":
                 case "ContextMenuMailItemCreateAppointment":
                 case "ContextMenuMultipleItemsCreateAppointment":
-                    return ResourceManager.GetString(ResourcesStrings.SCHEDULE_TASK);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_SCHEDULE_IT);
                 case "TabMailDefferMail":
                 case "TabReadMessageDefferMail":
                 case "ContextMenuMailItemDefferMail":
                 case "ContextMenuMultipleItemsDefferMail":
-                    return ResourceManager.GetString(ResourcesStrings.SEND_OR_RECEIVE);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOK_CONTEXT_DEFFER_MAIL_ITEM);
                 case "TabComposeMessageFollowIt":
                     return ResourceManager.GetString(ResourcesStrings.FOLLOW_IT);
                 case "TabNewMailMessageAddNote":
@@ -523,55 +522,55 @@ namespace TorleRen.UI
                 case "TabReadMessageCleanInboxItem":
                 case "ContextMenuMailItemCleanInboxItem":
                 case "ContextMenuMultipleItemsCleanInboxItem":
-                    return ResourceManager.GetString(ResourcesStrings.CLEAN_IT);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_CLEAN_IT);
                 case "ContextMenuMailItemCleanInboxConversation":
-                    return ResourceManager.GetString(ResourcesStrings.CLEAN_CONVERSATION);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_CLEAN_IT_CONVERSATION);
 
 
                 case "TabReadMessageSuggestCleanInboxItem":
                 case "TabMailSuggestCleanInboxItem":
                 case "ContextMenuMailItemSuggestCleanInboxItem":
                 case "ContextMenuMultipleItemsSuggestCleanInboxItem":
-                    return ResourceManager.GetString(ResourcesStrings.SUGGEST_CLEAN_IT);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_CLEAN_IT_SUGGEST);
                 
 #endregion
 #region Mail Tab - Personal Prioritize
                 case "TabMailPrioritizeSender":
                 case "TabReadMessagePrioritizeSender":
                 case "ContextMenuMailItemPrioritize":
-                    return ResourceManager.GetString(ResourcesStrings.PRIORITIZE_THIS_SENDER);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOK_CONTEXT_MAIL_SENDER);
                 case "TabMailPrioritizeDomain":
                 case "TabReadMessagePrioritizeDomain":
                 case "ContextMenuMailItemPrioritizeDomain":
-                    return ResourceManager.GetString(ResourcesStrings.PRIORITIZE_THIS_DOMAIN);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOK_CONTEXT_MAIL_CUSTOMER_SENDER);
 
 #endregion
 #region Calendar Tab - Prioritize
                 case "TabCalendarPrioritizeSender":
-                    return ResourceManager.GetString(ResourcesStrings.PRIORITIZE_THIS_ORGANIZER);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOK_CONTEXT_MEETING_SCHEDULER);
                 case "TabCalendarPrioritizeDomain":
                 case "TabAppointmentPrioritizeDomain"  :
                 case "ContextMenuCalendarPrioritizeDomain":
-                    return ResourceManager.GetString(ResourcesStrings.PRIORITIZE_THIS_ORGANIZER_DOMAIN);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOK_CONTEXT_MEETING_CUSTOMER_SCHEDULER);
                 case "TabAppointmentPrioritizeSender":
                 case "ContextMenuCalendarItemPrioritize":
-                    return ResourceManager.GetString(ResourcesStrings.PRIORITIZE_THIS_ORGANIZER);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOK_CONTEXT_MEETING_SCHEDULER);
 #endregion
 #region General Context menu Items
                 case "ContextMenuFolderReturnToInbox":
-                    return ResourceManager.GetString(ResourcesStrings.RETURN_TO_INBOX);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOK_FOLDER_CONTEXT_RETURN_TO_INBOX);
                 case "ContextMenuFolderCleanFolder":
-                    return ResourceManager.GetString(ResourcesStrings.CLEAN_FOLDER);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOK_FOLDER_CONTEXT_CLEAN_FOLDER);
                 case "ContextMenuMultipleItemsPrioritize":
                     if (control.Context is Outlook.Selection)
                     {
                         if (((Outlook.Explorer)(control.Context as Outlook.Selection).Parent as Outlook.Explorer).CurrentFolder.DefaultItemType == Outlook.OlItemType.olAppointmentItem)
                         {
-                            return ResourceManager.GetString(ResourcesStrings.PRIORITIZE_THIS_ORGANIZER);
+                            return ResourceManager.GetString(ResourcesStrings.OUTLOOK_CONTEXT_MEETING_SCHEDULER);
                         }
                         if (((Outlook.Explorer)(control.Context as Outlook.Selection).Parent as Outlook.Explorer).CurrentFolder.DefaultItemType == Outlook.OlItemType.olMailItem)
                         {
-                            return ResourceManager.GetString(ResourcesStrings.PRIORITIZE_THIS_SENDER);
+                            return ResourceManager.GetString(ResourcesStrings.OUTLOOK_CONTEXT_MAIL_SENDER);
                         }
                     }
                     break;
@@ -580,23 +579,23 @@ namespace TorleRen.UI
                     {
                         if (((Outlook.Explorer)(control.Context as Outlook.Selection).Parent as Outlook.Explorer).CurrentFolder.DefaultItemType == Outlook.OlItemType.olAppointmentItem)
                         {
-                            return ResourceManager.GetString(ResourcesStrings.PRIORITIZE_THIS_ORGANIZER_DOMAIN);
+                            return ResourceManager.GetString(ResourcesStrings.OUTLOOK_CONTEXT_MEETING_CUSTOMER_SCHEDULER);
                         }
                         if (((Outlook.Explorer)(control.Context as Outlook.Selection).Parent as Outlook.Explorer).CurrentFolder.DefaultItemType == Outlook.OlItemType.olMailItem)
                         {
-                            return ResourceManager.GetString(ResourcesStrings.PRIORITIZE_THIS_DOMAIN);
+                            return ResourceManager.GetString(ResourcesStrings.OUTLOOK_CONTEXT_MAIL_CUSTOMER_SENDER);
                         }
                     }
                     break;
                 case "btnTorleRenMainSupport":
-                    return ResourceManager.GetString(ResourcesStrings.support);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_SUPPORT);
                 case "btnTorleRenMainGettingStarted":
-                    return ResourceManager.GetString(ResourcesStrings.getting_started);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_GETTING_STARTED);
                 case "TabMailPrioritizeItBtn":
                 case "TabCalendarPrioritizeItBtn":
-                    return ResourceManager.GetString(ResourcesStrings.PRIORITIZE_ITEM);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_PRIORITIZE_IT);
                 case "ContextMenuFolderApplyRules":
-                    return ResourceManager.GetString(ResourcesStrings.APPLY_RULES);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOK_FOLDER_CONTEXT_APPLY_RULES_FOLDER);
 
 #endregion
 #region Ignore Meeting
@@ -605,7 +604,7 @@ namespace TorleRen.UI
                 case "TabCalendarIgnoreMeeting":
                 case "ContextMenuCalendarItemIgnoreMeeting":
                 case "TabAppointmentIgnoreMeeting":
-                    return ResourceManager.GetString(ResourcesStrings.IGNORE_FUTURE_MEETINGS);
+                    return ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_IGNORE_MEETING_TOOLTIP);
 #endregion
                 default:
                     break;
@@ -632,7 +631,7 @@ namespace TorleRen.UI
                     if (_FirstTimeMessage)
                     {
                         _FirstTimeMessage = false;
-                        DialogResult dlgResult = DalbenexMessageBox.ShowYesNoMessageBox(ResourcesStrings.LICENSE_EXPIERED , OutlookWin32Window.GetOutlookWindow());
+                        DialogResult dlgResult = InlookMessageBox.ShowYesNoMessageBox(ResourcesStrings.LICENSE_EXPIRED , OutlookWin32Window.GetOutlookWindow());
                         if (dlgResult == DialogResult.Yes)
                         {
                             ProcessStartInfo startInfo = new ProcessStartInfo("http://www.vendor.example/product_comparison.aspx");
@@ -671,16 +670,16 @@ namespace TorleRen.UI
 
             // Each button's tag ("1 Day", "2 Day" and so on) must match a case in
             // DefferButton_Click exactly.
-            BuildRibbonButton(buttonBuilder, "1day", ResourceManager.GetString(ResourcesStrings.DEFER_1DAY_OPTION), ResourceManager.GetString(ResourcesStrings.DEFER_1DAY_OPTION), "1 Day", "DefferButton_Click", "GetDefferCustomImage",string.Empty);
-            BuildRibbonButton(buttonBuilder, "2day", ResourceManager.GetString(ResourcesStrings.DEFER_2DAY_OPTION), ResourceManager.GetString(ResourcesStrings.DEFER_2DAY_OPTION), "2 Day", "DefferButton_Click", "GetDefferCustomImage",string.Empty);
-            BuildRibbonButton(buttonBuilder, "3day", ResourceManager.GetString(ResourcesStrings.DEFER_3DAY_OPTION), ResourceManager.GetString(ResourcesStrings.DEFER_3DAY_OPTION), "3 Day", "DefferButton_Click", "GetDefferCustomImage",string.Empty);
-            BuildRibbonButton(buttonBuilder, "1week", ResourceManager.GetString(ResourcesStrings.DEFER_1WEEK_OPTION), ResourceManager.GetString(ResourcesStrings.DEFER_1WEEK_OPTION), "1 Week", "DefferButton_Click", "GetDefferCustomImage",string.Empty);
-            BuildRibbonButton(buttonBuilder, "specificDate", ResourceManager.GetString(ResourcesStrings.DEFER_SPECIFIC_DATE_OPTION), ResourceManager.GetString(ResourcesStrings.DEFER_SPECIFIC_DATE_OPTION), "Specific Date", "DefferButton_Click", "GetDefferCustomImage",string.Empty);
+            BuildRibbonButton(buttonBuilder, "1day", ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_1DAY), ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_1DAY), "1 Day", "DefferButton_Click", "GetDefferCustomImage",string.Empty);
+            BuildRibbonButton(buttonBuilder, "2day", ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_2DAY), ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_2DAY), "2 Day", "DefferButton_Click", "GetDefferCustomImage",string.Empty);
+            BuildRibbonButton(buttonBuilder, "3day", ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_3DAY), ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_3DAY), "3 Day", "DefferButton_Click", "GetDefferCustomImage",string.Empty);
+            BuildRibbonButton(buttonBuilder, "1week", ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_1WEEK), ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_1WEEK), "1 Week", "DefferButton_Click", "GetDefferCustomImage",string.Empty);
+            BuildRibbonButton(buttonBuilder, "specificDate", ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_SPECIFIC_DATE), ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_SPECIFIC_DATE), "Specific Date", "DefferButton_Click", "GetDefferCustomImage",string.Empty);
             // The "Defer Window" entry is added only for the mail tab button, not for the
             // read-message or context menus.
             if (control.Tag == "TabMailDefferMail")
             {
-                BuildRibbonButton(buttonBuilder, "deferWindow", ResourceManager.GetString(ResourcesStrings.DEFFER_WINDOW), ResourceManager.GetString(ResourcesStrings.DEFFER_WINDOW), "Defer Window", "DefferButton_Click", "GetDefferCustomImage", string.Empty);
+                BuildRibbonButton(buttonBuilder, "deferWindow", ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_DEFER_WINDOW), ResourceManager.GetString(ResourcesStrings.OUTLOOKMENU_DEFER_WINDOW), "Defer Window", "DefferButton_Click", "GetDefferCustomImage", string.Empty);
             }
             buttonBuilder.Append("</menu>");
 
@@ -767,7 +766,6 @@ namespace TorleRen.UI
                         // not the item's parent, so this assumes the appointment lives in that
                         // folder.
                         List<InternalRecipient> requiredRecipiendAddress = ThisAddIn._UIManager.AddInManagerProp.CalendarManagerProp.FillRpctDetails(OutlookUtils.OutlookApplication.ActiveExplorer().CurrentFolder as Outlook.Folder, (OutlookUtils.OutlookApplication.ActiveExplorer().CurrentFolder as Outlook.Folder).StoreID, AI.EntryID, AI.Organizer, false, 0, Outlook.OlItemType.olAppointmentItem, false, AI.Organizer);
-                        TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
                         foreach (InternalRecipient recipient in requiredRecipiendAddress)
                         {
                             if (!recipientsForRule.Contains(recipient.Address))
@@ -793,7 +791,7 @@ namespace TorleRen.UI
                                 }
                             }
 
-                            defaultRules.Add(new RuleDefinition(AnalysisType.Calendar, recipient, category, isDomain ? RuleApplyTo.DomainLevel : RuleApplyTo.UserLevel, string.Empty,typeof(Microsoft.Office.Interop.Outlook.AppointmentItem)));
+                            defaultRules.Add(new RuleDefinition(AnalysisType.Calendar, recipient, category, isDomain ? RuleApplyTo.Domain : RuleApplyTo.Sender, string.Empty,typeof(Microsoft.Office.Interop.Outlook.AppointmentItem)));
                         }
                     }
                     else if (comItemSelection is Outlook.MailItem)
@@ -803,7 +801,6 @@ namespace TorleRen.UI
                         // For mail, the rule subject is the sent-on-behalf-of name, not the sender
                         // name used for meeting items below.
                         List<InternalRecipient> requiredRecipiendAddress = ThisAddIn._UIManager.AddInManagerProp.CalendarManagerProp.FillRpctDetails(MI.Parent as Outlook.Folder, (MI.Parent as Outlook.Folder).StoreID, MI.EntryID, MI.SentOnBehalfOfName, false, 0, Outlook.OlItemType.olMailItem, false, MI.SentOnBehalfOfName);
-                        TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
                         foreach (InternalRecipient recipient in requiredRecipiendAddress)
                         {
                             if (!recipientsForRule.Contains(recipient.Address))
@@ -826,7 +823,7 @@ namespace TorleRen.UI
                                     AddInManager.Instance.CacheManagerProp.UpdateIgnoreRecipient(recipient.EntryId, true);
                                 }
                             }
-                            defaultRules.Add(new RuleDefinition(AnalysisType.Email, recipient, category, isDomain ? RuleApplyTo.DomainLevel : RuleApplyTo.UserLevel, string.Empty,typeof(Microsoft.Office.Interop.Outlook.MailItem)));
+                            defaultRules.Add(new RuleDefinition(AnalysisType.Email, recipient, category, isDomain ? RuleApplyTo.Domain : RuleApplyTo.Sender, string.Empty,typeof(Microsoft.Office.Interop.Outlook.MailItem)));
                         }
                     }
                     else if (comItemSelection is Outlook.MeetingItem)
@@ -834,7 +831,6 @@ namespace TorleRen.UI
                         Hashtable recipientsForRule = new Hashtable();
                         Outlook.MeetingItem MI = (Outlook.MeetingItem)comItemSelection;
                         List<InternalRecipient> requiredRecipiendAddress = ThisAddIn._UIManager.AddInManagerProp.CalendarManagerProp.FillRpctDetails(MI.Parent as Outlook.Folder, (MI.Parent as Outlook.Folder).StoreID, MI.EntryID, MI.SenderName, false, 0, Outlook.OlItemType.olAppointmentItem, false, MI.SenderName);
-                        TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
                         foreach (InternalRecipient recipient in requiredRecipiendAddress)
                         {
                             if (!recipientsForRule.Contains(recipient.Address))
@@ -857,7 +853,7 @@ namespace TorleRen.UI
                                     AddInManager.Instance.CacheManagerProp.UpdateIgnoreRecipient(recipient.EntryId, true);
                                 }
                             }
-                            defaultRules.Add(new RuleDefinition(AnalysisType.Calendar, recipient, category, isDomain ? RuleApplyTo.DomainLevel : RuleApplyTo.UserLevel, string.Empty, typeof(Microsoft.Office.Interop.Outlook.MeetingItem)));
+                            defaultRules.Add(new RuleDefinition(AnalysisType.Calendar, recipient, category, isDomain ? RuleApplyTo.Domain : RuleApplyTo.Sender, string.Empty, typeof(Microsoft.Office.Interop.Outlook.MeetingItem)));
                         }
                     }
                     TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
@@ -908,7 +904,6 @@ namespace TorleRen.UI
                                                    AI.RecurrenceState == Outlook.OlRecurrenceState.olApptNotRecurring ? string.Empty : AI.GetRecurrencePattern().RecurrenceType.ToString());
 
                         OutlookUtils.CreateTask(appHeader, AI.Subject, AI.Body, AI.Categories, AI.Start, assignTask, null, comItemSelection);
-                        TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
                     }
                     else if (comItemSelection is Outlook.MailItem)
                     {
@@ -921,7 +916,6 @@ namespace TorleRen.UI
                         // DateTime.MinValue is passed as the start for mail-based tasks;
                         // appointment-based tasks pass the appointment start instead.
                         OutlookUtils.CreateTask(mailHeader, MI.Subject, MI.Body, MI.Categories, DateTime.MinValue, assignTask, callback, comItemSelection);
-                        TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
                     }
                     TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
 
@@ -989,7 +983,6 @@ namespace TorleRen.UI
                             recuringMettingIgnored = CacheManager.GetCacheManager().UpdateAppointmentIgnoreState(AI.EntryID, true);
                         }
 
-                        TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
                     }
 
 
@@ -1000,7 +993,7 @@ namespace TorleRen.UI
                 // The message box appears once per click, not once per ignored item.
                 if (recuringMettingIgnored)
                 {
-                    DalbenexMessageBox.ShowInformationMessageBox(ResourcesStrings.RECURING_MEETING_IGNORED_MESSAGE , OutlookWin32Window.GetOutlookWindow());
+                    InlookMessageBox.ShowInformationMessageBox(ResourcesStrings.RECURING_MEETING_IGNORED_MESSAGE , OutlookWin32Window.GetOutlookWindow());
                 }
             }
             catch (Exception ex)
@@ -1034,7 +1027,6 @@ namespace TorleRen.UI
                         string mailHeader = OutlookUtils.GenerateItemHeader(MI.SentOnBehalfOfName, MI.SentOn, MI.To, MI.Subject, MI.Categories);
                         CleanItemCallback callback = new CleanItemCallback(MI.EntryID, (MI.Parent as Outlook.Folder).StoreID, CleanMailItem);
                         OutlookUtils.CreateAppointment(mailHeader, MI.Subject, MI.Body, MI.Categories, callback, comItemSelection);
-                        TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
                     }
                     TorleRen.Utils.ComUtils.FinalReleaseComObject(comItemSelection);
 
@@ -1308,7 +1300,7 @@ namespace TorleRen.UI
                 // prefill the dialog.
                 if (((Outlook.MailItem)((Outlook.Inspector)control.Context).CurrentItem).UserProperties["DalbenexDataProp"] != null)
                 {
-                    userProp = ((Outlook.MailItem)((Outlook.Inspector)control.Context).CurrentItem).UserProperties.Add("DalbenexDataProp", Outlook.OlUserPropertyType.olText, true, Outlook.OlFormatText.olFormatTextText);
+                    userProp = ((Outlook.MailItem)((Outlook.Inspector)control.Context).CurrentItem).UserProperties["DalbenexDataProp"];
                     InternalItemData data = JsonConvert.DeserializeObject<InternalItemData>(userProp.Value.ToString());
                     noteText = data.Content;
                 }
@@ -1387,7 +1379,7 @@ namespace TorleRen.UI
                                     TorleRen.Utils.ComUtils.FinalReleaseComObject(task);
                             }else
                             {
-                                DalbenexMessageBox.ShowInformationMessageBox(ResourcesStrings.NOTE_WAS_REMOVED_MESSAGE, OutlookWin32Window.GetOutlookWindow());
+                                InlookMessageBox.ShowInformationMessageBox(ResourcesStrings.NOTE_WAS_REMOVED_MESSAGE, OutlookWin32Window.GetOutlookWindow());
                             }
                         }
                         catch (Exception ex)
@@ -1586,7 +1578,7 @@ namespace TorleRen.UI
                 bool success = AddInManager.Instance.InboxCleanerProp.CleanFolder(currentFolder as Outlook.Folder);
                 if (!success)
                 {
-                    DalbenexMessageBox.ShowWarningMessageBox(ResourcesStrings.folder_cleaner_selecetion_error,OutlookWin32Window.GetOutlookWindow());
+                    InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.folder_cleaner_selecetion_error,OutlookWin32Window.GetOutlookWindow());
                     return;
                 }
 
@@ -1648,23 +1640,23 @@ namespace TorleRen.UI
                 case "ContextMenuMailItemCreateTask":
                 case "ContextMenuCalendarItemCreateTask":
                 case "ContextMenuMultipleItemsCreateTask":
-                    returnedImage = ImageConverter.Convert(TorleRen.Client.Properties.Resources.CreateTask16X16);
+                    returnedImage = ImageConverter.Convert(TorleRen.Properties.Resources.CreateTask16X16);
                     break;
 
                 case "ContextMenuMailItemAssignTask":
                 case "ContextMenuCalendarItemAssignTask":
                 case "ContextMenuMultipleItemsAssignTask":
-                    returnedImage = ImageConverter.Convert(TorleRen.Client.Properties.Resources.AssignTask16X16);
+                    returnedImage = ImageConverter.Convert(TorleRen.Properties.Resources.AssignTask16X16);
                     break;
 
                 case "ContextMenuMailItemCreateAppointment":
                 case "ContextMenuMultipleItemsCreateAppointment":
-                    returnedImage = ImageConverter.Convert(TorleRen.Client.Properties.Resources.ScheduleTask16X16);
+                    returnedImage = ImageConverter.Convert(TorleRen.Properties.Resources.ScheduleTask16X16);
                     break;
 
                 case "ContextMenuMailItemDefferMail":
                 case "ContextMenuMultipleItemsDefferMail":
-                    returnedImage = ImageConverter.Convert(TorleRen.Client.Properties.Resources.DeferTask16X16);
+                    returnedImage = ImageConverter.Convert(TorleRen.Properties.Resources.DeferTask16X16);
                     break;
                 case "ContextMenuMailItemCleanInboxItem":
                 case "ContextMenuFolderCleanFolder":
@@ -1672,7 +1664,7 @@ namespace TorleRen.UI
                 case "ContextMenuMailItemSuggestCleanInboxItem":
                 case "ContextMenuMultipleItemsSuggestCleanInboxItem":
                 case "ContextMenuMailItemCleanInboxConversation":
-                    returnedImage = ImageConverter.Convert(TorleRen.Client.Properties.Resources.CleanUp);
+                    returnedImage = ImageConverter.Convert(TorleRen.Properties.Resources.CleanUp);
                     break;
                 case "TabMailAssignTask":
                     returnedImage = ImageConverter.Convert(TorleRen.Properties.Resources.AssignTask32X32);
@@ -1755,7 +1747,7 @@ namespace TorleRen.UI
                     returnedImage = ImageConverter.Convert(TorleRen.Properties.Resources.HelpIcon);
                     break;
                 case "ContextMenuFolderReturnToInbox":
-                    returnedImage = ImageConverter.Convert(TorleRen.Client.Properties.Resources.BackToInbox);
+                    returnedImage = ImageConverter.Convert(TorleRen.Properties.Resources.BackToInbox);
                     break;
                 case "btnTorleRenMainSupport":
                     returnedImage = ImageConverter.Convert(TorleRen.Properties.Resources.Support);
@@ -1773,13 +1765,13 @@ namespace TorleRen.UI
                 case "TabCalendarPrioritizeSender":
                 case "ContextMenuFolderApplyRules":
                    
-                    returnedImage = ImageConverter.Convert(TorleRen.Client.Properties.Resources.Prioritize16X16);
+                    returnedImage = ImageConverter.Convert(TorleRen.Properties.Resources.Prioritize16X16);
                     break;
                 case "TabMailPrioritizeItBtn":
                     returnedImage = ImageConverter.Convert(TorleRen.Properties.Resources.Prioritize);
                     break;
                 case "ContextMenuCalendarItemIgnoreMeeting":
-                    returnedImage = ImageConverter.Convert(TorleRen.Client.Properties.Resources.RemoveMeeting16X16);
+                    returnedImage = ImageConverter.Convert(TorleRen.Properties.Resources.RemoveMeeting16X16);
                     break;
 
                 case "TabAppointmentIgnoreMeeting":
@@ -1836,7 +1828,7 @@ namespace TorleRen.UI
             // A trial always shows the domain group. A paid standard license hides it.
             if (!GlobalSettings.LicensingOptions.IsTrialVersion)
             {
-                if (AddInManager.Instance.LicenseManager.LicenseInfo.LicenseLevel == WebCommon.Enums.LicenseLevel.StandardLicense)
+                if (AddInManager.Instance.LicenseManager.LicenseInfo.LicenseLevel == WebCommon.Enums.LicenseLevel.Standard)
                     return false;
             }
             return true;
@@ -2008,7 +2000,7 @@ namespace TorleRen.UI
             {
                 myMailItem = (Outlook.MailItem)OutlookUtils.OutlookApplication.CreateItem(Outlook.OlItemType.olMailItem);
                 myMailItem.Subject = "Dalbenex Time Management";
-                myMailItem.Body = ResourceManager.GetString( ResourcesStrings.SHARE_IT_MESSAGE);
+                myMailItem.Body = ResourceManager.GetString( ResourcesStrings.OUTLOOK_SHARE_US_BODY_TEXT);
                 myMailItem.Body += AddInManager.Instance.GetDefaultExchangeAccount().AccountName;
                 myMailItem.BodyFormat = Outlook.OlBodyFormat.olFormatHTML;
                 myMailItem.Display(false);
@@ -2043,7 +2035,7 @@ namespace TorleRen.UI
             // instead.
             if (GlobalSettings.GeneralOptions.IsFirstTimeRun)
             {
-                DalbenexMessageBox.ShowWarningMessageBox(ResourcesStrings.is_first_run_message,OutlookWin32Window.GetOutlookWindow());
+                InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.is_first_run_message,OutlookWin32Window.GetOutlookWindow());
                 ConfigurationWizard config = new ConfigurationWizard();
                 config.ShowWizard();
 
@@ -2305,7 +2297,7 @@ namespace TorleRen.UI
             {
                 msg = "Context=Unknown";
             }
-            MessageBox.Show(msg,
+            System.Windows.Forms.MessageBox.Show(msg,
                              "RibbonXOutlook14AddinCS",
                              MessageBoxButtons.OK,
                              MessageBoxIcon.Information);
@@ -2326,9 +2318,9 @@ namespace TorleRen.UI
             StringBuilder buttonBuilder = new StringBuilder("<menu xmlns=\"http://schemas.microsoft.com/office/2006/01/customui\" >");
 
             // Each tag must match a case in FollowIt_Click exactly.
-            BuildRibbonButton(buttonBuilder, "1day", ResourceManager.GetString(ResourcesStrings.DEFER_1DAY_OPTION), ResourceManager.GetString(ResourcesStrings.DEFER_1DAY_OPTION), "1 Day", "FollowIt_Click", "GetFollowItCustomImage", string.Empty);
-            BuildRibbonButton(buttonBuilder, "2day", ResourceManager.GetString(ResourcesStrings.DEFER_2DAY_OPTION), ResourceManager.GetString(ResourcesStrings.DEFER_2DAY_OPTION), "2 Day", "FollowIt_Click", "GetFollowItCustomImage", string.Empty);
-            BuildRibbonButton(buttonBuilder, "3day", ResourceManager.GetString(ResourcesStrings.DEFER_3DAY_OPTION), ResourceManager.GetString(ResourcesStrings.DEFER_3DAY_OPTION), "3 Day", "FollowIt_Click", "GetFollowItCustomImage", string.Empty);
+            BuildRibbonButton(buttonBuilder, "1day", ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_1DAY), ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_1DAY), "1 Day", "FollowIt_Click", "GetFollowItCustomImage", string.Empty);
+            BuildRibbonButton(buttonBuilder, "2day", ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_2DAY), ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_2DAY), "2 Day", "FollowIt_Click", "GetFollowItCustomImage", string.Empty);
+            BuildRibbonButton(buttonBuilder, "3day", ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_3DAY), ResourceManager.GetString(ResourcesStrings.TIME_PERIOD_3DAY), "3 Day", "FollowIt_Click", "GetFollowItCustomImage", string.Empty);
             BuildRibbonButton(buttonBuilder, "Options", ResourceManager.GetString(ResourcesStrings.FOLLOW_IT_OPTIONS_MENU_ITEM), ResourceManager.GetString(ResourcesStrings.FOLLOW_IT_OPTIONS_MENU_ITEM), "Options", "FollowIt_Click", "GetFollowItCustomImage", string.Empty);
             buttonBuilder.Append("</menu>");
 

@@ -51,6 +51,9 @@ namespace Microsoft.Office.Interop.Outlook
 
         [JsonIgnore] public NameSpace Session { get; private set; }
 
+        /// <summary>The items whose window Display opened (stand-in only: the host shows them).</summary>
+        [JsonIgnore] public List<OutlookItem> DisplayedItems { get; } = new List<OutlookItem>();
+
         Explorer _Explorer;
 
         public _Application() { Session = new NameSpace((Application)this); }
@@ -118,6 +121,24 @@ namespace Microsoft.Office.Interop.Outlook
 
         public event ApplicationEvents_11_NewMailExEventHandler NewMailEx;
         public event ApplicationEvents_11_ItemSendEventHandler ItemSend;
+        public event ApplicationEvents_11_ItemContextMenuDisplayEventHandler ItemContextMenuDisplay;
+        public event ApplicationEvents_11_FolderContextMenuDisplayEventHandler FolderContextMenuDisplay;
+
+        /// <summary>The user right-clicks items (Outlook 2007; stand-in only: the host's part); returns the menu shown.</summary>
+        public Microsoft.Office.Core.CommandBar ShowItemContextMenu(Selection selection)
+        {
+            var bar = new Microsoft.Office.Core.CommandBar { Name = "Context Menu" };
+            ItemContextMenuDisplay?.Invoke(bar, selection);
+            return bar;
+        }
+
+        /// <summary>The user right-clicks a folder (Outlook 2007; stand-in only: the host's part); returns the menu shown.</summary>
+        public Microsoft.Office.Core.CommandBar ShowFolderContextMenu(MAPIFolder folder)
+        {
+            var bar = new Microsoft.Office.Core.CommandBar { Name = "Folder Context Menu" };
+            FolderContextMenuDisplay?.Invoke(bar, folder);
+            return bar;
+        }
 
         /// <summary>Opens a mailbox file (stand-in only: the host's part).</summary>
         public static Application Load(string path)
@@ -308,6 +329,7 @@ namespace Microsoft.Office.Interop.Outlook
         public string DisplayName { get; set; }
         public string StoreID { get; set; }
         public OlExchangeStoreType ExchangeStoreType { get; set; } = OlExchangeStoreType.olNotExchange;
+        public bool IsConversationEnabled { get; set; } = true;
         /// <summary>Another person's mailbox the user sees (mailbox file only).</summary>
         public bool IsShared { get; set; }
         /// <summary>The folders under the root folder.</summary>
@@ -344,6 +366,15 @@ namespace Microsoft.Office.Interop.Outlook
         public MAPIFolder GetDefaultFolder(OlDefaultFolders folderType)
         {
             MAPIFolder folder = AllFolders().FirstOrDefault(f => f.DefaultFolder == folderType);
+            // Outlook's own stores always have Drafts and Tasks; a mailbox file that leaves them out gets them when first asked for.
+            if (folder == null && !IsShared && (folderType == OlDefaultFolders.olFolderDrafts || folderType == OlDefaultFolders.olFolderTasks))
+            {
+                Folder created = new Folder { Name = folderType == OlDefaultFolders.olFolderDrafts ? "Drafts" : "Tasks", DefaultFolder = folderType,
+                                              DefaultItemType = folderType == OlDefaultFolders.olFolderDrafts ? OlItemType.olMailItem : OlItemType.olTaskItem };
+                FolderList.Add(created);
+                created.Attach(this, _Root);
+                return created;
+            }
             if (folder == null) throw new COMException("The store has no folder of type " + folderType);
             return folder;
         }

@@ -20,6 +20,21 @@ namespace Microsoft.Office.Interop.Outlook
 
         public NavigationPane NavigationPane { get { return new NavigationPane(_App); } }
 
+        /// <summary>The items the user selected (set by the host); none until the host selects some.</summary>
+        public List<object> SelectedItems { get; } = new List<object>();
+        public Selection Selection { get { return new Selection(this, SelectedItems); } }
+        public AttachmentSelection AttachmentSelection { get; } = new AttachmentSelection();
+
+        public event ExplorerEvents_10_FolderSwitchEventHandler FolderSwitch;
+
+        /// <summary>The user opens another folder (stand-in only: the host's part).</summary>
+        public void SelectFolder(MAPIFolder folder)
+        {
+            CurrentFolder = folder;
+            SelectedItems.Clear();
+            FolderSwitch?.Invoke();
+        }
+
         /// <summary>The explorer's toolbars (Outlook 2007).</summary>
         public Microsoft.Office.Core.CommandBars CommandBars { get; } = new Microsoft.Office.Core.CommandBars();
     }

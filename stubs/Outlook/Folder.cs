@@ -179,6 +179,9 @@ namespace Microsoft.Office.Interop.Outlook
             if (Folder == null) App.Session.GetDefaultFolder(HomeFolder).AddItem(this);
         }
 
+        /// <summary>Opens the item's window (stand-in: the host lists the items displayed).</summary>
+        public void Display(object Modal = null) { App.DisplayedItems.Add(this); }
+
         /// <summary>Moves the item and returns it in its new folder.</summary>
         public object Move(MAPIFolder DestFldr)
         {

@@ -26,7 +26,17 @@ namespace Microsoft.Office.Interop.Outlook
         [JsonIgnore] public string SentOnBehalfOfName { get { return _SentOnBehalfOfName ?? SenderName; } set { _SentOnBehalfOfName = value; } }
 
         [JsonIgnore] public Recipients Recipients { get { return new Recipients(RecipientList, App); } }
-        [JsonIgnore] public string To { get { return Recipients.Text(OlMailRecipientType.olTo); } }
+        /// <summary>Setting it makes the names it lists ("a; b") the To recipients.</summary>
+        [JsonIgnore] public string To
+        {
+            get { return Recipients.Text(OlMailRecipientType.olTo); }
+            set
+            {
+                RecipientList.RemoveAll(r => r.Type == OlMailRecipientType.olTo);
+                foreach (string name in (value ?? string.Empty).Split(';').Select(n => n.Trim()).Where(n => n.Length > 0))
+                    RecipientList.Add(new Recipient { Name = name, Address = name, Type = OlMailRecipientType.olTo, App = App });
+            }
+        }
         [JsonIgnore] public string CC { get { return Recipients.Text(OlMailRecipientType.olCC); } }
         [JsonIgnore] public string BCC { get { return Recipients.Text(OlMailRecipientType.olBCC); } }
         /// <summary>Bytes of the message's text fields.</summary>
@@ -48,6 +58,21 @@ namespace Microsoft.Office.Interop.Outlook
 
         public List<UserProperty> UserPropertyList { get; set; } = new List<UserProperty>();
         [JsonIgnore] public UserProperties UserProperties { get { return new UserProperties(UserPropertyList); } }
+        public OlBodyFormat BodyFormat { get; set; } = OlBodyFormat.olFormatPlain;
+        public List<Attachment> AttachmentList { get; set; } = new List<Attachment>();
+        [JsonIgnore] public Attachments Attachments { get { return new Attachments(AttachmentList); } }
+
+        /// <summary>The account of the mail's store, else the first account.</summary>
+        [JsonIgnore] public Account SendUsingAccount
+        {
+            get
+            {
+                Accounts accounts = Session.Accounts;
+                return accounts.List.FirstOrDefault(a => Folder != null && a.DeliveryStoreID == Folder.StoreID) ?? accounts.List.FirstOrDefault();
+            }
+        }
+
+        public Conversation GetConversation() { return Folder == null ? null : new Conversation(this); }
     }
 
     public class MeetingItem : MessageItem
@@ -146,6 +171,10 @@ namespace Microsoft.Office.Interop.Outlook
 
         [JsonIgnore] public int Duration { get { return (int)(End - Start).TotalMinutes; } }
         [JsonIgnore] public bool IsRecurring { get { return Recurrence != null || Master != null; } }
+        [JsonIgnore] public OlRecurrenceState RecurrenceState
+        {
+            get { return Recurrence != null ? OlRecurrenceState.olApptMaster : Master == null ? OlRecurrenceState.olApptNotRecurring : OlRecurrenceState.olApptOccurrence; }
+        }
         [JsonIgnore] public Recipients Recipients { get { return new Recipients(RecipientList, App); } }
         [JsonIgnore] public string RequiredAttendees { get { return Recipients.Text(OlMailRecipientType.olTo); } }
         [JsonIgnore] public string OptionalAttendees { get { return Recipients.Text(OlMailRecipientType.olCC); } }

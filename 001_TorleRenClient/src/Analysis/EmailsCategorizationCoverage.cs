@@ -50,15 +50,15 @@ namespace TorleRen.Client.Analysis
              // Dates are read from settings directly here, not from _ChartSettings.
              m_Data = TorleRenLogic.Instance().LoadEmailCategoryCoverage(settings.StartDate, settings.EndDate);            
             _ChartUISettings = new ChartUISettings();
-            _ChartUISettings.UIType = Enums.ChartUIType.Internal;
-            _ChartUISettings.AnalysisType = Enums.AnalysisType.EmailCategoryCoverage;            
-            _ChartUISettings.RuleApplyTo = Enums.RuleApplyTo.EmailSender;
+            _ChartUISettings.UIType = Enums.ChartUIType.Column;
+            _ChartUISettings.AnalysisType = Enums.AnalysisType.Email;            
+            _ChartUISettings.RuleApplyTo = Enums.RuleApplyTo.Sender;
             _ChartUISettings.ShowIgnoreMeeting = false;
             _ChartUISettings.ShowIgnoreUser = false;
             // "Category" and "Number" must match the columns of the coverage data, or the chart
             // shows nothing.
             chart.Init(_ChartUISettings, m_Data, "Category", "Number", "");
-            chart.ChartTitle = ResourceManager.GetString(Enums.ResourcesStrings.CategorizationCoverageTitle);
+            chart.ChartTitle = ResourceManager.GetString(Enums.ResourcesStrings.CHART_TITLE_EMAIL_CATEGORY_COVERAGE);
         }
  
     }

@@ -56,16 +56,16 @@ namespace TorleRen.Client.Analysis
             // Dates are read from settings directly here, not from _ChartSettings.
             m_Data = TorleRenLogic.Instance().LoadMeetingsCategoryCoverage(settings.StartDate, settings.EndDate);            
             _ChartUISettings = new ChartUISettings();
-            _ChartUISettings.UIType = Enums.ChartUIType.Internal;
+            _ChartUISettings.UIType = Enums.ChartUIType.Column;
             // This meeting view reuses the e-mail coverage analysis type; changing it changes how
             // the chart treats this data.
-            _ChartUISettings.AnalysisType = Enums.AnalysisType.EmailCategoryCoverage;            
-            _ChartUISettings.RuleApplyTo = Enums.RuleApplyTo.EmailSender;
+            _ChartUISettings.AnalysisType = Enums.AnalysisType.Email;            
+            _ChartUISettings.RuleApplyTo = Enums.RuleApplyTo.Sender;
             _ChartUISettings.ShowIgnoreMeeting = false;
             _ChartUISettings.ShowIgnoreUser = false;
             // "Category" and "Number" must match the columns of the coverage data.
             chart.Init(_ChartUISettings, m_Data, "Category", "Number", "");
-            chart.ChartTitle = ResourceManager.GetString(Enums.ResourcesStrings.MeetingCategoryCoverage);
+            chart.ChartTitle = ResourceManager.GetString(Enums.ResourcesStrings.CHART_TITLE_MEETING_CATEGORY_COVERAGE);
         }
 
 

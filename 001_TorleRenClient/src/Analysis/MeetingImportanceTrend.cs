@@ -38,11 +38,11 @@ namespace TorleRen.Client.Analysis
             DataTable tbCategories = TorleRenLogic.Instance().GetCategories();
             _ChartUISettings = new TorleRen.Client.WPFClient.ChartUISettings();
             _ChartUISettings.UIType = ChartUIType.Trend;
-            _ChartUISettings.AnalysisType = AnalysisType.Meeting;
-            _ChartUISettings.RuleApplyTo = RuleApplyTo.Emails;
+            _ChartUISettings.AnalysisType = AnalysisType.Calendar;
+            _ChartUISettings.RuleApplyTo = RuleApplyTo.Sender;
 
             // Each category series gets its own colour.
-            meetingsChart.ColoringModel = ChartColoringModel.ColorPerSeries;
+            meetingsChart.ColoringModel = ChartColoringModel.ColorByPriority;
             // Init must come before AddSeries, and Bind comes last, once every series has been
             // added.
             meetingsChart.Init(_ChartUISettings, "Date", "Number");
@@ -62,10 +62,10 @@ namespace TorleRen.Client.Analysis
                     meetingsChart.AddSeries(dataSeries, (String)row["Name"]);
                 }
                 
-                meetingsChart.ChartTitle = ResourceManager.GetString(ResourcesStrings.ImportanceTrend);
+                meetingsChart.ChartTitle = ResourceManager.GetString(ResourcesStrings.CHART_TITLE_MEETINGS_TREND);
             }
-            meetingsChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.DateXTitle);
-            meetingsChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.CategoryYTitle);
+            meetingsChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.CHART_MEETINGS_TREND_AXIS_X);
+            meetingsChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.CHART_MEETINGS_TREND_AXIS_Y);
             meetingsChart.Bind();
         }
         

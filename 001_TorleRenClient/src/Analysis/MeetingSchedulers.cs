@@ -26,12 +26,12 @@ namespace TorleRen.Client.Analysis
             _columnAndPieChart = chart;
             base.Init(settings);
 
-            chart.ChartTitle = ResourceManager.GetString(ResourcesStrings.TOP_USER_WHO_SCHEDULE_MY_MEETINGS);
+            chart.ChartTitle = ResourceManager.GetString(ResourcesStrings.CHART_TITLE_WHO_SCHEDULES);
 
             _ChartUISettings = new WPFClient.ChartUISettings();
-            _ChartUISettings.UIType = ChartUIType.Exchange;
+            _ChartUISettings.UIType = ChartUIType.Column;
             _ChartUISettings.AnalysisType = AnalysisType.Calendar;
-            _ChartUISettings.RuleApplyTo = RuleApplyTo.Organizer;
+            _ChartUISettings.RuleApplyTo = RuleApplyTo.Sender;
             _ChartUISettings.ShowIgnoreMeeting = false;
             _ChartUISettings.ShowIgnoreUser = true;
             // Any change the user makes in the chart, such as ignoring a user, reloads the whole
@@ -41,8 +41,8 @@ namespace TorleRen.Client.Analysis
             // "MeetingOrganizer" labels each column, "NumberOfMeetings" gives its height and "ID"
             // identifies the row.
             chart.Init(_ChartUISettings, m_Data, "MeetingOrganizer", "NumberOfMeetings", "ID");
-            chart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.MEETINGS_SCHEDULER_USER);
-            chart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.MEETINGS_SCHEDULER_MEETINGS);
+            chart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.CHART_SCHEDULES_AXIS_X);
+            chart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.CHART_SCHEDULES_AXIS_Y);
         }
 
         public override void GetData(object settings)

@@ -67,8 +67,8 @@ namespace TorleRen.Client.Analysis
             // The chart is initialized before any series is added. "Date" and "Number" are the
             // column names used for the axes.
             trendChart1.Init(_ChartUISettings, "Date", "Number");
-            trendChart1.AxisXTitle = ResourceManager.GetString(ResourcesStrings.AnalysisXTitle_Day);
-            trendChart1.AxisYTitle = ResourceManager.GetString(ResourcesStrings.AnalysisYTitle_Day);
+            trendChart1.AxisXTitle = ResourceManager.GetString(ResourcesStrings.CHART_EMAIL_TREND_AXIS_X);
+            trendChart1.AxisYTitle = ResourceManager.GetString(ResourcesStrings.CHART_EMAIL_TREND_AXIS_Y);
             
 
             DataView dv = new DataView(dtSent);
@@ -77,7 +77,7 @@ namespace TorleRen.Client.Analysis
             DataView dv2 = new DataView(dtReceived);
             trendChart1.AddSeries(dv2, "Received Emails");
 
-            trendChart1.ChartTitle = ResourceManager.GetString(ResourcesStrings.AnalysisTitle_NumberOfEmails);
+            trendChart1.ChartTitle = ResourceManager.GetString(ResourcesStrings.CHART_TITLE_HOW_MANY_EMAILS_SEND_RECIEVE);
 
             // Bind runs once, after both series are added.
             trendChart1.Bind();

@@ -44,17 +44,17 @@ namespace TorleRen.Client.Analysis
             DataTable dt = TorleRenLogic.Instance().HowManyEmailsIHaveInMyInbox(_ChartSettings.StartDate, _ChartSettings.EndDate);
             _ChartUISettings = new ChartUISettings();
             _ChartUISettings.UIType = ChartUIType.Trend;
-            _ChartUISettings.AnalysisType = AnalysisType.Content;
-            _ChartUISettings.RuleApplyTo = RuleApplyTo.EMail;
+            _ChartUISettings.AnalysisType = AnalysisType.Email;
+            _ChartUISettings.RuleApplyTo = RuleApplyTo.Sender;
             // "Date" and "Number" must match the columns of the table returned above.
             this.emailChart.Init(_ChartUISettings, "Date", "Number");
-            this.emailChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.InboxDate);
-            this.emailChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.Number);
+            this.emailChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.CHART_INBOX_TREND_AXIS_X);
+            this.emailChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.CHART_INBOX_TREND_AXIS_Y);
             DataView dv = new DataView(dt);
             this.emailChart.AddSeries(dv, "Number of Emails");
 
             // The title is set after the series and before Bind, which runs last.
-            this.emailChart.ChartTitle = ResourceManager.GetString(ResourcesStrings.NumberOfInboxEmails_ChartTitle);
+            this.emailChart.ChartTitle = ResourceManager.GetString(ResourcesStrings.CHART_TITLE_HOW_MANY_EMAILS_I_HAVE_IN_MY_INBOX);
 
 
             //Bind the data

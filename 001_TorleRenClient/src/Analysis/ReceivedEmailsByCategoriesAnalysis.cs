@@ -34,7 +34,7 @@ namespace TorleRen.Client.Analysis
 	        base.Init(settings);
             // The mode picks the data source; any mode other than Outlook reads stored rule
             // results.
-            if (settings.AnalysisMode == Enums.AnalysisModes.Outlook)
+            if (settings.AnalysisMode == Enums.AnalysisModes.Analytics)
             {
                 // Dates come from _ChartSettings, which is only filled once base.Init has run.
                 m_Data = TorleRenLogic.Instance().CategoriesDistributionOfEmailIReceive(_ChartSettings.StartDate,
@@ -42,25 +42,25 @@ namespace TorleRen.Client.Analysis
             }
             else
             {
-                m_Data = Outlook.Logic.AddInManager.Instance.RulesManagerProp.GetAllItemsPerAnalysisType(Utils.Enums.AnalysisType.ReceivedEmailByCategories,
+                m_Data = TorleRen.Outlook.Logic.AddInManager.Instance.RulesManagerProp.GetAllItemsPerAnalysisType(Utils.Enums.AnalysisType.Email,
                                                                                                          _ChartSettings.StartDate,
                                                                                                          _ChartSettings.EndDate);
             }
             _ChartUISettings = new ChartUISettings(); 
-            _ChartUISettings.UIType = Enums.ChartUIType.Internal; 
-            _ChartUISettings.AnalysisType = Enums.AnalysisType.ReceivedEmailByCategories; 
-            _ChartUISettings.RuleApplyTo = Enums.RuleApplyTo.EmailSender;
+            _ChartUISettings.UIType = Enums.ChartUIType.Column; 
+            _ChartUISettings.AnalysisType = Enums.AnalysisType.Email; 
+            _ChartUISettings.RuleApplyTo = Enums.RuleApplyTo.Sender;
             _ChartUISettings.ShowIgnoreMeeting = false;
             _ChartUISettings.ShowIgnoreUser = false; 
 
             // Set before Init so the coloring applies when the chart first draws.
-            emailChart.ColoringModel = Enums.ChartColoringModel.IndividuelColor;
+            emailChart.ColoringModel = Enums.ChartColoringModel.ColorByPriority;
             // "Name" and "Number" must match the column names of the data returned above, or the
             // chart has nothing to bind.
             emailChart.Init(_ChartUISettings, m_Data, "Name", "Number", "");
-            emailChart.ChartTitle = ResourceManager.GetString(Enums.ResourcesStrings.ReceivedEmailsByCategoryDistribution);
-            emailChart.AxisXTitle = ResourceManager.GetString(Enums.ResourcesStrings.Category);
-            emailChart.AxisYTitle = ResourceManager.GetString(Enums.ResourcesStrings.NumberOfEmailsReceived);
+            emailChart.ChartTitle = ResourceManager.GetString(Enums.ResourcesStrings.CHART_TITLE_RECEIVE_EMAILS_ANALYSIS);
+            emailChart.AxisXTitle = ResourceManager.GetString(Enums.ResourcesStrings.COLUMN_TITLE_CATEGORY);
+            emailChart.AxisYTitle = ResourceManager.GetString(Enums.ResourcesStrings.CHART_SENDERS_AXIS_Y);
            
         }
   

@@ -2,7 +2,6 @@ using System.Text;
 
 using System.Data;
 
-using InLook.ExceptionHandling;
 
 using TorleRen.Common;
 using TorleRen.Utils;
@@ -52,8 +51,8 @@ namespace TorleRen.Client.Analysis
             {
                 _ChartUISettings = new ChartUISettings();
                 _ChartUISettings.UIType = ChartUIType.Trend;
-                _ChartUISettings.AnalysisType = AnalysisType.Content;
-                _ChartUISettings.RuleApplyTo = RuleApplyTo.EMail;
+                _ChartUISettings.AnalysisType = AnalysisType.Email;
+                _ChartUISettings.RuleApplyTo = RuleApplyTo.Sender;
 
                 // "Date" and "Duration" must match the column names of both returned tables.
                 this.emailChart.Init(_ChartUISettings, "Date", "Duration");
@@ -63,21 +62,21 @@ namespace TorleRen.Client.Analysis
                 if (dtOtherEmailsDuration != null)
                 {
                     DataView dvOtherTime = new DataView(dtOtherEmailsDuration);
-                    this.emailChart.AddSeries(dvOtherTime, ResourceManager.GetString(ResourcesStrings.EmailResponseTimeTrend_OtherEmailsDurationTitle));
+                    this.emailChart.AddSeries(dvOtherTime, ResourceManager.GetString(ResourcesStrings.CHART_LEGEND_ALL_MAILS));
                 }
 
                 if (dtEmailsDuration != null)
                 {
                     DataView dvImportantTime = new DataView(dtEmailsDuration);
-                    this.emailChart.AddSeries(dvImportantTime, ResourceManager.GetString(ResourcesStrings.EmailResponseTimeTrend_ImportantEmailsDurationTitle));
+                    this.emailChart.AddSeries(dvImportantTime, ResourceManager.GetString(ResourcesStrings.CHART_LEGEND_IMPORTANT_MAILS));
                 }
 
-                this.emailChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.Date);
-                this.emailChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.DurationType);
+                this.emailChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.CHART_RESPONSE_TIME_TREND_AXIS_X);
+                this.emailChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.CHART_RESPONSE_TIME_TREND_AXIS_Y);
             }
 
             // The title is set even when there is no data to show.
-            this.emailChart.ChartTitle = ResourceManager.GetString(ResourcesStrings.EmailResponseTimeTrend_ChartTitle);
+            this.emailChart.ChartTitle = ResourceManager.GetString(ResourcesStrings.CHART_TITLE_RESPONSE_TIME_TREND);
 
             //Bind the data
             this.emailChart.Bind();

@@ -60,21 +60,21 @@ namespace TorleRen.Client.Analysis
             base.Init(settings);
             _ChartUISettings = new ChartUISettings();
             // Setup the UI type
-            _ChartUISettings.UIType = ChartUIType.CHART_UI_BAR;
-            _ChartUISettings.AnalysisType = AnalysisType.ANALYSIS_EMAIL;
-            _ChartUISettings.RuleApplyTo = RuleApplyTo.RULE_APPLY_RECIPIENT;
+            _ChartUISettings.UIType = ChartUIType.Column;
+            _ChartUISettings.AnalysisType = AnalysisType.Email;
+            _ChartUISettings.RuleApplyTo = RuleApplyTo.AnyParticipant;
             _ChartUISettings.ShowIgnoreMeeting = false;
             _ChartUISettings.ShowIgnoreUser = true;
 
-            // The chart is bound to the Name, Number and ID columns, so the data must carry
+            // The chart is bound to the Name, Number and UserID columns, so the data must carry
             // columns with these names.
-            emailChart.Init(_ChartUISettings, m_Data, "Name", "Number", "ID");
+            emailChart.Init(_ChartUISettings, m_Data, "Name", "Number", "UserID");
             // The participant threshold is read only once, here. A later change to
             // ManyEmailParticipants shows in the title only after the next Init.
-            emailChart.ChartTitle = String.Format(ResourceManager.GetString(ResourcesStrings.ToWhomISendEmailsManyParticipants), GlobalSettings.AnalysisOptions.ManyEmailParticipants.ToString());
+            emailChart.ChartTitle = String.Format(ResourceManager.GetString(ResourcesStrings.CHART_TITLE_SEND_EMAILS_ANALYSIS_LOT_OF_PARTICIPANTS), GlobalSettings.AnalysisOptions.ManyEmailParticipants.ToString());
             emailChart.ChartUpdated += new ColumnAndPieChart.ChartUpdatedHandler(chart_ChartUpdated);
-            emailChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.CHART_AXIS_TITLE_ORGANIZATION);
-            emailChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.CHART_AXIS_TITLE_NUMBER_OF_EMAILS); 
+            emailChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.ORGANIZATION);
+            emailChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.CHART_EMAIL_TREND_AXIS_Y); 
         }
 
         /// <summary>

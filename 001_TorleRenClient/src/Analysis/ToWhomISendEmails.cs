@@ -33,18 +33,18 @@ namespace TorleRen.Client.Analysis
             base.Init(settings);
 
             _ChartUISettings = new TorleRen.Client.WPFClient.ChartUISettings();
-            _ChartUISettings.UIType = ChartUIType.ColumnAndPie;
+            _ChartUISettings.UIType = ChartUIType.Column;
             _ChartUISettings.AnalysisType = AnalysisType.Email;
-            _ChartUISettings.RuleApplyTo = RuleApplyTo.Emails;
+            _ChartUISettings.RuleApplyTo = RuleApplyTo.Sender;
             // The chart lets the user ignore a recipient but offers no option to ignore meetings.
             _ChartUISettings.ShowIgnoreMeeting = false;
             _ChartUISettings.ShowIgnoreUser = true;
-            emailChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.UserName);
-            emailChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.EmailsCount);
+            emailChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.CHART_RECIPIENTS_AXIS_X);
+            emailChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.CHART_RECIPIENTS_AXIS_Y);
             // m_Data must already be filled by GetData. The result must contain the columns Name,
             // Number and ID.
             emailChart.Init(_ChartUISettings, m_Data, "Name", "Number", "ID");
-            emailChart.ChartTitle = ResourceManager.GetString(ResourcesStrings.RecepientDistribuyion);
+            emailChart.ChartTitle = ResourceManager.GetString(ResourcesStrings.CHART_TITLE_TO_WHOM_I_SEND_EMAILS);
             emailChart.ChartUpdated += new TorleRen.Client.WPFClient.ColumnAndPieChart.ChartUpdatedHandler(chart_ChartUpdated);
         }
 

@@ -7,8 +7,6 @@ using System.ComponentModel;
 using System.Collections.Generic;
 
 //Data access layer
-using TorleRen.Data.Logic;
-using TorleRen.Data.AccessLayer;
 
 //Custom assemblies
 using TorleRen.Utils;
@@ -259,14 +257,14 @@ namespace TorleRen.Client.Grids
                 category = (InternalCategory)_data.Rows[i]["colCategory"];
                 switch (_ruleApplyTo)
                 {
-                    case RuleApplyTo.Users:
+                    case RuleApplyTo.Sender:
                         string entryID = (String)_data.Rows[i]["UserID"];
                         InternalRecipient recipient = AddInManager.Instance.GetRecipientByEntryId(entryID);
                         rules[i] = new RuleDefinition(_analysisType, recipient, category, _ruleApplyTo, string.Empty);
                         string username = recipient.Name;
                         break;
 
-                    case RuleApplyTo.MeetingSubjects:
+                    case RuleApplyTo.Subject:
                         String subject = (String)_data.Rows[i]["Subject"];
                         rules[i] = new RuleDefinition(_analysisType, null, category, _ruleApplyTo, subject);
                         break;
@@ -282,7 +280,7 @@ namespace TorleRen.Client.Grids
 
                 // The close delegate is handed over before the wait form is shown, so the rule
                 // manager can close it when done.
-                ruleManager.UpdateRules(rules, new PleaseWaitForm.CloseForm(pwf.CloseFormDel), true);
+                ruleManager.UpdateRules(rules, new CloseFormHandler(pwf.CloseFormDel), true);
 
                 pwf.InternalShowMe(this.FindForm());
 
@@ -349,15 +347,15 @@ namespace TorleRen.Client.Grids
             string itemID = "";
             switch (_ruleApplyTo)
             {
-                case RuleApplyTo.Users:
+                case RuleApplyTo.Sender:
                     itemID = (String)_data.Rows[e.RowIndex]["UserID"];
                     break;
 
-                case RuleApplyTo.MeetingSubjects:
+                case RuleApplyTo.Subject:
                     itemID = (String)_data.Rows[e.RowIndex]["Subject"];
                     break;
 
-                case RuleApplyTo.Domains:
+                case RuleApplyTo.Domain:
                     itemID = (String)_data.Rows[e.RowIndex]["Name"];
                     break;
 
@@ -375,15 +373,15 @@ namespace TorleRen.Client.Grids
                 CacheManager cacheManager = CacheManager.GetCacheManager();
                 switch (_ruleApplyTo)
                 {
-                    case RuleApplyTo.Users:
+                    case RuleApplyTo.Sender:
                         cacheManager.UpdateIgnoreRecipient(itemID, true);
                         break;
 
-                    case RuleApplyTo.MeetingSubjects:
+                    case RuleApplyTo.Subject:
                         cacheManager.UpdateAppointmentIgnoreState(itemID, true);
                         break;
 
-                    case RuleApplyTo.Domains:
+                    case RuleApplyTo.Domain:
                         cacheManager.UpdateDomainIgnoreState(itemID, true);
                         break;
 
@@ -397,18 +395,18 @@ namespace TorleRen.Client.Grids
                 RuleDefinition[] rules = new RuleDefinition[1];
                 switch (_ruleApplyTo)
                 {
-                    case RuleApplyTo.Users:
+                    case RuleApplyTo.Sender:
                         InternalRecipient recipient = AddInManager.Instance.GetRecipientByEntryId(itemID);
                         rules[0] = new RuleDefinition(_analysisType, recipient, category, _ruleApplyTo, string.Empty);
                         string username = recipient.Name;
                         break;
 
-                    case RuleApplyTo.MeetingSubjects:
+                    case RuleApplyTo.Subject:
                         String subject = (String)_data.Rows[e.RowIndex]["Subject"];
                         rules[0] = new RuleDefinition(_analysisType, null, category, _ruleApplyTo, subject);
                         break;
 
-                    case RuleApplyTo.Domains:
+                    case RuleApplyTo.Domain:
                         string domainName = (string)_data.Rows[e.RowIndex]["Name"];
                         rules[0] = new RuleDefinition(_analysisType, null, category, _ruleApplyTo, string.Empty, domainName);
                         break;
@@ -422,14 +420,14 @@ namespace TorleRen.Client.Grids
 
                 PleaseWaitForm pwf = new PleaseWaitForm();
 
-                ruleManager.UpdateRules(rules, new PleaseWaitForm.CloseForm(pwf.CloseFormDel), true);
+                ruleManager.UpdateRules(rules, new CloseFormHandler(pwf.CloseFormDel), true);
 
                 pwf.InternalShowMe(this.FindForm());
             }
 
             // One contact can fill several rows. Every row with the same UserID takes the new
             // category so they stay in step.
-            if (_ruleApplyTo == RuleApplyTo.Users)
+            if (_ruleApplyTo == RuleApplyTo.Sender)
             {
                 DataRow[] drs = _data.Select("UserID = '" + itemID + "'");
                 if (drs.Length > 0)
@@ -541,15 +539,15 @@ namespace TorleRen.Client.Grids
 
                 switch (_ruleApplyTo)
                 {
-                    case RuleApplyTo.Users:
+                    case RuleApplyTo.Sender:
                         AddCategoryColumnForUsers();
                         break;
 
-                    case RuleApplyTo.MeetingSubjects:
+                    case RuleApplyTo.Subject:
                         AddCategoryColumnForMeetingSubject();
                         break;
 
-                    case RuleApplyTo.Domains:
+                    case RuleApplyTo.Domain:
                         AddCategoryColumnForDomain();
                         break;
 
@@ -858,7 +856,7 @@ namespace TorleRen.Client.Grids
         {
             DataGridViewCategoryPickerColumn cPicker = new DataGridViewCategoryPickerColumn();
             cPicker.Name = "colCategoryPicker";
-            cPicker.HeaderText = ResourceManager.GetString(ResourcesStrings.CATEGORY);
+            cPicker.HeaderText = ResourceManager.GetString(ResourcesStrings.COLUMN_TITLE_CATEGORY_PICKER);
             cPicker.DataPropertyName = "colCategory";
 
             // calculate width according to longest 
@@ -882,13 +880,13 @@ namespace TorleRen.Client.Grids
 
                 switch (_ruleApplyTo)
                 {
-                    case RuleApplyTo.Users:
+                    case RuleApplyTo.Sender:
                         string entryID = (String)_data.Rows[i]["UserID"];
                         InternalRecipient recipient = AddInManager.Instance.GetRecipientByEntryId(entryID);
                         _UnsavedRules.Add(entryID, new RuleDefinition(_analysisType, recipient, category, _ruleApplyTo, string.Empty));
                         break;
 
-                    case RuleApplyTo.MeetingSubjects:
+                    case RuleApplyTo.Subject:
                         String subject = (String)_data.Rows[i]["Subject"];
                         _UnsavedRules.Add(subject, new RuleDefinition(_analysisType, null, category, _ruleApplyTo, subject));
                         break;

@@ -8,6 +8,7 @@ using TorleRen.Client.Logic;
 using TorleRen.Client.Controls;
 using static TorleRen.Utils.Enums;
 using TorleRen.Client;
+using TorleRen.Utils;
 
 namespace TorleRen.Client.Grids
 {
@@ -65,8 +66,8 @@ namespace TorleRen.Client.Grids
         public override void Init(AnalysisDetails settings, bool automaticCategoryUpdate)
         {
             base.Init(settings, automaticCategoryUpdate);
-            _analysisType = AnalysisType.TopLargestMeetings;
-            _ruleApplyTo = RuleApplyTo.MeetingSubjects;
+            _analysisType = AnalysisType.Calendar;
+            _ruleApplyTo = RuleApplyTo.Subject;
             SetupGrid(_data);
         }
 
@@ -91,7 +92,7 @@ namespace TorleRen.Client.Grids
                 }
                 dataGrid.Columns["MeetingID"].Visible = false;
                 dataGrid.Columns["Subject"].HeaderText = ResourceManager.GetString(ResourcesStrings.SUBJECT);
-                dataGrid.Columns["Duration"].HeaderText = ResourceManager.GetString(ResourcesStrings.DURATION);
+                dataGrid.Columns["Duration"].HeaderText = ResourceManager.GetString(ResourcesStrings.COLUMN_TITLE_DURATION);
             }
 
         }

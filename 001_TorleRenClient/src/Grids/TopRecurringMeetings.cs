@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.ComponentModel;
 
-using InLook.ExceptionHandling;
 
 using TorleRen.Common;
 using TorleRen.Utils;
@@ -32,8 +31,8 @@ namespace TorleRen.Client.Grids
         {
             // Both are set before base.Init so they are already in place while the base grid
             // initialises.
-            _analysisType = AnalysisType.Time;
-            _ruleApplyTo = RuleApplyTo.EMail;
+            _analysisType = AnalysisType.Calendar;
+            _ruleApplyTo = RuleApplyTo.Sender;
 
             base.Init(settings, automaticCategoryUpdate);
 
@@ -79,8 +78,8 @@ namespace TorleRen.Client.Grids
                 // UserID stays in the bound data but is hidden from the user.
                 this.dataGrid.Columns["UserID"].Visible = false;
 
-                this.dataGrid.Columns["Name"].HeaderText = ResourceManager.GetString(ResourcesStrings.PolarChart_Subject);
-                this.dataGrid.Columns["Number"].HeaderText = ResourceManager.GetString(ResourcesStrings.Number_Of_Meetings);
+                this.dataGrid.Columns["Name"].HeaderText = ResourceManager.GetString(ResourcesStrings.COLUMN_TITLE_MEETING_ORGANIZER);
+                this.dataGrid.Columns["Number"].HeaderText = ResourceManager.GetString(ResourcesStrings.COLUMN_TITLE_NUMBER_OF_MEETINGS);
             }
         }
 

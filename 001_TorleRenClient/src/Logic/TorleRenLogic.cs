@@ -150,11 +150,11 @@ namespace TorleRen.Client.Logic
                 dt.Columns.Add("MeetingType", typeof(string));
                 dt.Columns.Add("Number", typeof(double));
 
-                dt.Rows.Add(new object[] { ResourceManager.GetString(ResourcesStrings.OneOnOneMeetings),  oneOnOneMeetings});
-                dt.Rows.Add(new object[] { ResourceManager.GetString(ResourcesStrings.LargeMeetings),  largeMeetings});
-                dt.Rows.Add(new object[] { ResourceManager.GetString(ResourcesStrings.InternalMeetings),  smallMeetings });
-                dt.Rows.Add(new object[] { ResourceManager.GetString(ResourcesStrings.PrivateMeetings),  PrivateMeetings });
-                dt.Rows.Add(new object[] { ResourceManager.GetString(ResourcesStrings.BusyMeetings),  busyMeetings});
+                dt.Rows.Add(new object[] { ResourceManager.GetString(ResourcesStrings.MEETING_TYPE_ONE_ON_ONE),  oneOnOneMeetings});
+                dt.Rows.Add(new object[] { ResourceManager.GetString(ResourcesStrings.MEETING_TYPE_MANY_PARTICIPANTS),  largeMeetings});
+                dt.Rows.Add(new object[] { ResourceManager.GetString(ResourcesStrings.MEETING_TYPE_MANY_STANDARD),  smallMeetings });
+                dt.Rows.Add(new object[] { ResourceManager.GetString(ResourcesStrings.MEETING_TYPE_MANY_PRIVATE),  PrivateMeetings });
+                dt.Rows.Add(new object[] { ResourceManager.GetString(ResourcesStrings.MEETING_TYPE_MANY_FREE),  busyMeetings});
 
                 // Every numeric column of this table is converted, which here means only Number,
                 // from minutes to hours.
@@ -365,6 +365,11 @@ namespace TorleRen.Client.Logic
 
                 DataView view2 = new DataView(retval, "", "Duration" + " DESC", DataViewRowState.Unchanged);
                 retval = view2.ToTable();
+                // Only the iNumberOfResults longest are asked for.
+                while (retval.Rows.Count > iNumberOfResults)
+                {
+                    retval.Rows.RemoveAt(retval.Rows.Count - 1);
+                }
                 return retval;
              
             }
@@ -574,7 +579,7 @@ namespace TorleRen.Client.Logic
                 // The EXISTS clause keeps a meeting only if at least one of its recipients has a
                 // cached entry that is not ignored. It does not multiply rows, so each meeting is
                 // counted once per occurrence.
-                string SQLQuery = @"SELECT     Subject, SUM(Duration) AS Duration, EntryID AS ID, COUNT(StartTime) AS Expr1
+                string SQLQuery = "TYPES TEXT,REAL,TEXT,INT;" + @"SELECT     Subject, SUM(Duration) AS Duration, EntryID AS ID, COUNT(StartTime) AS Expr1
                                     FROM         tblAggregatedMeetings AS T1
                                     WHERE     (iNumberOfParticipants > 5) AND (Ignore = 0) AND
                                     (StartTime >= '" + dtFrom.ToString(Consts.UNIFIED_FORMAT) + @"') AND 
@@ -649,7 +654,7 @@ namespace TorleRen.Client.Logic
                 cmdCommand.CommandText = SQLQuery;
                 cmdCommand.ExecuteScalar();
 
-                SQLQuery = @"       SELECT Subject, SUM (Duration) AS Duration ,MeetingID
+                SQLQuery = "TYPES TEXT,REAL,TEXT;" + @"       SELECT Subject, SUM (Duration) AS Duration ,MeetingID
                                     FROM LargeMeetings 
                                     Group By MeetingID , Subject
                                     ORDER BY Duration DESC 
@@ -766,9 +771,9 @@ namespace TorleRen.Client.Logic
             {
                 oConnection = new SQLiteConnection(PluginCustomConfiguration.ConnectionString);
 
-                // This query has no TYPES line, so Date must already come back as a DateTime for
-                // ConvertToOle to cast. Rows are grouped per day and per ToEnumeration value.
-                string SQLQuery = @"SELECT  date(FLOOR(strftime('%s', ReceivedTime)), 'unixepoch')  AS Date, COUNT(T1.EntryID) AS Number,ToEnumeration
+                // TYPES makes Date come back as a DateTime for ConvertToOle to cast. Rows are
+                // grouped per day and per ToEnumeration value.
+                string SQLQuery = "TYPES DATETIME,INT,INT;" + @"SELECT  date(FLOOR(strftime('%s', ReceivedTime)), 'unixepoch')  AS Date, COUNT(T1.EntryID) AS Number,ToEnumeration
                                     FROM MailIndex T1 LEFT OUTER JOIN CachedRecipients T2 ON T1.SenderEmailAddress = T2.MailAddress
                                     INNER JOIN Recipients T3 ON T1.EntryID = T3.ParentEntryID
                                     WHERE SenderEmailAddress <> " + AccountUserFilter +
@@ -1298,9 +1303,8 @@ namespace TorleRen.Client.Logic
                 int UnCategorizedSenders = 0;
                 if (objRet != DBNull.Value)
                 {
-                    // COUNT never returns NULL. The unboxing to int assumes the provider returns
-                    // that type for this query.
-                    UnCategorizedSenders = (int)objRet;
+                    // COUNT never returns NULL; the provider returns it as Int64.
+                    UnCategorizedSenders = Convert.ToInt32(objRet);
                 }
 
 
@@ -1319,7 +1323,7 @@ namespace TorleRen.Client.Logic
                  int Categorized = 0;
                  if (objRet != DBNull.Value)
                  {
-                     Categorized = (int)objRet;
+                     Categorized = Convert.ToInt32(objRet);
                  }
 
                  DataTable dt = new DataTable();
@@ -1368,7 +1372,7 @@ namespace TorleRen.Client.Logic
                 int UnCategorizedSenders = 0;
                 if (objRet != DBNull.Value)
                 {
-                    UnCategorizedSenders = (int)objRet;
+                    UnCategorizedSenders = Convert.ToInt32(objRet);
                 }
 
 
@@ -1387,7 +1391,7 @@ namespace TorleRen.Client.Logic
                 int Categorized = 0;
                 if (objRet != DBNull.Value)
                 {
-                    Categorized = (int)objRet;
+                    Categorized = Convert.ToInt32(objRet);
                 }
 
                 DataTable dt = new DataTable();
@@ -1438,7 +1442,7 @@ namespace TorleRen.Client.Logic
                 int InboxCount = 0;
                 if (objRet != DBNull.Value)
                 {
-                    InboxCount = (int)objRet;
+                    InboxCount = Convert.ToInt32(objRet);
                 }
 
                 SQLQuery = @"DELETE FROM InboxMails
@@ -1523,8 +1527,8 @@ namespace TorleRen.Client.Logic
                         // COUNT always returns a row, so in practice every sampled week gets an
                         // entry. The DBNull checks keep the hashtables and lists from drifting out
                         // of step if that ever changes.
-                        entries[dtPrevDate] = (int)objRet;
-                        entriesInt.Add((int)objRet);
+                        entries[dtPrevDate] = Convert.ToInt32(objRet);
+                        entriesInt.Add(Convert.ToInt32(objRet));
                     }
 
                     SQLQuery = @"SELECT COUNT(EntryID) AS Number
@@ -1539,8 +1543,8 @@ namespace TorleRen.Client.Logic
                     objRet = cmdCommand.ExecuteScalar();
                     if (objRet != DBNull.Value)
                     {
-                        meetings[dtPrevDate] = (int)objRet;
-                        meetingsInt.Add((int)objRet);
+                        meetings[dtPrevDate] = Convert.ToInt32(objRet);
+                        meetingsInt.Add(Convert.ToInt32(objRet));
                     }
                     dtPrevDate = dtPrevDate.AddDays(14);
                 }
@@ -1598,7 +1602,7 @@ namespace TorleRen.Client.Logic
             DateTime dtFrom;
             DateTime dtTo = System.DateTime.Today;
             string DBColumn = "";
-            if (period == KPIPeriod.Month)
+            if (period == KPIPeriod.LastMonth)
             {
                 dtFrom = System.DateTime.Today.AddMonths(-1);
                 // The column name is bracketed so it can be spliced straight into the UPDATE
@@ -1635,7 +1639,7 @@ namespace TorleRen.Client.Logic
                 int busyMeetings = 0;
                 if (objRet != DBNull.Value)
                 {
-                    busyMeetings = (int)objRet;
+                    busyMeetings = Convert.ToInt32(objRet);
                 }
                 //get the quantity of meetings.
                 SQLQuery = @"SELECT     COUNT(T1.EntryID) AS NumberOfMeetings
@@ -1655,7 +1659,7 @@ namespace TorleRen.Client.Logic
                 int numberOfMeetings = 0;
                 if (objRet != DBNull.Value)
                 {
-                    numberOfMeetings = (int)objRet;
+                    numberOfMeetings = Convert.ToInt32(objRet);
                 }
 
 
@@ -1683,7 +1687,7 @@ namespace TorleRen.Client.Logic
                 decimal busyTimeMeetings = 0;
                 if (objRet != DBNull.Value)
                 {
-                    busyTimeMeetings = (decimal)objRet;
+                    busyTimeMeetings = Convert.ToDecimal(objRet);
                 }
 
                 SQLQuery = @" SELECT SUM(Duration) AS Duration
@@ -1700,7 +1704,7 @@ namespace TorleRen.Client.Logic
                 decimal busyTimeLargeMeetings = 0;
                 if (objRet != DBNull.Value)
                 {
-                    busyTimeLargeMeetings = (decimal)objRet;
+                    busyTimeLargeMeetings = Convert.ToDecimal(objRet);
                 }
 
                 int bloclLargeMeetingsPercent = 0;
@@ -1728,7 +1732,7 @@ namespace TorleRen.Client.Logic
                 decimal busyTimeOneOnOne = 0;
                 if (objRet != DBNull.Value)
                 {
-                    busyTimeOneOnOne = (decimal)objRet;
+                    busyTimeOneOnOne = Convert.ToDecimal(objRet);
                 }
 
                 int bloclOneOnOLargeMeetingsPercent = 0;
@@ -1754,13 +1758,13 @@ namespace TorleRen.Client.Logic
                 if (objRet != DBNull.Value)
                 {
                     // AVG over no rows returns NULL, which leaves the indicator at 0.
-                    responseTime = (int)objRet;
+                    responseTime = Convert.ToInt32(objRet);
                 }
 
                 //update the important emails response time
                 SQLQuery = @"UPDATE    KPI
                           SET " + DBColumn + @" = " + responseTime.ToString() + @"
-                          WHERE ID = " + ((int)KPITypes.AgeImportantResponse).ToString();
+                          WHERE ID = " + ((int)KPI.AverageResponseTimeForImportantMails).ToString();
 
                 cmdCommand.CommandText = SQLQuery;
                 cmdCommand.ExecuteScalar();
@@ -1768,7 +1772,7 @@ namespace TorleRen.Client.Logic
                 //update the large meetings percent
                 SQLQuery = @"UPDATE    KPI
                           SET " + DBColumn + @" = " + bloclLargeMeetingsPercent.ToString() + @"
-                          WHERE ID = " + ((int)KPITypes.LagreMeetingsPercent).ToString();
+                          WHERE ID = " + ((int)KPI.TimeISpendInLargeMeetings).ToString();
 
                 cmdCommand.CommandText = SQLQuery;
                 cmdCommand.ExecuteScalar();
@@ -1776,7 +1780,7 @@ namespace TorleRen.Client.Logic
                 //update the blocl meetings percent
                 SQLQuery = @"UPDATE    KPI
                           SET " + DBColumn + @" = " + bloclMeetingsPercent.ToString()+ @"
-                          WHERE ID = " + ((int)KPITypes.BusyMeetingsPercent).ToString();
+                          WHERE ID = " + ((int)KPI.PercentOfNotImportantMeetingIAttended).ToString();
 
                 cmdCommand.CommandText = SQLQuery;
                 cmdCommand.ExecuteScalar();
@@ -1784,7 +1788,7 @@ namespace TorleRen.Client.Logic
                 //update the one on one meetings percent
                 SQLQuery = @"UPDATE    KPI
                           SET " + DBColumn + @" = " + bloclOneOnOLargeMeetingsPercent.ToString() + @"
-                          WHERE ID = " + ((int)KPITypes.OneOnOneMeetingsPercent).ToString();
+                          WHERE ID = " + ((int)KPI.TimeISpendInOneOnOneMeetings).ToString();
 
                 cmdCommand.CommandText = SQLQuery;
                 cmdCommand.ExecuteScalar();
@@ -1871,7 +1875,7 @@ namespace TorleRen.Client.Logic
                     double dStd = CalcStandardDeviation(ds.Tables[0], 1, out dAVG);
 
                     //In order to reject strange values we need to filter.
-                    string strFilter = @"Duration  < " + (dAVG + (2 * dStd)).ToString(new System.Globalization.CultureInfo("en-US")) + @" AND Duration  > " + (dAVG - (AnalysisDetails.STDFilter * dStd)).ToString(new System.Globalization.CultureInfo("en-US"));
+                    string strFilter = @"Duration  <= " + (dAVG + (2 * dStd)).ToString(new System.Globalization.CultureInfo("en-US")) + @" AND Duration  >= " + (dAVG - (AnalysisDetails.STDFilter * dStd)).ToString(new System.Globalization.CultureInfo("en-US"));
 
                     DataRow[] rows;
                     // Select returns the surviving rows sorted by Date. Merging them into a new
@@ -1930,7 +1934,7 @@ namespace TorleRen.Client.Logic
                     double dStd = CalcStandardDeviation(ds.Tables[0], 1, out dAVG);
 
                     //In order to reject strange values we need to filter.
-                    string strFilter = @"Duration  < " + (dAVG + (2 * dStd)).ToString(new System.Globalization.CultureInfo("en-US")) + @" AND Duration  > " + (dAVG - (AnalysisDetails.STDFilter * dStd)).ToString(new System.Globalization.CultureInfo("en-US"));
+                    string strFilter = @"Duration  <= " + (dAVG + (2 * dStd)).ToString(new System.Globalization.CultureInfo("en-US")) + @" AND Duration  >= " + (dAVG - (AnalysisDetails.STDFilter * dStd)).ToString(new System.Globalization.CultureInfo("en-US"));
 
                     DataRow[] rows;
                     rows = ds.Tables[0].Select(strFilter, "Date");
@@ -2110,7 +2114,7 @@ namespace TorleRen.Client.Logic
                     double dStd = CalcStandardDeviation(ds.Tables[0], 1, out dAVG);
 
                     //In order to reject strange values we need to filter.
-                    string strFilter = @"Duration  < " + (dAVG + (2 * dStd)).ToString(new System.Globalization.CultureInfo("en-US")) + @" AND Duration  > " + (dAVG - (AnalysisDetails.STDFilter * dStd)).ToString(new System.Globalization.CultureInfo("en-US"));
+                    string strFilter = @"Duration  <= " + (dAVG + (2 * dStd)).ToString(new System.Globalization.CultureInfo("en-US")) + @" AND Duration  >= " + (dAVG - (AnalysisDetails.STDFilter * dStd)).ToString(new System.Globalization.CultureInfo("en-US"));
 
                     DataRow[] rows;
                     rows = ds.Tables[0].Select(strFilter, "Date");
@@ -2982,7 +2986,7 @@ namespace TorleRen.Client.Logic
         {
             get
             {
-                return "'" + Outlook.Logic.AddInManager.Instance.GetDefaultExchangeAccount().AccountAddress.Trim().Replace("'", "''") + "'"; 
+                return "'" + TorleRen.Outlook.Logic.AddInManager.Instance.GetDefaultExchangeAccount().AccountAddress.Trim().Replace("'", "''") + "'"; 
             }
         }
 

@@ -29,5 +29,10 @@ namespace TorleRen.Client.Properties
         {
             get { return (Bitmap)_ResourceManager.GetObject("DisabledDropDownArrow"); }
         }
+
+        internal static Bitmap Maximize
+        {
+            get { return (Bitmap)_ResourceManager.GetObject("Maximize"); }
+        }
     }
 }

@@ -51,7 +51,7 @@ namespace TorleRen.Client.Analysis.Domain
             base.Init(settings);
 
             _ChartUISettings = new ChartUISettings();
-            _ChartUISettings.UIType = ChartUIType.Bar;
+            _ChartUISettings.UIType = ChartUIType.Column;
 			_ChartUISettings.AnalysisType = AnalysisType.Email;
             _ChartUISettings.RuleApplyTo = RuleApplyTo.Sender;
             _ChartUISettings.ShowIgnoreMeeting = false;
@@ -65,8 +65,8 @@ namespace TorleRen.Client.Analysis.Domain
             emailChart.ChartUpdated += new ColumnAndPieChart.ChartUpdatedHandler(chart_ChartUpdated);
             // Reads the legend flag here, so ShowChartLegend has to be set before Init.
             emailChart.ShowLegend = _ShowLegend;
-            emailChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.AnalysisXTitle_Email);
-            emailChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.AnalysisYTitle_Email);
+            emailChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.CHART_SENDERS_AXIS_X);
+            emailChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.CHART_SENDERS_AXIS_Y);
             
 
         }

@@ -39,9 +39,9 @@ namespace TorleRen.Client.Analysis.Domain
 
             _ChartUISettings = new ChartUISettings();
             _ChartUISettings.UIType = ChartUIType.Trend;
-            _ChartUISettings.AnalysisType = AnalysisType.EmailTrend;
-            _ChartUISettings.RuleApplyTo = RuleApplyTo.Importance;
-            this.emailChart.ColoringModel = ChartColoringModel.Category;
+            _ChartUISettings.AnalysisType = AnalysisType.Email;
+            _ChartUISettings.RuleApplyTo = RuleApplyTo.Domain;
+            this.emailChart.ColoringModel = ChartColoringModel.ColorByPriority;
             emailChart.Init(_ChartUISettings, "Date", "Number");
 
             if (dtCat != null && dtCat.Rows.Count > 0 && dt != null)
@@ -53,11 +53,11 @@ namespace TorleRen.Client.Analysis.Domain
                     this.emailChart.AddSeries(dv, (string)dr["Name"]);
                 }
 
-                this.emailChart.ChartTitle = ResourceManager.GetString(ResourcesStrings.mAnalysis_Type_Emails_Importance_Trend);
+                this.emailChart.ChartTitle = ResourceManager.GetString(ResourcesStrings.CHART_TITLE_RECIEVED_EMAIL_TREND_BY_CATEGORIES);
             }
 
-            this.emailChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.mAnalysis_Type_XAxis_Title);
-            this.emailChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.mAnalysis_Type_YAxis_Title);
+            this.emailChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.CHART_RECEIVED_EMAILS_TREND_AXIS_X);
+            this.emailChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.CHART_RECEIVED_EMAILS_TREND_AXIS_Y);
 
             this.emailChart.Bind();
         }

@@ -46,21 +46,21 @@ namespace TorleRen.Client.Analysis.Domain
             m_Data = TorleRenLogic.Instance().CategoriesDistributionOfEmailIReceivePerDomain(_ChartSettings.StartDate, _ChartSettings.EndDate);
 
             _ChartUISettings = new ChartUISettings();
-            _ChartUISettings.UIType = ChartUIType.PieChart;
-            _ChartUISettings.AnalysisType = AnalysisType.Content;
+            _ChartUISettings.UIType = ChartUIType.Pie;
+            _ChartUISettings.AnalysisType = AnalysisType.Email;
             _ChartUISettings.RuleApplyTo = RuleApplyTo.Domain;
             // The data is grouped by domain, not by user or meeting, so both ignore options are
             // hidden.
             _ChartUISettings.ShowIgnoreMeeting = false;
             _ChartUISettings.ShowIgnoreUser = false;
-            this.emailChart.ColoringModel = ChartColoringModel.ChartAreaModel;            
+            this.emailChart.ColoringModel = ChartColoringModel.ColorByPriority;            
             // "Name" and "Number" must match the columns returned by the domain query in m_Data.
             this.emailChart.Init(_ChartUISettings, m_Data, "Name", "Number", "");
-            this.emailChart.ChartTitle = ResourceManager.GetString(ResourcesStrings.DomainEmailsImpotance_ChartTitle);
-            this.emailChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.LabelOnChart_Domain);
+            this.emailChart.ChartTitle = ResourceManager.GetString(ResourcesStrings.CHART_TITLE_RECEIVE_EMAILS_ANALYSIS);
+            this.emailChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.COLUMN_TITLE_CATEGORY);
             // The axis titles are set after Init, and unlike the trend charts no Bind call follows
             // here.
-            this.emailChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.ByResponseTime);
+            this.emailChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.CHART_SENDERS_AXIS_Y);
         }
 
         /// <summary>

@@ -66,20 +66,20 @@ namespace TorleRen.Client.Analysis.Domain
             _columnAndPieChart = meetingChart;
             base.Init(settings);
             _ChartUISettings = new TorleRen.Client.WPFClient.ChartUISettings();
-            _ChartUISettings.UIType = ChartUIType.ColumnAndPie;
-            _ChartUISettings.AnalysisType = AnalysisType.Email;
-            _ChartUISettings.RuleApplyTo = RuleApplyTo.Emails;
+            _ChartUISettings.UIType = ChartUIType.Column;
+            _ChartUISettings.AnalysisType = AnalysisType.Calendar;
+            _ChartUISettings.RuleApplyTo = RuleApplyTo.Sender;
             _ChartUISettings.ShowIgnoreMeeting = false;
             _ChartUISettings.ShowIgnoreUser = true;
             // m_Data must already be filled by GetData. The result must contain the columns
-            // MeetingOrganizer, NumberOfMeetings and UserID.
-            meetingChart.Init(_ChartUISettings, m_Data, "MeetingOrganizer", "NumberOfMeetings", "UserID");
+            // MeetingOrganizer, NumberOfMeetings and ID.
+            meetingChart.Init(_ChartUISettings, m_Data, "MeetingOrganizer", "NumberOfMeetings", "ID");
             meetingChart.ChartTitle = "Meeting Organizer Distribution";
             meetingChart.ChartUpdated += new TorleRen.Client.WPFClient.ColumnAndPieChart.ChartUpdatedHandler(chart_ChartUpdated);
             // The legend setting is applied after Init, using the value held in _ShowLegend.
             meetingChart.ShowLegend = _ShowLegend;
-            meetingChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.MeetingOrganizer);
-            meetingChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.NumberOfMeetings);
+            meetingChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.CHART_MEETING_DISTRIBUTION_AXIS_X);
+            meetingChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.CHART_MEETING_DISTRIBUTION_AXIS_Y);
         }
 
         public override void GetData(object settings)

@@ -51,9 +51,9 @@ namespace TorleRen.Client.Analysis.Domain
             base.Init(settings);
 
             _ChartUISettings = new ChartUISettings();
-            _ChartUISettings.UIType = ChartUIType.Bar;
+            _ChartUISettings.UIType = ChartUIType.Column;
 			_ChartUISettings.AnalysisType = AnalysisType.Email;
-            _ChartUISettings.RuleApplyTo = RuleApplyTo.Sender;
+            _ChartUISettings.RuleApplyTo = RuleApplyTo.Domain;
             _ChartUISettings.ShowIgnoreMeeting = false;
             _ChartUISettings.ShowIgnoreUser = true;
 
@@ -62,8 +62,8 @@ namespace TorleRen.Client.Analysis.Domain
             emailChart.Init(_ChartUISettings, m_Data, "Domain", "Number", "Domain");
             emailChart.ChartTitle = "Sent Emails";
             emailChart.ChartUpdated += new ColumnAndPieChart.ChartUpdatedHandler(chart_ChartUpdated);
-            emailChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.AnalysisXTitle_Domain);
-            emailChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.AnalysisYTitle_Domain);
+            emailChart.AxisXTitle = ResourceManager.GetString(ResourcesStrings.ORGANIZATION);
+            emailChart.AxisYTitle = ResourceManager.GetString(ResourcesStrings.CHART_SENT_EMAILS_DISTRIBUTION_AXIS_Y);
             
 
         }

@@ -7,13 +7,9 @@ using Microsoft.Office.Interop.Outlook;
 using TorleRen.Client.Controls;
 using TorleRen.Client.Settings;
 using TorleRen.Common;
-using TorleRen.Common.Enums;
-using TorleRen.Common.Interfaces;
 using TorleRen.Outlook.Logic;
-using TorleRen.Outlook.Logic.Setup;
 using TorleRen.Utils;
 using ThreadState = System.Threading.ThreadState;
-using OutlookSecurity = TorleRen.Outlook.Logic.Setup.OutlookSecurity;
 using ResourceManager = TorleRen.Utils.ResourceManager;
 using TorleRen.WPFClient;
 using static TorleRen.Utils.Enums;
@@ -55,7 +51,7 @@ namespace TorleRen.Client.Configuration.ConfigurationWizard
             // index has not finished.
             if (prgIndexing.Value < prgIndexing.MaxValue)
             {
-                InlookMessageBox.ShowInformationMessageBox(ResourcesStrings.FirstIndexTimeEnd, OwnerWindow);
+                InlookMessageBox.ShowInformationMessageBox(ResourcesStrings.PLEASE_WAIT_WHILE_INDEX_COMPLETES, OwnerWindow);
                 return false;
             }
             return true;
@@ -69,7 +65,7 @@ namespace TorleRen.Client.Configuration.ConfigurationWizard
             if ((DateTime.Now.AddDays(-GlobalSettings.AnalysisOptions.AnalyzeDurationInDays / 2)) < lastIndexDate)
             {
                 _isIndexRequired = false;
-                lblFoderName.Text = (ResourceManager.GetString(ResourcesStrings.LastIndexTime) + " " + lastIndexDate.ToString());
+                lblFoderName.Text = (ResourceManager.GetString(ResourcesStrings.LAST_INDEX_TIME) + " " + lastIndexDate.ToString());
                 btnIndexNow.Visible = true;
             }
         }
@@ -130,7 +126,7 @@ namespace TorleRen.Client.Configuration.ConfigurationWizard
             ((InlookWizard)_OwnerWindow).EnableControls(true);
             if (success)
             {
-                InlookMessageBox.ShowInformationMessageBox(ResourcesStrings.IndexingCompleted, OwnerWindow);
+                InlookMessageBox.ShowInformationMessageBox(ResourcesStrings.INDEXING_COMPLETED, OwnerWindow);
             }
             else
             {
@@ -185,7 +181,7 @@ namespace TorleRen.Client.Configuration.ConfigurationWizard
                 AddInManager.Instance.FullReindex(_AddinManager_ReportProgressEvent, _AddinManager_ReportStatusEvent, _AddinManager_EndIndexingEvent, Instance_UpdateIndexedFolderEvent, false, minDate, maxDate);
                 LogWriter.GetLogger().WriteInfo("End ConfigurationWizard StepInitiatialSetup PerformFirstIndex");
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 LogWriter.GetLogger().WriteError("Failed  ConfigurationWizard StepInitiatialSetup PerformFirstIndex", ex);
             }
@@ -210,7 +206,7 @@ namespace TorleRen.Client.Configuration.ConfigurationWizard
             if ((DateTime.Now.AddDays(-GlobalSettings.AnalysisOptions.AnalyzeDurationInDays / 2)) < lastIndexDate)
             {
                 _isIndexRequired = false;
-                lblFoderName.Text = (ResourceManager.GetString(ResourcesStrings.LastIndexTime) + " " + lastIndexDate.ToString());
+                lblFoderName.Text = (ResourceManager.GetString(ResourcesStrings.LAST_INDEX_TIME) + " " + lastIndexDate.ToString());
                 btnIndexNow.Visible = true;
                 ChangeFeatureShown(1);
                 return;                
@@ -253,28 +249,28 @@ namespace TorleRen.Client.Configuration.ConfigurationWizard
             switch (selectedIndex)
             {
                 case 1:
-                    textFeatureDescription.Text = ResourceManager.GetString(ResourcesStrings.TimeCategories);
+                    textFeatureDescription.Text = ResourceManager.GetString(ResourcesStrings.WIZARD_FEATURE_DESCRIPTION1);
                     break;
                 case 2:
-                    textFeatureDescription.Text = ResourceManager.GetString(ResourcesStrings.WaitingCategories);
+                    textFeatureDescription.Text = ResourceManager.GetString(ResourcesStrings.WIZARD_FEATURE_DESCRIPTION2);
                     break;
                 case 3:
-                    textFeatureDescription.Text = ResourceManager.GetString(ResourcesStrings.DelegationCategories);
+                    textFeatureDescription.Text = ResourceManager.GetString(ResourcesStrings.WIZARD_FEATURE_DESCRIPTION3);
                     break;
                 case 4:
-                    textFeatureDescription.Text = ResourceManager.GetString(ResourcesStrings.ClientInsightCategories);
+                    textFeatureDescription.Text = ResourceManager.GetString(ResourcesStrings.WIZARD_FEATURE_DESCRIPTION4);
                     break;
                 case 5:
-                    textFeatureDescription.Text = ResourceManager.GetString(ResourcesStrings.MeetingPriorityCategories);
+                    textFeatureDescription.Text = ResourceManager.GetString(ResourcesStrings.WIZARD_FEATURE_DESCRIPTION5);
                     break;
                 case 6:
-                    textFeatureDescription.Text = ResourceManager.GetString(ResourcesStrings.FinalPreparationCategories);
+                    textFeatureDescription.Text = ResourceManager.GetString(ResourcesStrings.WIZARD_FEATURE_DESCRIPTION6);
                     break;
                 case 7:
-                    textFeatureDescription.Text = ResourceManager.GetString(ResourcesStrings.UpdateCategories);
+                    textFeatureDescription.Text = ResourceManager.GetString(ResourcesStrings.WIZARD_FEATURE_DESCRIPTION7);
                     break;
                 case 8:
-                    textFeatureDescription.Text = ResourceManager.GetString(ResourcesStrings.SpecialFoldersCategories);
+                    textFeatureDescription.Text = ResourceManager.GetString(ResourcesStrings.WIZARD_FEATURE_DESCRIPTION8);
                     _iCurrentFeatureShown = 0;
                     break;
             }

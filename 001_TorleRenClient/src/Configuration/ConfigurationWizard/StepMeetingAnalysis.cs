@@ -58,7 +58,7 @@ namespace TorleRen.Client.Configuration.ConfigurationWizard
             base.InitStep();
             
             AnalysisDetails settings = new AnalysisDetails();
-            settings.AnalysisType = AnalysisTypes.Meeting;
+            settings.AnalysisType = AnalysisTypes.CalendarWhoSchedules;
             settings.StartDate = UIUtils.GetDefaultStartTime();
             settings.EndDate = UIUtils.GetDefaultEndTime();
             // The limit is set before GetData so the query returns at most 14 organizers. GetData

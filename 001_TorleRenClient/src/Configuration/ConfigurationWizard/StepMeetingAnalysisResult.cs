@@ -42,10 +42,10 @@ namespace TorleRen.Client.Configuration.ConfigurationWizard
             // Meeting analysis over the default start and end times, counting received items only.
             // GetData and Init get the same details object, with GetData called first.
             AnalysisDetails analysisDetails = new AnalysisDetails();
-            analysisDetails.AnalysisType = AnalysisTypes.MeetingAnalysis;
+            analysisDetails.AnalysisType = AnalysisTypes.TimeMeetingImportance;
             analysisDetails.StartDate = UIUtils.GetDefaultStartTime();
             analysisDetails.EndDate = UIUtils.GetDefaultEndTime();
-            analysisDetails.AnalysisMode = AnalysisModes.ReceivedOnly;
+            analysisDetails.AnalysisMode = AnalysisModes.Wizard;
             gridChart.GetData(analysisDetails);
             gridChart.Init(analysisDetails);
         }

@@ -61,7 +61,7 @@ namespace TorleRen.Client.Grids.Domain
         {
             base.Init(settings, automaticCategoryUpdate);
             _analysisType = AnalysisType.Email;
-            _ruleApplyTo = RuleApplyTo.Emails;
+            _ruleApplyTo = RuleApplyTo.Sender;
             SetupGrid(_data);
             dataGrid.BackgroundColor = Color.White;
         }

@@ -30,8 +30,8 @@ namespace TorleRen.Client.Grids.Domain
         public override void Init(AnalysisDetails settings, bool automaticCategoryUpdate)
         {
             base.Init(settings, automaticCategoryUpdate);
-            _analysisType = AnalysisType.ANALYSIS_EMAIL;
-            _ruleApplyTo = RuleApplyTo.RULE_APPLY_SENDER_DOMAIN;
+            _analysisType = AnalysisType.Email;
+            _ruleApplyTo = RuleApplyTo.Domain;
             SetupGrid(_data);
         }
         #endregion

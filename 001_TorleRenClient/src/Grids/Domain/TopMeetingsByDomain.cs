@@ -1,0 +1,54 @@
+using System;
+using TorleRen.Client.Logic;
+using TorleRen.Common;
+using static TorleRen.Utils.Enums;
+
+namespace TorleRen.Client.Grids.Domain
+{
+    /// <summary>
+    /// The organizations the user meets most, with the hours spent, and a category picker per organization.
+    /// </summary>
+    public class TopMeetingsByDomain : BaseGrid
+    {
+        public TopMeetingsByDomain()
+        {
+            this.Name = "TopMeetingsByDomain";
+        }
+
+        public override void Init(AnalysisDetails settings, bool automaticCategoryUpdate)
+        {
+            _analysisType = AnalysisType.Calendar;
+            _ruleApplyTo = RuleApplyTo.Domain;
+
+            base.Init(settings, automaticCategoryUpdate);
+
+            SetupGrid(this._data);
+        }
+
+        /// <summary>
+        /// At most NumberOfResults rows, the largest first.
+        /// </summary>
+        public override void GetData(object settings)
+        {
+            AnalysisDetails details = settings as AnalysisDetails;
+            this._data = TorleRenLogic.Instance().TopXMeetingsByDomain(details.StartDate, details.EndDate, this._iNumberOfResults);
+        }
+
+        protected override void HandleSpecificGridUI()
+        {
+            if (this.dataGrid.Columns != null && this.dataGrid.Columns.Count > 0)
+            {
+                this.dataGrid.Columns["Name"].DisplayIndex = 0;
+                this.dataGrid.Columns["Name"].HeaderText = UIUtils.ConvertDBColumnToAlias("Name");
+                this.dataGrid.Columns["NumberOfMeetings"].DisplayIndex = 1;
+                this.dataGrid.Columns["NumberOfMeetings"].HeaderText = UIUtils.ConvertDBColumnToAlias("NumberOfMeetings");
+                this.dataGrid.Columns["Duration"].DisplayIndex = 2;
+                this.dataGrid.Columns["Duration"].HeaderText = UIUtils.ConvertDBColumnToAlias("Duration");
+                if (this.dataGrid.Columns.Contains("colCategoryPicker"))
+                {
+                    this.dataGrid.Columns["colCategoryPicker"].DisplayIndex = 3;
+                }
+            }
+        }
+    }
+}
