@@ -117,18 +117,14 @@ namespace TorleRen.Client
         }
 
         /// <summary>
-        /// With a second chart, the area reports the combined line-and-bar type instead of the
-        /// first chart's own settings. With no first chart there are no settings (null).
+        /// With a second chart, the area reports the combined pie-and-trend type instead of the
+        /// first chart's own settings. Needs a first chart; with neither chart the getter throws
+        /// NullReferenceException.
         /// </summary>
         public ChartUISettings ChartSettings
         {
             get
             {
-                if (_analysis == null)
-                {
-                    return null;
-                }
-
                 if (_analysis2 == null)
                 {
                     return _analysis.GetChartUISettings();

@@ -66,13 +66,13 @@ namespace TorleRen.UI
             {
                 MAPIFolder folder = _SelectedFolder;
 
-                // Runs the current rules over the configured analysis window, up to now.
-                AddInManager.Instance.FoldersManagerProp.ApplyCurrentRulesToFolder(new InternalFolder(folder as Folder, false), DateTime.Now.AddDays(-GlobalSettings.AnalysisOptions.AnalyzeDurationInDays), DateTime.Now);
+                // Runs the current rules only on items from the last seven days, up to now.
+                AddInManager.Instance.FoldersManagerProp.ApplyCurrentRulesToFolder(new InternalFolder(folder as Folder, false), DateTime.Now.AddDays(-7), DateTime.Now);
 
             }
             catch (System.Exception ex)
             {
-                LogWriter.GetLogger().WriteError("FolderToolBarCntx RunFolderRulesClick Failed", ex);
+                LogWriter.GetLogger().WriteError("RibbonManager RunFolderRulesxClick Failed", ex);
             }
         }
 

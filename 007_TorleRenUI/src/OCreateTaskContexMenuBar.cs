@@ -49,9 +49,7 @@ namespace TorleRen.UI
                 switch (this._DefaultItemType)
                 {
                     case OlItemType.olAppointmentItem:
-                        // The cast in foreach assumes every selected item is an AppointmentItem;
-                        // any other item type throws and ends the loop, and the catch below only
-                        // logs it.
+                        // Items of other types in the selection are skipped.
                         foreach (AppointmentItem appItem in OutlookUtils.OutlookApplication.ActiveExplorer().Selection.OfType<AppointmentItem>())
                         {
                             // The recurrence text is filled only for recurring entries, since

@@ -417,9 +417,7 @@ namespace TorleRen.UI
                 OlItemType defaultType = OutlookUtils.OutlookApplication.ActiveExplorer().CurrentFolder.DefaultItemType;
                 if (defaultType == OlItemType.olMailItem)
                 {
-                    // A foreach typed as MailItem throws InvalidCastException on the first
-                    // non-mail item. The catch then ends the loop, so the rest of the selection is
-                    // skipped.
+                    // Items of other types in the selection are skipped.
                     foreach (MailItem mailItem in OutlookUtils.OutlookApplication.ActiveExplorer().Selection.OfType<MailItem>())
                     {
                         mailHeader = OutlookUtils.GenerateItemHeader(mailItem.SentOnBehalfOfName, mailItem.SentOn, mailItem.To, mailItem.Subject, mailItem.Categories);

@@ -444,8 +444,8 @@ namespace TorleRen.Tests
         [Fact]
         public void ValidationFindsTheCategoriesRemovedFromOutlookAndListsThem()
         {
-            // The toolbar's settings and analytics buttons validate first (their window check,
-            // user32 FindWindow, has no Mono stand-in), so the validation is driven as they drive it.
+            // The toolbar's settings and analytics buttons validate first, so the validation is
+            // driven as they drive it.
             Start2007();
             RulesManager rules = AddInManager.Instance.RulesManagerProp;
             // Other tests leave rules and categories in the shared database.

@@ -39,7 +39,7 @@ namespace TorleRen.Client.Configuration.ConfigurationWizard
 
         protected override void InitStep()
         {
-            // Meeting analysis over the default start and end times, counting received items only.
+            // Meeting analysis over the default start and end times, in the wizard's mode.
             // GetData and Init get the same details object, with GetData called first.
             AnalysisDetails analysisDetails = new AnalysisDetails();
             analysisDetails.AnalysisType = AnalysisTypes.TimeMeetingImportance;

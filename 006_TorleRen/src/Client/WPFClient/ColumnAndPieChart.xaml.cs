@@ -169,14 +169,11 @@ namespace TorleRen.Client.WPFClient
         }
 
         /// <summary>
-        /// Before a successful Init there is nothing to switch, and the call does nothing.
+        /// This needs a prior successful Init, since it writes straight into _chartUISettings and
+        /// rebuilds from m_Data.
         /// </summary>
         public void SwitchUIView(TorleRen.Utils.Enums.ChartUIType view)
         {
-            if (_chartUISettings == null)
-            {
-                return;
-            }
             _chartUISettings.UIType = view;
             SetupChart();
         }
@@ -433,8 +430,8 @@ namespace TorleRen.Client.WPFClient
         }
 
         /// <summary>
-        /// Only the category coloring model varies the color. Every other model, a null point and a
-        /// name that is no installed category get RoyalBlue.
+        /// Only the category coloring model varies the color. Every other model, and a null point,
+        /// gets RoyalBlue.
         /// </summary>
         private Color GetColorForItem(DataPoint point)
         {
@@ -447,8 +444,7 @@ namespace TorleRen.Client.WPFClient
                 InternalCategory iCategory = WPFUIUtils.FindInternalCategoryFromName(_installedCategories, point.XCategory);
 
                 // translate Category coloring rule to Media Color
-                if (iCategory != null)
-                    return WPFUIUtils.ConvertOlCategoryColorToMediaColor(iCategory.Color);
+                return WPFUIUtils.ConvertOlCategoryColorToMediaColor(iCategory.Color);
             }
 
 

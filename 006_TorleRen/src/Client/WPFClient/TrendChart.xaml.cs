@@ -383,15 +383,13 @@ namespace TorleRen.Client.WPFClient
             {
                 //map chart categories to installed categories
                InternalCategory category = WPFUIUtils.FindInternalCategoryFromName(_installedCategories, strName);
-               if (category != null)
-               {
+
                //translate to media color
                System.Windows.Media.Color color = WPFUIUtils.ConvertOlCategoryColorToMediaColor(category.Color);
                System.Windows.Media.SolidColorBrush brush = new System.Windows.Media.SolidColorBrush(color);
 
                mapping.SeriesDefinition.Appearance.Fill = brush; 
                mapping.SeriesDefinition.Appearance.Stroke = brush; 
-               }
             }
 
 
