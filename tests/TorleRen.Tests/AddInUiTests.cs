@@ -209,14 +209,13 @@ namespace TorleRen.Tests
             Start();
             AddInManager.Instance.FullReindex((n, total) => { }, t => { }, (ok, text) => { }, f => { });
             _App.ActiveExplorer().CurrentFolder = Folder(OlDefaultFolders.olFolderCalendar);
-            // The information box shows only when the meeting's aggregate was updated too.
-            using (var timer = new Timer { Interval = 20 })
-            {
-                timer.Tick += delegate { foreach (InlookMessageBox box in System.Windows.Forms.Application.OpenForms.OfType<InlookMessageBox>().ToList()) box.Close(); };
-                timer.Start();
-                Call("TabCalendarIgnoreMeeting", Select("A2"));
-            }
-            Assert.Contains("A2", CacheManager.GetCacheManager().GetIgnoredAppointments().Select(r => r.EntryID));
+            // The information box shows only when the meeting's aggregate was updated too, as the
+            // recurring one's (the last selected) is.
+            var said = new List<string>();
+            Ui.Answer(said, DialogResult.OK);
+            Call("TabCalendarIgnoreMeeting", Select("A2", "A1"));
+            Assert.Equal(new[] { "A1", "A2" }, CacheManager.GetCacheManager().GetIgnoredAppointments().Select(r => r.EntryID).Distinct().OrderBy(id => id));
+            Assert.Equal(new[] { ResourceManager.GetString(ResourcesStrings.RECURING_MEETING_IGNORED_MESSAGE) }, said);
         }
 
         /// <summary>A new mail being written, open in its window.</summary>

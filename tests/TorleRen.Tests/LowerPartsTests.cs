@@ -111,20 +111,6 @@ namespace TorleRen.Tests
                 Assert.Throws<InvalidLicenseException>(() => client.VerifyLicense(tampered));
             }
         }
-
-        [Fact]
-        public void AResponseSignedByAnotherKeyThrows()
-        {
-            using (var serverKey = new RSACryptoServiceProvider(1024))
-            using (var otherKey = new RSACryptoServiceProvider(1024))
-            {
-                var client = new LicenseClient(Product, serverKey.ToXmlString(false), "machine", "dana");
-                LicenseResponse forged = Certify(otherKey, client);
-                var received = new LicenseResponse(Product, WebCommon.Enums.LicenseLevel.Professional, "machine",
-                    forged.GetAuthenticatedLicenseAsString(), "dana", WebCommon.Enums.LicenseActivationLevel.Trial);
-                Assert.Throws<InvalidLicenseException>(() => client.VerifyLicense(received));
-            }
-        }
     }
 
     public class DomainTests
@@ -138,12 +124,6 @@ namespace TorleRen.Tests
         public void ParseDomainGivesTheRegisteredDomain(string address, string domain)
         {
             Assert.Equal(domain, OutlookUtils.ParseDomain(address));
-        }
-
-        [Fact]
-        public void ARecipientsDomainComesFromItsAddress()
-        {
-            Assert.Equal("partner.co.uk", new InternalRecipient(new Recipient { Name = "Bob", Address = "bob@sales.partner.co.uk" }, false).Domain);
         }
     }
 

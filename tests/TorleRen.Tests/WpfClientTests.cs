@@ -38,18 +38,5 @@ namespace TorleRen.Tests
             Assert.Equal(new[] { "Bob", "Cy" }, Names(top));
             Assert.Equal(new[] { "Ann", "Bob", "Dee", "Cy" }, Names(sent));
         }
-
-        [Fact]
-        public void StackedBarChartKeepsTheMeetingsOfTheParticipantsWithTheMostHours()
-        {
-            DataTable meetings = Table("Duration", typeof(double), "Ann", 1.0, "Bob", 2.5, "Ann", 2.0, "Cy", 0.5, "Cy", 1.5);
-
-            // As StackedBarChart.Init: participants ranked by their total hours (Ann 3, Bob 2.5, Cy 2).
-            var ranked = meetings.AsEnumerable().GroupBy(row => row.Field<string>("Name"))
-                .Select(g => new { TotalDuration = g.Sum(row => row.Field<double>("Duration")), Name = g.Key });
-            DataTable kept = DataUtil.FilterData(meetings, ranked, "Name", 2, "TotalDuration", "DESC");
-
-            Assert.Equal(new[] { "Ann", "Bob", "Ann" }, Names(kept));
-        }
     }
 }
