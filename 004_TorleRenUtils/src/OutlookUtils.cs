@@ -141,10 +141,11 @@ namespace TorleRen.Utils
         /// <summary>
         /// Creates and saves a task from a mail or appointment: the header, then the item's body.
         /// An appointment's task starts on its date (a mail passes DateTime.MinValue: no start).
-        /// A task assigned to self is only saved; another is opened for the user to go on with.
-        /// Once it is saved, the callback (when given) cleans the source mail.
+        /// An assigned task is made an assignment; the task is saved and opened for the user to go
+        /// on with (to add the assignee and send an assignment). Then the callback (when given)
+        /// archives the source mail if the settings archive it when a task is created.
         /// </summary>
-        public static Outlook.TaskItem CreateTask(string header, string subject, string body, string categories, DateTime date, bool assignToSelf, CleanItemCallback cleanCallback, object sourceItem)
+        public static Outlook.TaskItem CreateTask(string header, string subject, string body, string categories, DateTime date, bool assign, CleanItemCallback cleanCallback, object sourceItem)
         {
             LogWriter.GetLogger().WriteInfo("Begin OutlookUtils CreateTask");
             Outlook.TaskItem task = (Outlook.TaskItem)OutlookApplication.CreateItem(Outlook.OlItemType.olTaskItem);
@@ -153,12 +154,11 @@ namespace TorleRen.Utils
             task.Categories = categories;
             if (date != DateTime.MinValue)
                 task.StartDate = date;
-            if (assignToSelf)
-                task.Status = Outlook.OlTaskStatus.olTaskInProgress;
+            if (assign)
+                task.Assign();
             task.Save();
-            if (!assignToSelf)
-                task.Display(false);
-            InvokeCleanCallback(cleanCallback, sourceItem);
+            task.Display(false);
+            InvokeCleanCallback(cleanCallback, sourceItem, GlobalSettings.InboxCleanerOptions.ArchiveEmailWhenCreatingTask);
             LogWriter.GetLogger().WriteInfo("End OutlookUtils CreateTask");
             return task;
         }
@@ -166,7 +166,8 @@ namespace TorleRen.Utils
         /// <summary>
         /// Creates a meeting from a mail: the mail's sender and recipients are invited, the
         /// header and body fill it, it starts at the next full hour for half an hour; it is saved
-        /// and opened for the user to send. Then the callback (when given) cleans the source mail.
+        /// and opened for the user to send. Then the callback (when given) archives the source mail
+        /// if the settings archive it when a meeting is scheduled.
         /// </summary>
         public static Outlook.AppointmentItem CreateAppointment(string header, string subject, string body, string categories, CleanItemCallback cleanCallback, object sourceItem)
         {
@@ -189,14 +190,17 @@ namespace TorleRen.Utils
             }
             appointment.Save();
             appointment.Display(false);
-            InvokeCleanCallback(cleanCallback, sourceItem);
+            InvokeCleanCallback(cleanCallback, sourceItem, GlobalSettings.InboxCleanerOptions.ArchiveEmailWhenShedulingTime);
             LogWriter.GetLogger().WriteInfo("End OutlookUtils CreateAppointment");
             return appointment;
         }
 
-        private static void InvokeCleanCallback(CleanItemCallback cleanCallback, object sourceItem)
+        /// <summary>Archives through the callback only when archive is set and an archive folder is chosen.</summary>
+        private static void InvokeCleanCallback(CleanItemCallback cleanCallback, object sourceItem, bool archive)
         {
-            if (cleanCallback == null || cleanCallback.CleanItemFuncCallback == null)
+            InternalFolderIdentifier archiveFolder = GlobalSettings.InboxCleanerOptions.ArchiveRootFolderEntryID;
+            if (!archive || archiveFolder == null || string.IsNullOrEmpty(archiveFolder.FolderEntryId)
+                || cleanCallback == null || cleanCallback.CleanItemFuncCallback == null)
                 return;
             Outlook.MailItem mail = sourceItem as Outlook.MailItem
                                     ?? OutlookApplication.Session.GetItemFromID(cleanCallback.MailItemId, cleanCallback.MailItemStoreId) as Outlook.MailItem;

@@ -43,7 +43,7 @@ namespace TorleRen.UI
             try
             {
                 // One handler serves both buttons; any tag containing "AssignTask" marks the
-                // assign-to-self variant.
+                // assign variant.
                 bool IsAssigned = Ctrl.Tag.Contains("AssignTask");
 
                 switch (this._DefaultItemType)

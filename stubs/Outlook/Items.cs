@@ -138,8 +138,12 @@ namespace Microsoft.Office.Interop.Outlook
         public DateTime StartDate { get; set; } = new DateTime(4501, 1, 1);
         public bool ReminderSet { get; set; }
         public DateTime ReminderTime { get; set; } = new DateTime(4501, 1, 1);
+        /// <summary>Set by Assign: the task is an assignment, for the user to address to the assignee and send.</summary>
+        public OlTaskDelegationState DelegationState { get; set; }
 
         internal override OlDefaultFolders HomeFolder { get { return OlDefaultFolders.olFolderTasks; } }
+
+        public void Assign() { DelegationState = OlTaskDelegationState.olTaskDelegationUnknown; }
     }
 
     public class AppointmentItem : OutlookItem

@@ -72,7 +72,7 @@ namespace TorleRen.Tests
         }
 
         [Fact]
-        public void TaskFromMailOrMeetingAndAssignedToSelf()
+        public void TaskFromMailOrMeetingAndAssignment()
         {
             Start();
             Call("TabMailCreateTask", Select("M1"));
@@ -83,8 +83,8 @@ namespace TorleRen.Tests
             Assert.StartsWith("From: ", fromMail.Body);
             Assert.Contains(fromMail, _App.DisplayedItems);
             TaskItem assigned = Tasks().Single(t => t.Subject == "Lunch on Friday?");
-            Assert.Equal(OlTaskStatus.olTaskInProgress, assigned.Status);
-            Assert.DoesNotContain(assigned, _App.DisplayedItems);
+            Assert.Equal((OlTaskDelegationState.olTaskNotDelegated, OlTaskDelegationState.olTaskDelegationUnknown), (fromMail.DelegationState, assigned.DelegationState));
+            Assert.Contains(assigned, _App.DisplayedItems);
             Assert.Equal(((AppointmentItem)Item("A2")).Start, Tasks().Single(t => t.Subject == "Contract review").StartDate);
         }
 
@@ -130,6 +130,20 @@ namespace TorleRen.Tests
                 ArchiveRootFolderEntryID = new InternalFolderIdentifier(root.EntryID, root.StoreID, root.Name) };
             try { act(); }
             finally { GlobalSettings.InboxCleanerOptions = saved; }
+        }
+
+        [Fact]
+        public void TaskAndMeetingArchiveTheMailOnlyWhenTheSettingsSaySo()
+        {
+            Start();
+            WithArchive(() =>
+            {
+                GlobalSettings.InboxCleanerOptions.ArchiveEmailWhenCreatingTask = true;
+                Call("TabMailCreateAppointment", Select("M1"));
+                Assert.Equal("Inbox", Item("M1").Folder.Name);
+                Call("TabMailCreateTask", Select("M1"));
+            });
+            Assert.StartsWith(@"\\dana@example.com\Archive", Item("M1").Folder.FolderPath);
         }
 
         [Fact]
@@ -414,7 +428,7 @@ namespace TorleRen.Tests
                 CommandBar menu = _App.ShowItemContextMenu(SelectInExplorer("M2"));
                 Assert.Null(Button(menu, "ContextMenuDefer Window"));
                 Assert.True(Button(menu, "ContextMenuAssignTask").Execute());
-                Assert.Equal(OlTaskStatus.olTaskInProgress, Tasks().Single(t => t.Subject == "Lunch on Friday?").Status);
+                Assert.Equal(OlTaskDelegationState.olTaskDelegationUnknown, Tasks().Single(t => t.Subject == "Lunch on Friday?").DelegationState);
                 Assert.True(Button(menu, "ContextMenu1 Week").Execute());
                 MAPIFolder deferred = Item("M2").Folder;
                 Assert.Equal(AddInManager.Instance.FoldersManagerProp.FindOrCreateDefferedFolder(DateTime.Today.AddDays(7)).EntryID, deferred.EntryID);
