@@ -229,6 +229,8 @@ namespace TorleRen.Outlook.Logic
 
         public void SendTrayNotification(Enums.ResourcesStrings message, bool isInformation)
         {
+            if (!GlobalSettings.GeneralOptions.ShowTrayNotifications)
+                return;
             string text = ResourceManager.GetString(message);
             LogWriter.GetLogger().WriteInfo("AddInManager SendTrayNotification " + text);
             try

@@ -293,6 +293,7 @@ namespace TorleRen.Tests
                     options.ArchiveMode = AutoArchiveMode.OneFolder;
                     options.ArchiveRootFolderEntryID = Identify(a.Session.DefaultStore.GetRootFolder());
                     options.LastArchiveDate = DateTime.Now.AddHours(-2);
+                    GlobalSettings.GeneralOptions.ShowTrayNotifications = true;
                 });
                 bool idle = GlobalSettings.GetIdleTime() > 5 * 60 * 1000;
                 if (idle)
@@ -307,6 +308,7 @@ namespace TorleRen.Tests
             {
                 options.AutomaticArchivingEnabled = false;
                 options.ArchiveRootFolderEntryID = root;
+                GlobalSettings.GeneralOptions.ShowTrayNotifications = false;
             }
         }
 
