@@ -1449,7 +1449,7 @@ namespace TorleRen.Outlook.Logic
 
                                                                 // Domains are compared case-insensitively, e.g.
                                                                 // "Example.com" matches "example.com". When they
-                                                                // differ, the item is saved unchanged.
+                                                                // differ, the item is left as it is.
                                                                 if (domain.ToLower().Equals(
                                                                     subRuleDef.Domain.ToLower()))
                                                                 {
@@ -1462,6 +1462,10 @@ namespace TorleRen.Outlook.Logic
                                                                     {
                                                                         appt.Categories = string.Empty;
                                                                     }
+                                                                }
+                                                                else
+                                                                {
+                                                                    continue;
                                                                 }
                                                             }
                                                             else if (subRuleDef.ApplyRuleTo == RuleApplyTo.Sender)
@@ -1491,8 +1495,8 @@ namespace TorleRen.Outlook.Logic
                                                                 }
                                                             }
 
-                                                            // The cache is told about the category even when the
-                                                            // domain test above left the item untouched.
+                                                            // Only an item the rule matched gets here: it is saved
+                                                            // and the cache is told its category.
                                                             appt.Save();
                                                             AddInManager.Instance.CacheManagerProp.
                                                                 UpdateCategoryForMailItem(subRuleDef.Category.CategoryId,

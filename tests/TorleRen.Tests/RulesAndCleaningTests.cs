@@ -196,6 +196,28 @@ namespace TorleRen.Tests
         }
 
         [Fact]
+        public void MeetingDomainRuleRunBackwardCategorisesOnlyTheMeetingsOfThatDomain()
+        {
+            Application app = RunningAddIn.Start();
+            AddIn.FullReindex(null, null, null, null);
+            Rules.DeleteAllRules(null);
+            var partners = new InternalCategory(null, "Partners", (int)OlCategoryColor.olCategoryColorOlive, 0, 1);
+            Rules.InsertNewCategory(partners);
+            try
+            {
+                InternalRecipient bob = AddIn.CacheManagerProp.GetRecipient(string.Empty, "bob@partner.co.uk");
+                Rules.UpdateRules(new[] { new RuleDefinition(AnalysisType.Calendar, bob, partners, RuleApplyTo.Domain, string.Empty, typeof(AppointmentItem)) }, null, false);
+                Assert.Equal("Partners", ((AppointmentItem)app.Session.GetItemFromID("A2")).Categories);
+                Assert.Equal(1, RunningAddIn.Count("SELECT COUNT(*) FROM tblMailItemsCategories WHERE CatId = '" + partners.CategoryId + "' AND MailItemId IN ('A1', 'A2')"));
+            }
+            finally
+            {
+                Rules.DeleteAllRules(null);
+                Rules.DeleteCategory(partners);
+            }
+        }
+
+        [Fact]
         public void CleanFolderArchivesByPersonAndYearAndReturnItemsToInboxBringsTheTreeBack()
         {
             Application app = RunningAddIn.Start();
