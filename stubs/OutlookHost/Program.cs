@@ -8,7 +8,9 @@
 //   bar TAG [IDS...|folder ID]          click an Outlook 2007 command-bar button (toolbar, or the
 //                                       context menu of the items/folder)
 //   send SUBJECT TO                     send the draft with that subject (else a new mail)
-//   answer BUTTON [NAME=VALUE...]       in the next window that opens, fill the fields, press BUTTON
+//   receive SUBJECT FROM                a new mail from FROM arrives in the inbox (NewMailEx)
+//   answer BUTTON [NAME=VALUE...]       in the top window, fill the fields, press BUTTON (answers
+//                                       are taken in order, several per window if it stays open)
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,20 +37,20 @@ namespace OutlookHost
 
     static class Program
     {
-        static readonly string[] Commands = { "wait", "click", "bar", "send", "answer" };
+        static readonly string[] Commands = { "wait", "click", "bar", "send", "receive", "answer" };
         static readonly string[] RibbonIds = { "Microsoft.Outlook.Explorer", "Microsoft.Outlook.Mail.Read", "Microsoft.Outlook.Appointment", "Microsoft.Outlook.Mail.Compose" };
         static Application _App;
         static object _Ribbon;
         static readonly Dictionary<string, XDocument> _CustomUI = new Dictionary<string, XDocument>();
         static readonly Queue<string[]> _Answers = new Queue<string[]>();
-        static readonly HashSet<Form> _Answered = new HashSet<Form>();
+        static bool _Answering;
 
         [STAThread]
         static int Main(string[] args)
         {
             if (args.Length < 1)
             {
-                Console.Error.WriteLine("usage: OutlookHost.exe <mailbox.json> [COMMAND ARGS...]... (wait, click, bar, send, answer)");
+                Console.Error.WriteLine("usage: OutlookHost.exe <mailbox.json> [COMMAND ARGS...]... (wait, click, bar, send, receive, answer)");
                 return 2;
             }
             _App = Application.Load(args[0]);
@@ -96,6 +98,7 @@ namespace OutlookHost
                     case "click": Click(a[0], a.Skip(1).ToArray()); break;
                     case "bar": Bar(a[0], a.Skip(1).ToArray()); break;
                     case "send": Send(a[0], a.Length > 1 ? a[1] : string.Empty); break;
+                    case "receive": Receive(a[0], a[1]); break;
                     case "answer": _Answers.Enqueue(a); break;
                     default: Console.Error.WriteLine("unknown command " + command); break;
                 }
@@ -199,27 +202,78 @@ namespace OutlookHost
             Console.WriteLine("send \"" + subject + "\" " + (_App.Send(mail) ? "sent" : "cancelled"));
         }
 
-        /// <summary>Answers the next window that shows: fills NAME=VALUE fields, then presses the button of that text or name.</summary>
+        static void Receive(string subject, string from)
+        {
+            var mail = new MailItem { Subject = subject, SenderName = from, SenderEmailAddress = from, SentOn = DateTime.Now, To = _App.Session.DefaultStore.DisplayName };
+            _App.DeliverNewMail(mail);
+            Console.WriteLine("received \"" + subject + "\" " + mail.EntryID + (string.IsNullOrEmpty(mail.Categories) ? "" : ", category " + mail.Categories));
+        }
+
+        /// <summary>Hands the next answer to the top window's message loop: Mono fires no tick while a tick's handler
+        /// runs, so a window opened by a button pressed within a tick (its modal loop inside the tick) would never be answered.</summary>
         static void AnswerWindow()
         {
-            if (_Answers.Count == 0) return;
-            Form form = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !_Answered.Contains(f));
+            if (_Answers.Count == 0 || TopWindow == null || _Answering) return;
+            _Answering = true;
+            TopWindow.BeginInvoke((MethodInvoker)Answer);
+        }
+
+        static Form TopWindow { get { return System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible); } }
+
+        /// <summary>Fills NAME=VALUE fields, then presses the button, or split-button / tool-strip menu item, of that text or
+        /// name, as a user would: the tab page holding each control is selected first, a disabled button is waited for.</summary>
+        static void Answer()
+        {
+            _Answering = false;
+            Form form = TopWindow;
             if (form == null) return;
-            _Answered.Add(form);
-            string[] answer = _Answers.Dequeue();
-            foreach (string field in answer.Skip(1))
+            string[] answer = _Answers.Peek();
+            try
             {
-                string[] nv = field.Split(new[] { '=' }, 2);
-                Control c = form.Controls.Find(nv[0], true).Single();
-                if (c is CheckBox box) box.Checked = bool.Parse(nv[1]);
-                else if (c is MonthCalendar cal) cal.SetDate(DateTime.Parse(nv[1]));
-                else if (c is DateTimePicker picker) picker.Value = DateTime.Parse(nv[1]);
-                else if (c is ComboBox combo) combo.SelectedItem = combo.Items.Cast<object>().First(o => o.ToString() == nv[1]);
-                else c.Text = nv[1];
+                foreach (string field in answer.Skip(1))
+                {
+                    string[] nv = field.Split(new[] { '=' }, 2);
+                    Control c = SelectTab(form.Controls.Find(nv[0], true).Single());
+                    if (c is CheckBox box) box.Checked = bool.Parse(nv[1]);
+                    else if (c is RadioButton radio) { if (bool.Parse(nv[1])) radio.PerformClick(); }
+                    else if (c is MonthCalendar cal) cal.SetDate(DateTime.Parse(nv[1]));
+                    else if (c is DateTimePicker picker) picker.Value = DateTime.Parse(nv[1]);
+                    else if (c is ComboBox combo) combo.SelectedItem = combo.Items.Cast<object>().First(o => o.ToString() == nv[1]);
+                    else if (c is TreeView tree) tree.SelectedNode = Nodes(tree.Nodes).First(n => n.Text == nv[1] || n.FullPath == nv[1]);
+                    else if (c is CheckedListBox list) for (int i = 0; i < list.Items.Count; i++) list.SetItemChecked(i, nv[1].Split(',').Contains(list.GetItemText(list.Items[i])));
+                    else if (c is ListView view) foreach (ListViewItem item in view.Items) item.Checked = nv[1].Split(',').Contains(item.Text);
+                    else c.Text = nv[1];
+                }
+                Control button = SelectTab(All(form).First(b => b is Button && (b.Text == answer[0] || b.Name == answer[0]) || MenuItem(b, answer[0]) != null));
+                if (!button.Enabled) return;
+                _Answers.Dequeue();
+                Console.WriteLine("window \"" + form.Text + "\"" + string.Concat(form.Controls.Find("lblMessage", false).Select(m => " (" + m.Text + ")")) + ": " + answer[0]);
+                if (MenuItem(button, answer[0]) is ToolStripItem menuItem) menuItem.PerformClick();
+                else ((Button)button).PerformClick();
             }
-            Console.WriteLine("window \"" + form.Text + "\": " + answer[0]);
-            Button button = All(form).OfType<Button>().First(b => b.Text == answer[0] || b.Name == answer[0]);
-            button.PerformClick();
+            catch (System.Exception ex)
+            {
+                if (_Answers.Count > 0 && _Answers.Peek() == answer) _Answers.Dequeue();
+                Console.WriteLine("answer " + answer[0] + " failed in window \"" + form.Text + "\": " + ex.GetType().Name + ": " + ex.Message);
+            }
+        }
+
+        /// <summary>Selects the tab pages that hold the control, as a user clicks their tabs.</summary>
+        static Control SelectTab(Control control)
+        {
+            for (Control c = control; c != null; c = c.Parent)
+                if (c is TabPage page) ((TabControl)page.Parent).SelectedTab = page;
+            return control;
+        }
+
+        static ToolStripItem MenuItem(Control c, string name)
+        {
+            return (c as ToolStrip ?? c.ContextMenuStrip)?.Items.Cast<ToolStripItem>().FirstOrDefault(i => i.Text == name || i.Name == name);
+        }
+
+        static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
         }
 
         static IEnumerable<Control> All(Control root)
