@@ -768,10 +768,10 @@ namespace TorleRen.Data {
                 UserArchivedFoldersDataTable dt = this.uafta.GetUserSpecificArchiveInfo(folderId, storeId, userMailAddress);
                 if (dt.Rows.Count > 0) {
                     int _NumOfEmails = (int)(dt.Rows[0] as UserArchivedFoldersRow).NumberOfEmails;
-                    this.uafta.Update(folderId, userMailAddress, storeId, _NumOfEmails + 1, folderName, DateTime.Now, folderId, userMailAddress, storeId);
+                    this.uafta.Update(_NumOfEmails + 1, folderId, folderName, userMailAddress, DateTime.Now, storeId, folderId, userMailAddress, storeId);
                 }
                 else 
-                    this.uafta.Insert(folderId, userMailAddress, storeId, 1, folderName, DateTime.Now);
+                    this.uafta.Insert(1, folderId, folderName, userMailAddress, DateTime.Now, storeId);
                    
             }
             catch (Exception e) {

@@ -308,7 +308,7 @@ GROUP BY T1.FolderEntryId, T1.SenderEmailAddress, T1.FolderStoreId, T2.Name";
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.ComponentModel.Design.HelpKeywordAttribute("vs.data.TableAdapter")]
         [global::System.ComponentModel.DataObjectMethodAttribute(global::System.ComponentModel.DataObjectMethodType.Insert, true)]
-        public virtual int Insert(string FolderEntryID, string SenderEmailAddress, string FolderStoreId, System.Nullable<decimal> NumberOfEmails, string FolderName, System.Nullable<System.DateTime> ReceivedTime) {
+        public virtual int Insert(System.Nullable<decimal> NumberOfEmails, string FolderEntryID, string FolderName, string SenderEmailAddress, System.Nullable<System.DateTime> ReceivedTime, string FolderStoreId) {
             if ((FolderEntryID == null)) {
                 throw new global::System.ArgumentNullException("FolderEntryID");
             }
@@ -364,7 +364,7 @@ GROUP BY T1.FolderEntryId, T1.SenderEmailAddress, T1.FolderStoreId, T2.Name";
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.ComponentModel.Design.HelpKeywordAttribute("vs.data.TableAdapter")]
         [global::System.ComponentModel.DataObjectMethodAttribute(global::System.ComponentModel.DataObjectMethodType.Update, true)]
-        public virtual int Update(string FolderEntryID, string SenderEmailAddress, string FolderStoreId, System.Nullable<decimal> NumberOfEmails, string FolderName, System.Nullable<System.DateTime> ReceivedTime, string Original_FolderEntryID, string Original_SenderEmailAddress, string Original_FolderStoreId) {
+        public virtual int Update(System.Nullable<decimal> NumberOfEmails, string FolderEntryID, string FolderName, string SenderEmailAddress, System.Nullable<System.DateTime> ReceivedTime, string FolderStoreId, string Original_FolderEntryID, string Original_SenderEmailAddress, string Original_FolderStoreId) {
             if ((FolderEntryID == null)) {
                 throw new global::System.ArgumentNullException("FolderEntryID");
             }
