@@ -484,36 +484,6 @@ namespace TorleRen.Data {
             return type;
         }
         
-        public delegate void CachedRecipientsRowChangeEventHandler(object sender, CachedRecipientsRowChangeEvent e);
-        
-        public delegate void CalendarIndexRowChangeEventHandler(object sender, CalendarIndexRowChangeEvent e);
-        
-        public delegate void CategoriesRowChangeEventHandler(object sender, CategoriesRowChangeEvent e);
-        
-        public delegate void DomainItemsRowChangeEventHandler(object sender, DomainItemsRowChangeEvent e);
-        
-        public delegate void FoldersRowChangeEventHandler(object sender, FoldersRowChangeEvent e);
-        
-        public delegate void InboxMailsRowChangeEventHandler(object sender, InboxMailsRowChangeEvent e);
-        
-        public delegate void tblRuleRowChangeEventHandler(object sender, tblRuleRowChangeEvent e);
-        
-        public delegate void UserArchivedFoldersRowChangeEventHandler(object sender, UserArchivedFoldersRowChangeEvent e);
-        
-        public delegate void tblDomainInfoRowChangeEventHandler(object sender, tblDomainInfoRowChangeEvent e);
-        
-        public delegate void tblMailItemsCategoriesRowChangeEventHandler(object sender, tblMailItemsCategoriesRowChangeEvent e);
-        
-        public delegate void tblAggregatedMeetingsRowChangeEventHandler(object sender, tblAggregatedMeetingsRowChangeEvent e);
-        
-        public delegate void tblAggregatedEmailsRowChangeEventHandler(object sender, tblAggregatedEmailsRowChangeEvent e);
-        
-        public delegate void SubjectArchiveFoldersRowChangeEventHandler(object sender, SubjectArchiveFoldersRowChangeEvent e);
-        
-        public delegate void tblSettingsRowChangeEventHandler(object sender, tblSettingsRowChangeEvent e);
-        
-        public delegate void MailIndexRowChangeEventHandler(object sender, MailIndexRowChangeEvent e);
-        
         public delegate void RecipientsRowChangeEventHandler(object sender, RecipientsRowChangeEvent e);
         
         /// <summary>
@@ -640,14 +610,6 @@ namespace TorleRen.Data {
                 }
             }
             
-            public event CachedRecipientsRowChangeEventHandler CachedRecipientsRowChanging;
-            
-            public event CachedRecipientsRowChangeEventHandler CachedRecipientsRowChanged;
-            
-            public event CachedRecipientsRowChangeEventHandler CachedRecipientsRowDeleting;
-            
-            public event CachedRecipientsRowChangeEventHandler CachedRecipientsRowDeleted;
-            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void AddCachedRecipientsRow(CachedRecipientsRow row) {
                 this.Rows.Add(row);
@@ -731,38 +693,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(CachedRecipientsRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.CachedRecipientsRowChanged != null)) {
-                    this.CachedRecipientsRowChanged(this, new CachedRecipientsRowChangeEvent(((CachedRecipientsRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.CachedRecipientsRowChanging != null)) {
-                    this.CachedRecipientsRowChanging(this, new CachedRecipientsRowChangeEvent(((CachedRecipientsRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.CachedRecipientsRowDeleted != null)) {
-                    this.CachedRecipientsRowDeleted(this, new CachedRecipientsRowChangeEvent(((CachedRecipientsRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.CachedRecipientsRowDeleting != null)) {
-                    this.CachedRecipientsRowDeleting(this, new CachedRecipientsRowChangeEvent(((CachedRecipientsRow)(e.Row)), e.Action));
-                }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -994,14 +924,6 @@ namespace TorleRen.Data {
                 }
             }
             
-            public event CalendarIndexRowChangeEventHandler CalendarIndexRowChanging;
-            
-            public event CalendarIndexRowChangeEventHandler CalendarIndexRowChanged;
-            
-            public event CalendarIndexRowChangeEventHandler CalendarIndexRowDeleting;
-            
-            public event CalendarIndexRowChangeEventHandler CalendarIndexRowDeleted;
-            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void AddCalendarIndexRow(CalendarIndexRow row) {
                 this.Rows.Add(row);
@@ -1142,38 +1064,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.CalendarIndexRowChanged != null)) {
-                    this.CalendarIndexRowChanged(this, new CalendarIndexRowChangeEvent(((CalendarIndexRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.CalendarIndexRowChanging != null)) {
-                    this.CalendarIndexRowChanging(this, new CalendarIndexRowChangeEvent(((CalendarIndexRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.CalendarIndexRowDeleted != null)) {
-                    this.CalendarIndexRowDeleted(this, new CalendarIndexRowChangeEvent(((CalendarIndexRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.CalendarIndexRowDeleting != null)) {
-                    this.CalendarIndexRowDeleting(this, new CalendarIndexRowChangeEvent(((CalendarIndexRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void RemoveCalendarIndexRow(CalendarIndexRow row) {
                 this.Rows.Remove(row);
             }
@@ -1276,14 +1166,6 @@ namespace TorleRen.Data {
                 }
             }
             
-            public event CategoriesRowChangeEventHandler CategoriesRowChanging;
-            
-            public event CategoriesRowChangeEventHandler CategoriesRowChanged;
-            
-            public event CategoriesRowChangeEventHandler CategoriesRowDeleting;
-            
-            public event CategoriesRowChangeEventHandler CategoriesRowDeleted;
-            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void AddCategoriesRow(CategoriesRow row) {
                 this.Rows.Add(row);
@@ -1365,38 +1247,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(CategoriesRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.CategoriesRowChanged != null)) {
-                    this.CategoriesRowChanged(this, new CategoriesRowChangeEvent(((CategoriesRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.CategoriesRowChanging != null)) {
-                    this.CategoriesRowChanging(this, new CategoriesRowChangeEvent(((CategoriesRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.CategoriesRowDeleted != null)) {
-                    this.CategoriesRowDeleted(this, new CategoriesRowChangeEvent(((CategoriesRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.CategoriesRowDeleting != null)) {
-                    this.CategoriesRowDeleting(this, new CategoriesRowChangeEvent(((CategoriesRow)(e.Row)), e.Action));
-                }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -1484,14 +1334,6 @@ namespace TorleRen.Data {
                 }
             }
             
-            public event DomainItemsRowChangeEventHandler DomainItemsRowChanging;
-            
-            public event DomainItemsRowChangeEventHandler DomainItemsRowChanged;
-            
-            public event DomainItemsRowChangeEventHandler DomainItemsRowDeleting;
-            
-            public event DomainItemsRowChangeEventHandler DomainItemsRowDeleted;
-            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void AddDomainItemsRow(DomainItemsRow row) {
                 this.Rows.Add(row);
@@ -1564,38 +1406,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(DomainItemsRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.DomainItemsRowChanged != null)) {
-                    this.DomainItemsRowChanged(this, new DomainItemsRowChangeEvent(((DomainItemsRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.DomainItemsRowChanging != null)) {
-                    this.DomainItemsRowChanging(this, new DomainItemsRowChangeEvent(((DomainItemsRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.DomainItemsRowDeleted != null)) {
-                    this.DomainItemsRowDeleted(this, new DomainItemsRowChangeEvent(((DomainItemsRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.DomainItemsRowDeleting != null)) {
-                    this.DomainItemsRowDeleting(this, new DomainItemsRowChangeEvent(((DomainItemsRow)(e.Row)), e.Action));
-                }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -1746,14 +1556,6 @@ namespace TorleRen.Data {
                 }
             }
             
-            public event FoldersRowChangeEventHandler FoldersRowChanging;
-            
-            public event FoldersRowChangeEventHandler FoldersRowChanged;
-            
-            public event FoldersRowChangeEventHandler FoldersRowDeleting;
-            
-            public event FoldersRowChangeEventHandler FoldersRowDeleted;
-            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void AddFoldersRow(FoldersRow row) {
                 this.Rows.Add(row);
@@ -1855,38 +1657,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.FoldersRowChanged != null)) {
-                    this.FoldersRowChanged(this, new FoldersRowChangeEvent(((FoldersRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.FoldersRowChanging != null)) {
-                    this.FoldersRowChanging(this, new FoldersRowChangeEvent(((FoldersRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.FoldersRowDeleted != null)) {
-                    this.FoldersRowDeleted(this, new FoldersRowChangeEvent(((FoldersRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.FoldersRowDeleting != null)) {
-                    this.FoldersRowDeleting(this, new FoldersRowChangeEvent(((FoldersRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void RemoveFoldersRow(FoldersRow row) {
                 this.Rows.Remove(row);
             }
@@ -1971,14 +1741,6 @@ namespace TorleRen.Data {
                 }
             }
             
-            public event InboxMailsRowChangeEventHandler InboxMailsRowChanging;
-            
-            public event InboxMailsRowChangeEventHandler InboxMailsRowChanged;
-            
-            public event InboxMailsRowChangeEventHandler InboxMailsRowDeleting;
-            
-            public event InboxMailsRowChangeEventHandler InboxMailsRowDeleted;
-            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void AddInboxMailsRow(InboxMailsRow row) {
                 this.Rows.Add(row);
@@ -2048,38 +1810,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(InboxMailsRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.InboxMailsRowChanged != null)) {
-                    this.InboxMailsRowChanged(this, new InboxMailsRowChangeEvent(((InboxMailsRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.InboxMailsRowChanging != null)) {
-                    this.InboxMailsRowChanging(this, new InboxMailsRowChangeEvent(((InboxMailsRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.InboxMailsRowDeleted != null)) {
-                    this.InboxMailsRowDeleted(this, new InboxMailsRowChangeEvent(((InboxMailsRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.InboxMailsRowDeleting != null)) {
-                    this.InboxMailsRowDeleting(this, new InboxMailsRowChangeEvent(((InboxMailsRow)(e.Row)), e.Action));
-                }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -2158,14 +1888,6 @@ namespace TorleRen.Data {
                 }
             }
             
-            public event tblRuleRowChangeEventHandler tblRuleRowChanging;
-            
-            public event tblRuleRowChangeEventHandler tblRuleRowChanged;
-            
-            public event tblRuleRowChangeEventHandler tblRuleRowDeleting;
-            
-            public event tblRuleRowChangeEventHandler tblRuleRowDeleted;
-            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void AddtblRuleRow(tblRuleRow row) {
                 this.Rows.Add(row);
@@ -2232,38 +1954,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(tblRuleRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.tblRuleRowChanged != null)) {
-                    this.tblRuleRowChanged(this, new tblRuleRowChangeEvent(((tblRuleRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.tblRuleRowChanging != null)) {
-                    this.tblRuleRowChanging(this, new tblRuleRowChangeEvent(((tblRuleRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.tblRuleRowDeleted != null)) {
-                    this.tblRuleRowDeleted(this, new tblRuleRowChangeEvent(((tblRuleRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.tblRuleRowDeleting != null)) {
-                    this.tblRuleRowDeleting(this, new tblRuleRowChangeEvent(((tblRuleRow)(e.Row)), e.Action));
-                }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -2378,14 +2068,6 @@ namespace TorleRen.Data {
                 }
             }
             
-            public event UserArchivedFoldersRowChangeEventHandler UserArchivedFoldersRowChanging;
-            
-            public event UserArchivedFoldersRowChangeEventHandler UserArchivedFoldersRowChanged;
-            
-            public event UserArchivedFoldersRowChangeEventHandler UserArchivedFoldersRowDeleting;
-            
-            public event UserArchivedFoldersRowChangeEventHandler UserArchivedFoldersRowDeleted;
-            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void AddUserArchivedFoldersRow(UserArchivedFoldersRow row) {
                 this.Rows.Add(row);
@@ -2479,38 +2161,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.UserArchivedFoldersRowChanged != null)) {
-                    this.UserArchivedFoldersRowChanged(this, new UserArchivedFoldersRowChangeEvent(((UserArchivedFoldersRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.UserArchivedFoldersRowChanging != null)) {
-                    this.UserArchivedFoldersRowChanging(this, new UserArchivedFoldersRowChangeEvent(((UserArchivedFoldersRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.UserArchivedFoldersRowDeleted != null)) {
-                    this.UserArchivedFoldersRowDeleted(this, new UserArchivedFoldersRowChangeEvent(((UserArchivedFoldersRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.UserArchivedFoldersRowDeleting != null)) {
-                    this.UserArchivedFoldersRowDeleting(this, new UserArchivedFoldersRowChangeEvent(((UserArchivedFoldersRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void RemoveUserArchivedFoldersRow(UserArchivedFoldersRow row) {
                 this.Rows.Remove(row);
             }
@@ -2586,14 +2236,6 @@ namespace TorleRen.Data {
                 }
             }
             
-            public event tblDomainInfoRowChangeEventHandler tblDomainInfoRowChanging;
-            
-            public event tblDomainInfoRowChangeEventHandler tblDomainInfoRowChanged;
-            
-            public event tblDomainInfoRowChangeEventHandler tblDomainInfoRowDeleting;
-            
-            public event tblDomainInfoRowChangeEventHandler tblDomainInfoRowDeleted;
-            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void AddtblDomainInfoRow(tblDomainInfoRow row) {
                 this.Rows.Add(row);
@@ -2660,38 +2302,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(tblDomainInfoRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.tblDomainInfoRowChanged != null)) {
-                    this.tblDomainInfoRowChanged(this, new tblDomainInfoRowChangeEvent(((tblDomainInfoRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.tblDomainInfoRowChanging != null)) {
-                    this.tblDomainInfoRowChanging(this, new tblDomainInfoRowChangeEvent(((tblDomainInfoRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.tblDomainInfoRowDeleted != null)) {
-                    this.tblDomainInfoRowDeleted(this, new tblDomainInfoRowChangeEvent(((tblDomainInfoRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.tblDomainInfoRowDeleting != null)) {
-                    this.tblDomainInfoRowDeleting(this, new tblDomainInfoRowChangeEvent(((tblDomainInfoRow)(e.Row)), e.Action));
-                }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -2770,14 +2380,6 @@ namespace TorleRen.Data {
                 }
             }
             
-            public event tblMailItemsCategoriesRowChangeEventHandler tblMailItemsCategoriesRowChanging;
-            
-            public event tblMailItemsCategoriesRowChangeEventHandler tblMailItemsCategoriesRowChanged;
-            
-            public event tblMailItemsCategoriesRowChangeEventHandler tblMailItemsCategoriesRowDeleting;
-            
-            public event tblMailItemsCategoriesRowChangeEventHandler tblMailItemsCategoriesRowDeleted;
-            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void AddtblMailItemsCategoriesRow(tblMailItemsCategoriesRow row) {
                 this.Rows.Add(row);
@@ -2845,38 +2447,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(tblMailItemsCategoriesRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.tblMailItemsCategoriesRowChanged != null)) {
-                    this.tblMailItemsCategoriesRowChanged(this, new tblMailItemsCategoriesRowChangeEvent(((tblMailItemsCategoriesRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.tblMailItemsCategoriesRowChanging != null)) {
-                    this.tblMailItemsCategoriesRowChanging(this, new tblMailItemsCategoriesRowChangeEvent(((tblMailItemsCategoriesRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.tblMailItemsCategoriesRowDeleted != null)) {
-                    this.tblMailItemsCategoriesRowDeleted(this, new tblMailItemsCategoriesRowChangeEvent(((tblMailItemsCategoriesRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.tblMailItemsCategoriesRowDeleting != null)) {
-                    this.tblMailItemsCategoriesRowDeleting(this, new tblMailItemsCategoriesRowChangeEvent(((tblMailItemsCategoriesRow)(e.Row)), e.Action));
-                }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -3009,14 +2579,6 @@ namespace TorleRen.Data {
                 }
             }
             
-            public event tblAggregatedMeetingsRowChangeEventHandler tblAggregatedMeetingsRowChanging;
-            
-            public event tblAggregatedMeetingsRowChangeEventHandler tblAggregatedMeetingsRowChanged;
-            
-            public event tblAggregatedMeetingsRowChangeEventHandler tblAggregatedMeetingsRowDeleting;
-            
-            public event tblAggregatedMeetingsRowChangeEventHandler tblAggregatedMeetingsRowDeleted;
-            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void AddtblAggregatedMeetingsRow(tblAggregatedMeetingsRow row) {
                 this.Rows.Add(row);
@@ -3096,38 +2658,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(tblAggregatedMeetingsRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.tblAggregatedMeetingsRowChanged != null)) {
-                    this.tblAggregatedMeetingsRowChanged(this, new tblAggregatedMeetingsRowChangeEvent(((tblAggregatedMeetingsRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.tblAggregatedMeetingsRowChanging != null)) {
-                    this.tblAggregatedMeetingsRowChanging(this, new tblAggregatedMeetingsRowChangeEvent(((tblAggregatedMeetingsRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.tblAggregatedMeetingsRowDeleted != null)) {
-                    this.tblAggregatedMeetingsRowDeleted(this, new tblAggregatedMeetingsRowChangeEvent(((tblAggregatedMeetingsRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.tblAggregatedMeetingsRowDeleting != null)) {
-                    this.tblAggregatedMeetingsRowDeleting(this, new tblAggregatedMeetingsRowChangeEvent(((tblAggregatedMeetingsRow)(e.Row)), e.Action));
-                }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -3242,14 +2772,6 @@ namespace TorleRen.Data {
                 }
             }
             
-            public event tblAggregatedEmailsRowChangeEventHandler tblAggregatedEmailsRowChanging;
-            
-            public event tblAggregatedEmailsRowChangeEventHandler tblAggregatedEmailsRowChanged;
-            
-            public event tblAggregatedEmailsRowChangeEventHandler tblAggregatedEmailsRowDeleting;
-            
-            public event tblAggregatedEmailsRowChangeEventHandler tblAggregatedEmailsRowDeleted;
-            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void AddtblAggregatedEmailsRow(tblAggregatedEmailsRow row) {
                 this.Rows.Add(row);
@@ -3325,38 +2847,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(tblAggregatedEmailsRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.tblAggregatedEmailsRowChanged != null)) {
-                    this.tblAggregatedEmailsRowChanged(this, new tblAggregatedEmailsRowChangeEvent(((tblAggregatedEmailsRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.tblAggregatedEmailsRowChanging != null)) {
-                    this.tblAggregatedEmailsRowChanging(this, new tblAggregatedEmailsRowChangeEvent(((tblAggregatedEmailsRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.tblAggregatedEmailsRowDeleted != null)) {
-                    this.tblAggregatedEmailsRowDeleted(this, new tblAggregatedEmailsRowChangeEvent(((tblAggregatedEmailsRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.tblAggregatedEmailsRowDeleting != null)) {
-                    this.tblAggregatedEmailsRowDeleting(this, new tblAggregatedEmailsRowChangeEvent(((tblAggregatedEmailsRow)(e.Row)), e.Action));
-                }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -3471,14 +2961,6 @@ namespace TorleRen.Data {
                 }
             }
             
-            public event SubjectArchiveFoldersRowChangeEventHandler SubjectArchiveFoldersRowChanging;
-            
-            public event SubjectArchiveFoldersRowChangeEventHandler SubjectArchiveFoldersRowChanged;
-            
-            public event SubjectArchiveFoldersRowChangeEventHandler SubjectArchiveFoldersRowDeleting;
-            
-            public event SubjectArchiveFoldersRowChangeEventHandler SubjectArchiveFoldersRowDeleted;
-            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void AddSubjectArchiveFoldersRow(SubjectArchiveFoldersRow row) {
                 this.Rows.Add(row);
@@ -3572,38 +3054,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.SubjectArchiveFoldersRowChanged != null)) {
-                    this.SubjectArchiveFoldersRowChanged(this, new SubjectArchiveFoldersRowChangeEvent(((SubjectArchiveFoldersRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.SubjectArchiveFoldersRowChanging != null)) {
-                    this.SubjectArchiveFoldersRowChanging(this, new SubjectArchiveFoldersRowChangeEvent(((SubjectArchiveFoldersRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.SubjectArchiveFoldersRowDeleted != null)) {
-                    this.SubjectArchiveFoldersRowDeleted(this, new SubjectArchiveFoldersRowChangeEvent(((SubjectArchiveFoldersRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.SubjectArchiveFoldersRowDeleting != null)) {
-                    this.SubjectArchiveFoldersRowDeleting(this, new SubjectArchiveFoldersRowChangeEvent(((SubjectArchiveFoldersRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void RemoveSubjectArchiveFoldersRow(SubjectArchiveFoldersRow row) {
                 this.Rows.Remove(row);
             }
@@ -3679,14 +3129,6 @@ namespace TorleRen.Data {
                 }
             }
             
-            public event tblSettingsRowChangeEventHandler tblSettingsRowChanging;
-            
-            public event tblSettingsRowChangeEventHandler tblSettingsRowChanged;
-            
-            public event tblSettingsRowChangeEventHandler tblSettingsRowDeleting;
-            
-            public event tblSettingsRowChangeEventHandler tblSettingsRowDeleted;
-            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void AddtblSettingsRow(tblSettingsRow row) {
                 this.Rows.Add(row);
@@ -3753,38 +3195,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(tblSettingsRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.tblSettingsRowChanged != null)) {
-                    this.tblSettingsRowChanged(this, new tblSettingsRowChangeEvent(((tblSettingsRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.tblSettingsRowChanging != null)) {
-                    this.tblSettingsRowChanging(this, new tblSettingsRowChangeEvent(((tblSettingsRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.tblSettingsRowDeleted != null)) {
-                    this.tblSettingsRowDeleted(this, new tblSettingsRowChangeEvent(((tblSettingsRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.tblSettingsRowDeleting != null)) {
-                    this.tblSettingsRowDeleting(this, new tblSettingsRowChangeEvent(((tblSettingsRow)(e.Row)), e.Action));
-                }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -3989,14 +3399,6 @@ namespace TorleRen.Data {
                 }
             }
             
-            public event MailIndexRowChangeEventHandler MailIndexRowChanging;
-            
-            public event MailIndexRowChangeEventHandler MailIndexRowChanged;
-            
-            public event MailIndexRowChangeEventHandler MailIndexRowDeleting;
-            
-            public event MailIndexRowChangeEventHandler MailIndexRowDeleted;
-            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void AddMailIndexRow(MailIndexRow row) {
                 this.Rows.Add(row);
@@ -4120,38 +3522,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(MailIndexRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.MailIndexRowChanged != null)) {
-                    this.MailIndexRowChanged(this, new MailIndexRowChangeEvent(((MailIndexRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.MailIndexRowChanging != null)) {
-                    this.MailIndexRowChanging(this, new MailIndexRowChangeEvent(((MailIndexRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.MailIndexRowDeleted != null)) {
-                    this.MailIndexRowDeleted(this, new MailIndexRowChangeEvent(((MailIndexRow)(e.Row)), e.Action));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.MailIndexRowDeleting != null)) {
-                    this.MailIndexRowDeleting(this, new MailIndexRowChangeEvent(((MailIndexRow)(e.Row)), e.Action));
-                }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -4326,42 +3696,6 @@ namespace TorleRen.Data {
             public RecipientsRow this[int index] {
                 get {
                     return ((RecipientsRow)(this.Rows[index]));
-                }
-            }
-            
-            public event RecipientsRowChangeEventHandler RecipientsRowChanging {
-                add {
-                    this.recipientsRowChangingHandler += value;
-                }
-                remove {
-                    this.recipientsRowChangingHandler -= value;
-                }
-            }
-            
-            public event RecipientsRowChangeEventHandler RecipientsRowChanged {
-                add {
-                    this.recipientsRowChangedHandler += value;
-                }
-                remove {
-                    this.recipientsRowChangedHandler -= value;
-                }
-            }
-            
-            public event RecipientsRowChangeEventHandler RecipientsRowDeleting {
-                add {
-                    this.recipientsRowDeletingHandler += value;
-                }
-                remove {
-                    this.recipientsRowDeletingHandler -= value;
-                }
-            }
-            
-            public event RecipientsRowChangeEventHandler RecipientsRowDeleted {
-                add {
-                    this.recipientsRowDeletedHandler += value;
-                }
-                remove {
-                    this.recipientsRowDeletedHandler -= value;
                 }
             }
             
