@@ -18,150 +18,6 @@ namespace TorleRen.Data {
         }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.ComponentModel.Browsable(false)]
-        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
-        public CachedRecipientsDataTable CachedRecipients {
-            get {
-                return this.tableCachedRecipients;
-            }
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.ComponentModel.Browsable(false)]
-        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
-        public CalendarIndexDataTable CalendarIndex {
-            get {
-                return this.tableCalendarIndex;
-            }
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.ComponentModel.Browsable(false)]
-        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
-        public CategoriesDataTable Categories {
-            get {
-                return this.tableCategories;
-            }
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.ComponentModel.Browsable(false)]
-        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
-        public DomainItemsDataTable DomainItems {
-            get {
-                return this.tableDomainItems;
-            }
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.ComponentModel.Browsable(false)]
-        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
-        public FoldersDataTable Folders {
-            get {
-                return this.tableFolders;
-            }
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.ComponentModel.Browsable(false)]
-        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
-        public InboxMailsDataTable InboxMails {
-            get {
-                return this.tableInboxMails;
-            }
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.ComponentModel.Browsable(false)]
-        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
-        public tblRuleDataTable tblRule {
-            get {
-                return this.tabletblRule;
-            }
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.ComponentModel.Browsable(false)]
-        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
-        public UserArchivedFoldersDataTable UserArchivedFolders {
-            get {
-                return this.tableUserArchivedFolders;
-            }
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.ComponentModel.Browsable(false)]
-        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
-        public tblDomainInfoDataTable tblDomainInfo {
-            get {
-                return this.tabletblDomainInfo;
-            }
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.ComponentModel.Browsable(false)]
-        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
-        public tblMailItemsCategoriesDataTable tblMailItemsCategories {
-            get {
-                return this.tabletblMailItemsCategories;
-            }
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.ComponentModel.Browsable(false)]
-        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
-        public tblAggregatedMeetingsDataTable tblAggregatedMeetings {
-            get {
-                return this.tabletblAggregatedMeetings;
-            }
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.ComponentModel.Browsable(false)]
-        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
-        public tblAggregatedEmailsDataTable tblAggregatedEmails {
-            get {
-                return this.tabletblAggregatedEmails;
-            }
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.ComponentModel.Browsable(false)]
-        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
-        public SubjectArchiveFoldersDataTable SubjectArchiveFolders {
-            get {
-                return this.tableSubjectArchiveFolders;
-            }
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.ComponentModel.Browsable(false)]
-        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
-        public tblSettingsDataTable tblSettings {
-            get {
-                return this.tabletblSettings;
-            }
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.ComponentModel.Browsable(false)]
-        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
-        public MailIndexDataTable MailIndex {
-            get {
-                return this.tableMailIndex;
-            }
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.ComponentModel.Browsable(false)]
-        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
-        public RecipientsDataTable Recipients {
-            get {
-                return this.tableRecipients;
-            }
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.ComponentModel.BrowsableAttribute(true)]
         [global::System.ComponentModel.DesignerSerializationVisibilityAttribute(global::System.ComponentModel.DesignerSerializationVisibility.Visible)]
         public override global::System.Data.SchemaSerializationMode SchemaSerializationMode {
@@ -439,28 +295,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddCachedRecipientsRow(CachedRecipientsRow row) {
-                this.Rows.Add(row);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public CachedRecipientsRow AddCachedRecipientsRow(string ID, string RecipientInfo, string FullName, string MailAddress, bool Ignore, int MailImportance, int CalendarImportance, string Domain) {
-                CachedRecipientsRow rowCachedRecipientsRow = ((CachedRecipientsRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] {
-                        ID,
-                        RecipientInfo,
-                        FullName,
-                        MailAddress,
-                        Ignore,
-                        MailImportance,
-                        CalendarImportance,
-                        Domain};
-                rowCachedRecipientsRow.ItemArray = columnValuesArray;
-                this.Rows.Add(rowCachedRecipientsRow);
-                return rowCachedRecipientsRow;
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal void InitVars() {
                 this.columnID = base.Columns["ID"];
                 this.columnRecipientInfo = base.Columns["RecipientInfo"];
@@ -497,11 +331,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public CachedRecipientsRow NewCachedRecipientsRow() {
-                return ((CachedRecipientsRow)(this.NewRow()));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new CachedRecipientsRow(builder);
             }
@@ -509,11 +338,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(CachedRecipientsRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveCachedRecipientsRow(CachedRecipientsRow row) {
-                this.Rows.Remove(row);
             }
         }
         
@@ -704,61 +528,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            [global::System.ComponentModel.Browsable(false)]
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public CalendarIndexRow this[int index] {
-                get {
-                    return ((CalendarIndexRow)(this.Rows[index]));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddCalendarIndexRow(CalendarIndexRow row) {
-                this.Rows.Add(row);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public CalendarIndexRow AddCalendarIndexRow(string EntryID, string Subject, System.DateTime CreationTime, string MessageClass, bool IsRecurring, System.DateTime StartTime, System.DateTime EndTime, decimal Duration, int Importance, string ParentFolderEntryId, string ParentFolderStoreId, string MeetingOrganizer, decimal NumberOfOccurrences, short BusyStatus, short Sensitivity, bool AllDayEvent, bool Ignore, string ConversationIndex, string ConversationTopic) {
-                CalendarIndexRow rowCalendarIndexRow = ((CalendarIndexRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] {
-                        EntryID,
-                        Subject,
-                        CreationTime,
-                        MessageClass,
-                        IsRecurring,
-                        StartTime,
-                        EndTime,
-                        Duration,
-                        Importance,
-                        ParentFolderEntryId,
-                        ParentFolderStoreId,
-                        MeetingOrganizer,
-                        NumberOfOccurrences,
-                        BusyStatus,
-                        Sensitivity,
-                        AllDayEvent,
-                        Ignore,
-                        ConversationIndex,
-                        ConversationTopic};
-                rowCalendarIndexRow.ItemArray = columnValuesArray;
-                this.Rows.Add(rowCalendarIndexRow);
-                return rowCalendarIndexRow;
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public CalendarIndexRow FindByEntryIDStartTime(string EntryID, System.DateTime StartTime) {
-                return ((CalendarIndexRow)(this.Rows.Find(new object[] {
-                            EntryID,
-                            StartTime})));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal void InitVars() {
                 this.columnEntryID = base.Columns["EntryID"];
                 this.columnSubject = base.Columns["Subject"];
@@ -831,11 +600,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public CalendarIndexRow NewCalendarIndexRow() {
-                return ((CalendarIndexRow)(this.NewRow()));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new CalendarIndexRow(builder);
             }
@@ -843,11 +607,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(CalendarIndexRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveCalendarIndexRow(CalendarIndexRow row) {
-                this.Rows.Remove(row);
             }
         }
         
@@ -912,40 +671,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            [global::System.ComponentModel.Browsable(false)]
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public CategoriesRow this[int index] {
-                get {
-                    return ((CategoriesRow)(this.Rows[index]));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddCategoriesRow(CategoriesRow row) {
-                this.Rows.Add(row);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public CategoriesRow AddCategoriesRow(string CategoryId, string Name, int Color, int ShortcutKey, int Importance) {
-                CategoriesRow rowCategoriesRow = ((CategoriesRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] {
-                        CategoryId,
-                        Name,
-                        Color,
-                        ShortcutKey,
-                        Importance};
-                rowCategoriesRow.ItemArray = columnValuesArray;
-                this.Rows.Add(rowCategoriesRow);
-                return rowCategoriesRow;
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public CategoriesRow FindByName(string Name) {
                 return ((CategoriesRow)(this.Rows.Find(new object[] {
                             Name})));
@@ -983,11 +708,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public CategoriesRow NewCategoriesRow() {
-                return ((CategoriesRow)(this.NewRow()));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new CategoriesRow(builder);
             }
@@ -995,11 +715,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(CategoriesRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveCategoriesRow(CategoriesRow row) {
-                this.Rows.Remove(row);
             }
         }
         
@@ -1046,45 +761,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            [global::System.ComponentModel.Browsable(false)]
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public DomainItemsRow this[int index] {
-                get {
-                    return ((DomainItemsRow)(this.Rows[index]));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddDomainItemsRow(DomainItemsRow row) {
-                this.Rows.Add(row);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public DomainItemsRow AddDomainItemsRow(string EntryId, string Domain, short ItemType) {
-                DomainItemsRow rowDomainItemsRow = ((DomainItemsRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] {
-                        EntryId,
-                        Domain,
-                        ItemType};
-                rowDomainItemsRow.ItemArray = columnValuesArray;
-                this.Rows.Add(rowDomainItemsRow);
-                return rowDomainItemsRow;
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public DomainItemsRow FindByEntryIdDomain(string EntryId, string Domain) {
-                return ((DomainItemsRow)(this.Rows.Find(new object[] {
-                            EntryId,
-                            Domain})));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal void InitVars() {
                 this.columnEntryId = base.Columns["EntryId"];
                 this.columnDomain = base.Columns["Domain"];
@@ -1108,11 +784,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public DomainItemsRow NewDomainItemsRow() {
-                return ((DomainItemsRow)(this.NewRow()));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new DomainItemsRow(builder);
             }
@@ -1120,11 +791,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(DomainItemsRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveDomainItemsRow(DomainItemsRow row) {
-                this.Rows.Remove(row);
             }
         }
         
@@ -1242,37 +908,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public FoldersRow this[int index] {
-                get {
-                    return ((FoldersRow)(this.Rows[index]));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddFoldersRow(FoldersRow row) {
-                this.Rows.Add(row);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public FoldersRow AddFoldersRow(string EntryID, string Name, string Description, string FullFolderPath, short FolderType, string StoreId, bool IsShared, string SharedFolderName, System.DateTime LastIndexDate, bool IsDeffered) {
-                FoldersRow rowFoldersRow = ((FoldersRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] {
-                        EntryID,
-                        Name,
-                        Description,
-                        FullFolderPath,
-                        FolderType,
-                        StoreId,
-                        IsShared,
-                        SharedFolderName,
-                        LastIndexDate,
-                        IsDeffered};
-                rowFoldersRow.ItemArray = columnValuesArray;
-                this.Rows.Add(rowFoldersRow);
-                return rowFoldersRow;
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public FoldersRow FindByEntryID(string EntryID) {
                 return ((FoldersRow)(this.Rows.Find(new object[] {
                             EntryID})));
@@ -1322,11 +957,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public FoldersRow NewFoldersRow() {
-                return ((FoldersRow)(this.NewRow()));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new FoldersRow(builder);
             }
@@ -1334,11 +964,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(FoldersRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveFoldersRow(FoldersRow row) {
-                this.Rows.Remove(row);
             }
         }
         
@@ -1385,44 +1010,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            [global::System.ComponentModel.Browsable(false)]
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public InboxMailsRow this[int index] {
-                get {
-                    return ((InboxMailsRow)(this.Rows[index]));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddInboxMailsRow(InboxMailsRow row) {
-                this.Rows.Add(row);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public InboxMailsRow AddInboxMailsRow(System.DateTime dtDate, int iNumberOfEmails, System.DateTime dtTimestamp) {
-                InboxMailsRow rowInboxMailsRow = ((InboxMailsRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] {
-                        dtDate,
-                        iNumberOfEmails,
-                        dtTimestamp};
-                rowInboxMailsRow.ItemArray = columnValuesArray;
-                this.Rows.Add(rowInboxMailsRow);
-                return rowInboxMailsRow;
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public InboxMailsRow FindBydtDate(System.DateTime dtDate) {
-                return ((InboxMailsRow)(this.Rows.Find(new object[] {
-                            dtDate})));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal void InitVars() {
                 this.columndtDate = base.Columns["dtDate"];
                 this.columniNumberOfEmails = base.Columns["iNumberOfEmails"];
@@ -1444,11 +1031,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public InboxMailsRow NewInboxMailsRow() {
-                return ((InboxMailsRow)(this.NewRow()));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new InboxMailsRow(builder);
             }
@@ -1456,11 +1038,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(InboxMailsRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveInboxMailsRow(InboxMailsRow row) {
-                this.Rows.Remove(row);
             }
         }
         
@@ -1498,43 +1075,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            [global::System.ComponentModel.Browsable(false)]
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblRuleRow this[int index] {
-                get {
-                    return ((tblRuleRow)(this.Rows[index]));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddtblRuleRow(tblRuleRow row) {
-                this.Rows.Add(row);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblRuleRow AddtblRuleRow(string Name, string RuleContent) {
-                tblRuleRow rowtblRuleRow = ((tblRuleRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] {
-                        Name,
-                        RuleContent};
-                rowtblRuleRow.ItemArray = columnValuesArray;
-                this.Rows.Add(rowtblRuleRow);
-                return rowtblRuleRow;
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblRuleRow FindByName(string Name) {
-                return ((tblRuleRow)(this.Rows.Find(new object[] {
-                            Name})));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal void InitVars() {
                 this.columnName = base.Columns["Name"];
                 this.columnRuleContent = base.Columns["RuleContent"];
@@ -1554,11 +1094,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblRuleRow NewtblRuleRow() {
-                return ((tblRuleRow)(this.NewRow()));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new tblRuleRow(builder);
             }
@@ -1566,11 +1101,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(tblRuleRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemovetblRuleRow(tblRuleRow row) {
-                this.Rows.Remove(row);
             }
         }
         
@@ -1644,49 +1174,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            [global::System.ComponentModel.Browsable(false)]
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public UserArchivedFoldersRow this[int index] {
-                get {
-                    return ((UserArchivedFoldersRow)(this.Rows[index]));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddUserArchivedFoldersRow(UserArchivedFoldersRow row) {
-                this.Rows.Add(row);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public UserArchivedFoldersRow AddUserArchivedFoldersRow(string FolderEntryID, string SenderEmailAddress, string FolderStoreId, decimal NumberOfEmails, string FolderName, System.DateTime ReceivedTime) {
-                UserArchivedFoldersRow rowUserArchivedFoldersRow = ((UserArchivedFoldersRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] {
-                        FolderEntryID,
-                        SenderEmailAddress,
-                        FolderStoreId,
-                        NumberOfEmails,
-                        FolderName,
-                        ReceivedTime};
-                rowUserArchivedFoldersRow.ItemArray = columnValuesArray;
-                this.Rows.Add(rowUserArchivedFoldersRow);
-                return rowUserArchivedFoldersRow;
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public UserArchivedFoldersRow FindByFolderEntryIDSenderEmailAddressFolderStoreId(string FolderEntryID, string SenderEmailAddress, string FolderStoreId) {
-                return ((UserArchivedFoldersRow)(this.Rows.Find(new object[] {
-                            FolderEntryID,
-                            SenderEmailAddress,
-                            FolderStoreId})));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal void InitVars() {
                 this.columnFolderEntryID = base.Columns["FolderEntryID"];
                 this.columnSenderEmailAddress = base.Columns["SenderEmailAddress"];
@@ -1724,11 +1211,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public UserArchivedFoldersRow NewUserArchivedFoldersRow() {
-                return ((UserArchivedFoldersRow)(this.NewRow()));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new UserArchivedFoldersRow(builder);
             }
@@ -1736,11 +1218,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(UserArchivedFoldersRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveUserArchivedFoldersRow(UserArchivedFoldersRow row) {
-                this.Rows.Remove(row);
             }
         }
         
@@ -1778,43 +1255,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            [global::System.ComponentModel.Browsable(false)]
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblDomainInfoRow this[int index] {
-                get {
-                    return ((tblDomainInfoRow)(this.Rows[index]));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddtblDomainInfoRow(tblDomainInfoRow row) {
-                this.Rows.Add(row);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblDomainInfoRow AddtblDomainInfoRow(string Domain, bool bIgnore) {
-                tblDomainInfoRow rowtblDomainInfoRow = ((tblDomainInfoRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] {
-                        Domain,
-                        bIgnore};
-                rowtblDomainInfoRow.ItemArray = columnValuesArray;
-                this.Rows.Add(rowtblDomainInfoRow);
-                return rowtblDomainInfoRow;
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblDomainInfoRow FindByDomain(string Domain) {
-                return ((tblDomainInfoRow)(this.Rows.Find(new object[] {
-                            Domain})));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal void InitVars() {
                 this.columnDomain = base.Columns["Domain"];
                 this.columnbIgnore = base.Columns["bIgnore"];
@@ -1834,11 +1274,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblDomainInfoRow NewtblDomainInfoRow() {
-                return ((tblDomainInfoRow)(this.NewRow()));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new tblDomainInfoRow(builder);
             }
@@ -1846,11 +1281,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(tblDomainInfoRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemovetblDomainInfoRow(tblDomainInfoRow row) {
-                this.Rows.Remove(row);
             }
         }
         
@@ -1888,44 +1318,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            [global::System.ComponentModel.Browsable(false)]
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblMailItemsCategoriesRow this[int index] {
-                get {
-                    return ((tblMailItemsCategoriesRow)(this.Rows[index]));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddtblMailItemsCategoriesRow(tblMailItemsCategoriesRow row) {
-                this.Rows.Add(row);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblMailItemsCategoriesRow AddtblMailItemsCategoriesRow(string CatId, string MailItemId) {
-                tblMailItemsCategoriesRow rowtblMailItemsCategoriesRow = ((tblMailItemsCategoriesRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] {
-                        CatId,
-                        MailItemId};
-                rowtblMailItemsCategoriesRow.ItemArray = columnValuesArray;
-                this.Rows.Add(rowtblMailItemsCategoriesRow);
-                return rowtblMailItemsCategoriesRow;
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblMailItemsCategoriesRow FindByCatIdMailItemId(string CatId, string MailItemId) {
-                return ((tblMailItemsCategoriesRow)(this.Rows.Find(new object[] {
-                            CatId,
-                            MailItemId})));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal void InitVars() {
                 this.columnCatId = base.Columns["CatId"];
                 this.columnMailItemId = base.Columns["MailItemId"];
@@ -1945,11 +1337,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblMailItemsCategoriesRow NewtblMailItemsCategoriesRow() {
-                return ((tblMailItemsCategoriesRow)(this.NewRow()));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new tblMailItemsCategoriesRow(builder);
             }
@@ -1957,11 +1344,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(tblMailItemsCategoriesRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemovetblMailItemsCategoriesRow(tblMailItemsCategoriesRow row) {
-                this.Rows.Remove(row);
             }
         }
         
@@ -2053,43 +1435,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            [global::System.ComponentModel.Browsable(false)]
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblAggregatedMeetingsRow this[int index] {
-                get {
-                    return ((tblAggregatedMeetingsRow)(this.Rows[index]));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddtblAggregatedMeetingsRow(tblAggregatedMeetingsRow row) {
-                this.Rows.Add(row);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblAggregatedMeetingsRow AddtblAggregatedMeetingsRow(string iNumberOfParticipants, string Subject, bool IsRecurring, System.DateTime StartTime, decimal Duration, string EntryID, bool Ignore, short BusyStatus) {
-                tblAggregatedMeetingsRow rowtblAggregatedMeetingsRow = ((tblAggregatedMeetingsRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] {
-                        iNumberOfParticipants,
-                        Subject,
-                        IsRecurring,
-                        StartTime,
-                        Duration,
-                        EntryID,
-                        Ignore,
-                        BusyStatus};
-                rowtblAggregatedMeetingsRow.ItemArray = columnValuesArray;
-                this.Rows.Add(rowtblAggregatedMeetingsRow);
-                return rowtblAggregatedMeetingsRow;
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal void InitVars() {
                 this.columniNumberOfParticipants = base.Columns["iNumberOfParticipants"];
                 this.columnSubject = base.Columns["Subject"];
@@ -2122,11 +1467,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblAggregatedMeetingsRow NewtblAggregatedMeetingsRow() {
-                return ((tblAggregatedMeetingsRow)(this.NewRow()));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new tblAggregatedMeetingsRow(builder);
             }
@@ -2134,11 +1474,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(tblAggregatedMeetingsRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemovetblAggregatedMeetingsRow(tblAggregatedMeetingsRow row) {
-                this.Rows.Remove(row);
             }
         }
         
@@ -2212,41 +1547,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            [global::System.ComponentModel.Browsable(false)]
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblAggregatedEmailsRow this[int index] {
-                get {
-                    return ((tblAggregatedEmailsRow)(this.Rows[index]));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddtblAggregatedEmailsRow(tblAggregatedEmailsRow row) {
-                this.Rows.Add(row);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblAggregatedEmailsRow AddtblAggregatedEmailsRow(decimal NumberOfRecipients, string EntryID, string SenderEmailAddress, string FullName, System.DateTime SentOn, System.DateTime ReceivedTime) {
-                tblAggregatedEmailsRow rowtblAggregatedEmailsRow = ((tblAggregatedEmailsRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] {
-                        NumberOfRecipients,
-                        EntryID,
-                        SenderEmailAddress,
-                        FullName,
-                        SentOn,
-                        ReceivedTime};
-                rowtblAggregatedEmailsRow.ItemArray = columnValuesArray;
-                this.Rows.Add(rowtblAggregatedEmailsRow);
-                return rowtblAggregatedEmailsRow;
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal void InitVars() {
                 this.columnNumberOfRecipients = base.Columns["NumberOfRecipients"];
                 this.columnEntryID = base.Columns["EntryID"];
@@ -2277,11 +1577,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblAggregatedEmailsRow NewtblAggregatedEmailsRow() {
-                return ((tblAggregatedEmailsRow)(this.NewRow()));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new tblAggregatedEmailsRow(builder);
             }
@@ -2289,11 +1584,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(tblAggregatedEmailsRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemovetblAggregatedEmailsRow(tblAggregatedEmailsRow row) {
-                this.Rows.Remove(row);
             }
         }
         
@@ -2367,49 +1657,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            [global::System.ComponentModel.Browsable(false)]
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public SubjectArchiveFoldersRow this[int index] {
-                get {
-                    return ((SubjectArchiveFoldersRow)(this.Rows[index]));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddSubjectArchiveFoldersRow(SubjectArchiveFoldersRow row) {
-                this.Rows.Add(row);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public SubjectArchiveFoldersRow AddSubjectArchiveFoldersRow(string FolderEntryID, string Subject, string FolderStoreId, decimal NumberOfEmails, string FolderName, System.DateTime ReceivedTime) {
-                SubjectArchiveFoldersRow rowSubjectArchiveFoldersRow = ((SubjectArchiveFoldersRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] {
-                        FolderEntryID,
-                        Subject,
-                        FolderStoreId,
-                        NumberOfEmails,
-                        FolderName,
-                        ReceivedTime};
-                rowSubjectArchiveFoldersRow.ItemArray = columnValuesArray;
-                this.Rows.Add(rowSubjectArchiveFoldersRow);
-                return rowSubjectArchiveFoldersRow;
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public SubjectArchiveFoldersRow FindByFolderEntryIDSubjectFolderStoreId(string FolderEntryID, string Subject, string FolderStoreId) {
-                return ((SubjectArchiveFoldersRow)(this.Rows.Find(new object[] {
-                            FolderEntryID,
-                            Subject,
-                            FolderStoreId})));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal void InitVars() {
                 this.columnFolderEntryID = base.Columns["FolderEntryID"];
                 this.columnSubject = base.Columns["Subject"];
@@ -2447,11 +1694,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public SubjectArchiveFoldersRow NewSubjectArchiveFoldersRow() {
-                return ((SubjectArchiveFoldersRow)(this.NewRow()));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new SubjectArchiveFoldersRow(builder);
             }
@@ -2459,11 +1701,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(SubjectArchiveFoldersRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveSubjectArchiveFoldersRow(SubjectArchiveFoldersRow row) {
-                this.Rows.Remove(row);
             }
         }
         
@@ -2501,43 +1738,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            [global::System.ComponentModel.Browsable(false)]
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblSettingsRow this[int index] {
-                get {
-                    return ((tblSettingsRow)(this.Rows[index]));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddtblSettingsRow(tblSettingsRow row) {
-                this.Rows.Add(row);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblSettingsRow AddtblSettingsRow(string SettingsKey, string SettingsValue) {
-                tblSettingsRow rowtblSettingsRow = ((tblSettingsRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] {
-                        SettingsKey,
-                        SettingsValue};
-                rowtblSettingsRow.ItemArray = columnValuesArray;
-                this.Rows.Add(rowtblSettingsRow);
-                return rowtblSettingsRow;
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblSettingsRow FindBySettingsKey(string SettingsKey) {
-                return ((tblSettingsRow)(this.Rows.Find(new object[] {
-                            SettingsKey})));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal void InitVars() {
                 this.columnSettingsKey = base.Columns["SettingsKey"];
                 this.columnSettingsValue = base.Columns["SettingsValue"];
@@ -2557,11 +1757,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public tblSettingsRow NewtblSettingsRow() {
-                return ((tblSettingsRow)(this.NewRow()));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new tblSettingsRow(builder);
             }
@@ -2569,11 +1764,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(tblSettingsRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemovetblSettingsRow(tblSettingsRow row) {
-                this.Rows.Remove(row);
             }
         }
         
@@ -2737,57 +1927,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            [global::System.ComponentModel.Browsable(false)]
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public MailIndexRow this[int index] {
-                get {
-                    return ((MailIndexRow)(this.Rows[index]));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddMailIndexRow(MailIndexRow row) {
-                this.Rows.Add(row);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public MailIndexRow AddMailIndexRow(string EntryID, string Subject, System.DateTime CreationTime, string MessageClass, System.DateTime ReceivedTime, int Size, bool UnRead, string SenderEmailAddress, bool HasAttachments, string FolderEntryId, string FolderStoreId, System.DateTime SentOn, int Importance, string ConversationIndex, string ConversationTopic, int ResponseTime) {
-                MailIndexRow rowMailIndexRow = ((MailIndexRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] {
-                        EntryID,
-                        Subject,
-                        CreationTime,
-                        MessageClass,
-                        ReceivedTime,
-                        Size,
-                        UnRead,
-                        SenderEmailAddress,
-                        HasAttachments,
-                        FolderEntryId,
-                        FolderStoreId,
-                        SentOn,
-                        Importance,
-                        ConversationIndex,
-                        ConversationTopic,
-                        ResponseTime};
-                rowMailIndexRow.ItemArray = columnValuesArray;
-                this.Rows.Add(rowMailIndexRow);
-                return rowMailIndexRow;
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public MailIndexRow FindByEntryID(string EntryID) {
-                return ((MailIndexRow)(this.Rows.Find(new object[] {
-                            EntryID})));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal void InitVars() {
                 this.columnEntryID = base.Columns["EntryID"];
                 this.columnSubject = base.Columns["Subject"];
@@ -2850,11 +1989,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public MailIndexRow NewMailIndexRow() {
-                return ((MailIndexRow)(this.NewRow()));
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new MailIndexRow(builder);
             }
@@ -2862,11 +1996,6 @@ namespace TorleRen.Data {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(MailIndexRow);
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveMailIndexRow(MailIndexRow row) {
-                this.Rows.Remove(row);
             }
         }
         
@@ -3000,26 +2129,6 @@ namespace TorleRen.Data {
                 get {
                     return this.columnToEnumeration;
                 }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            [global::System.ComponentModel.Browsable(false)]
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public RecipientsRow this[int index] {
-                get {
-                    return ((RecipientsRow)(this.Rows[index]));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddRecipientsRow(RecipientsRow row) {
-                this.Rows.Add(row);
             }
         }
     }
