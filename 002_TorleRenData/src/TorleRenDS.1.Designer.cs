@@ -1622,20 +1622,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn SubjectColumn {
-                get {
-                    return this.columnSubject;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn FolderStoreIdColumn {
-                get {
-                    return this.columnFolderStoreId;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public global::System.Data.DataColumn NumberOfEmailsColumn {
                 get {
                     return this.columnNumberOfEmails;
@@ -1646,13 +1632,6 @@ namespace TorleRen.Data {
             public global::System.Data.DataColumn FolderNameColumn {
                 get {
                     return this.columnFolderName;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn ReceivedTimeColumn {
-                get {
-                    return this.columnReceivedTime;
                 }
             }
             
@@ -1815,118 +1794,6 @@ namespace TorleRen.Data {
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn EntryIDColumn {
-                get {
-                    return this.columnEntryID;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn SubjectColumn {
-                get {
-                    return this.columnSubject;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn CreationTimeColumn {
-                get {
-                    return this.columnCreationTime;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn MessageClassColumn {
-                get {
-                    return this.columnMessageClass;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn ReceivedTimeColumn {
-                get {
-                    return this.columnReceivedTime;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn SizeColumn {
-                get {
-                    return this.columnSize;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn UnReadColumn {
-                get {
-                    return this.columnUnRead;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn SenderEmailAddressColumn {
-                get {
-                    return this.columnSenderEmailAddress;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn HasAttachmentsColumn {
-                get {
-                    return this.columnHasAttachments;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn FolderEntryIdColumn {
-                get {
-                    return this.columnFolderEntryId;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn FolderStoreIdColumn {
-                get {
-                    return this.columnFolderStoreId;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn SentOnColumn {
-                get {
-                    return this.columnSentOn;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn ImportanceColumn {
-                get {
-                    return this.columnImportance;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn ConversationIndexColumn {
-                get {
-                    return this.columnConversationIndex;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn ConversationTopicColumn {
-                get {
-                    return this.columnConversationTopic;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn ResponseTimeColumn {
-                get {
-                    return this.columnResponseTime;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal void InitVars() {
                 this.columnEntryID = base.Columns["EntryID"];
                 this.columnSubject = base.Columns["Subject"];
@@ -2045,90 +1912,6 @@ namespace TorleRen.Data {
                 this.BeginInit();
                 this.InitClass();
                 this.EndInit();
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn EntryIDColumn {
-                get {
-                    return this.columnEntryID;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn NameColumn {
-                get {
-                    return this.columnName;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn DisplayTypeColumn {
-                get {
-                    return this.columnDisplayType;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn AddressColumn {
-                get {
-                    return this.columnAddress;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn ParentTypeColumn {
-                get {
-                    return this.columnParentType;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn ParentEntryIdColumn {
-                get {
-                    return this.columnParentEntryId;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn IndexInMessageColumn {
-                get {
-                    return this.columnIndexInMessage;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn IsOptionalColumn {
-                get {
-                    return this.columnIsOptional;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn ParentStartTimeColumn {
-                get {
-                    return this.columnParentStartTime;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn IsCCColumn {
-                get {
-                    return this.columnIsCC;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn IsBCCColumn {
-                get {
-                    return this.columnIsBCC;
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataColumn ToEnumerationColumn {
-                get {
-                    return this.columnToEnumeration;
-                }
             }
         }
     }
