@@ -9,24 +9,12 @@ namespace TorleRen.Data.TorleRenDSTableAdapters {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
     public class tblAggregatedMeetingsTableAdapter : global::System.ComponentModel.Component {
         
-        private global::System.Data.SQLite.SQLiteDataAdapter _adapter;
-        
         private global::System.Data.SQLite.SQLiteConnection _connection;
         
         private global::System.Data.SQLite.SQLiteCommand[] _commandCollection;
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public tblAggregatedMeetingsTableAdapter() {
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        protected internal global::System.Data.SQLite.SQLiteDataAdapter Adapter {
-            get {
-                if ((this._adapter == null)) {
-                    this.InitAdapter();
-                }
-                return this._adapter;
-            }
         }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -55,11 +43,6 @@ namespace TorleRen.Data.TorleRenDSTableAdapters {
                 }
                 return this._commandCollection;
             }
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        private void InitAdapter() {
-            this._adapter = new global::System.Data.SQLite.SQLiteDataAdapter();
         }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
