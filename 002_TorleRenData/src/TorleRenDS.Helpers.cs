@@ -55,10 +55,13 @@ namespace TorleRen.Data {
             }
         }
 
+        // The indexing thread and the UI thread both save; the adapter's commands are shared.
         private void SaveSetting(string settingsKey, object settings) {
             string settingsValue = JsonConvert.SerializeObject(settings);
-            if (tsta.Update(settingsKey, settingsValue, settingsKey) == 0)
-                tsta.Insert(settingsKey, settingsValue);
+            lock (tsta) {
+                if (tsta.Update(settingsKey, settingsValue, settingsKey) == 0)
+                    tsta.Insert(settingsKey, settingsValue);
+            }
         }
 
         #endregion
@@ -121,7 +124,8 @@ namespace TorleRen.Data {
         // stored (by ID, or by address when it has no ID) is updated, any other is inserted.
         internal void PersistCachedRecipients(RecipientsContainer cachedRecipients) {
             LogWriter.GetLogger().WriteInfo("Begin TorleRenDS PersistCachedRecipients");
-            foreach (Hashtable recipients in new Hashtable[] { cachedRecipients.RecipientsById, cachedRecipients.RecipientsByAddress }) {
+            // Copies: a click on the UI thread may add recipients meanwhile.
+            foreach (Hashtable recipients in new Hashtable[] { (Hashtable)cachedRecipients.RecipientsById.Clone(), (Hashtable)cachedRecipients.RecipientsByAddress.Clone() }) {
                 foreach (DictionaryEntry recipEntry in recipients) {
                     try {
                         string recipientInfo = recipEntry.Value.ToString();

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using Microsoft.Office.Interop.Outlook;
 using Newtonsoft.Json;
 using TorleRen.Common;
@@ -60,6 +62,19 @@ namespace TorleRen.Tests
                 GlobalSettings.InboxCleanerOptions.ArchiveRootFolderEntryID = archiveRoot;
                 Data.SaveSettings();
             }
+        }
+
+        [Fact]
+        public void SettingsAreSavedFromTwoThreadsAtOnce()
+        {
+            // The indexing thread and a click on the UI thread save together, on a first run too.
+            new SQLiteCommand("DELETE FROM tblSettings", Data.DatabaseConnection).ExecuteNonQuery();
+            Task indexing = Task.Run(() => { for (int i = 0; i < 50; i++) Data.SaveSettings(); });
+            for (int i = 0; i < 50; i++)
+                Data.SaveSettings();
+            indexing.Wait();
+
+            Assert.Equal(7L, new SQLiteCommand("SELECT COUNT(*) FROM tblSettings", Data.DatabaseConnection).ExecuteScalar());
         }
 
         [Fact]
@@ -125,6 +140,24 @@ namespace TorleRen.Tests
             Assert.Equal(1, Data.GetRecipient(ann.EntryId, "").MailImportance);
             Assert.Equal(1, Scalar("SELECT COUNT(*) FROM CachedRecipients WHERE MailAddress = @id", ann.Address));
             Assert.True(Data.GetCachedRecipients().RecipientsByAddress.Contains(bob.Address));
+        }
+
+        [Fact]
+        public void CachedRecipientsArePersistedWhileAClickAddsToThem()
+        {
+            string id = NewId();
+            var held = new RecipientsContainer();
+            for (int i = 0; i < 20; i++)
+                held.RecipientsByAddress[i + id + "@example.com"] = JsonConvert.SerializeObject(new InternalRecipient("", "R" + i, i + id + "@example.com", OlDisplayType.olUser, false, 1));
+            bool persisting = true;
+            // A click on the UI thread adds recipients meanwhile, as FillRpctDetails does.
+            Task click = Task.Run(() => { for (int i = 20; persisting; i++, Thread.Sleep(1)) held.RecipientsByAddress[i + id + "@example.com"] = held.RecipientsByAddress["0" + id + "@example.com"]; });
+
+            Data.PersistCachedRecipients(held);
+            persisting = false;
+            click.Wait();
+
+            Assert.Equal(20, Scalar("SELECT COUNT(*) FROM CachedRecipients WHERE MailAddress LIKE '%' || @id || '@example.com'", id));
         }
 
         [Fact]
