@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using Microsoft.Office.Interop.Outlook;
 using TorleRen.Common;
+using TorleRen.Data;
 using TorleRen.Utils;
 using Exception = System.Exception;
 
@@ -306,7 +307,7 @@ namespace TorleRen.Outlook.Logic
         /// </summary>
         public void DeltaReindex(GuiDel progress, StatusDel status, EndIndexDel endIndexing, StatusDel folderIndexed, bool isBackground = false)
         {
-            Reindex(false, progress, status, endIndexing, folderIndexed, isBackground, DateTime.MinValue, DateTime.Now.AddDays(CALENDAR_DAYS_AHEAD));
+            Reindex(false, progress, status, endIndexing, folderIndexed, isBackground, DateTime.Now.AddDays(-GlobalSettings.AnalysisOptions.AnalyzeDurationInDays), DateTime.Now.AddDays(CALENDAR_DAYS_AHEAD));
         }
 
         private void Reindex(bool isFull, GuiDel progress, StatusDel status, EndIndexDel endIndexing, StatusDel folderIndexed, bool isBackground, DateTime minDate, DateTime maxDate)
@@ -337,6 +338,7 @@ namespace TorleRen.Outlook.Logic
                     .Concat(FoldersManagerProp.PrivateCalendarFolders.Values)
                     .Concat(FoldersManagerProp.SharedCalendarFolders.Values).ToList();
                 DateTime earliest = maxDate;
+                TorleRenDS.CalendarIndexDataTable ignoredMeetings = null;
                 foreach (InternalFolder folder in folders)
                 {
                     if (folderIndexed != null)
@@ -344,10 +346,20 @@ namespace TorleRen.Outlook.Logic
                     DateTime from = isFull ? minDate : folder.LastFolderIndexDate;
                     if (from < earliest)
                         earliest = from;
+                    bool interrupted = false;
                     if (folder.FolderItemType == OlItemType.olAppointmentItem)
                     {
-                        List<InternalAppointmentItem> appointments = CalendarManagerProp.RetrieveSpecificFolderAppointmentItems(folder.EntryID, folder.StoreId, from, maxDate, folder.IsSharedFolder, null, isBackground);
-                        if (appointments != null)
+                        // The calendars are read again over the analysed days and replace those
+                        // indexed before (free slots are new items on each pass). A pass the user
+                        // interrupts (null) replaces nothing and keeps the folder's date.
+                        List<InternalAppointmentItem> appointments = CalendarManagerProp.RetrieveSpecificFolderAppointmentItems(folder.EntryID, folder.StoreId, minDate, maxDate, folder.IsSharedFolder, null, isBackground);
+                        interrupted = appointments == null;
+                        if (!interrupted && ignoredMeetings == null)
+                        {
+                            ignoredMeetings = CacheManagerProp.GetIgnoredAppointments() ?? new TorleRenDS.CalendarIndexDataTable();
+                            CacheManagerProp.ClearCalendarDataStores();
+                        }
+                        if (!interrupted)
                             CacheManagerProp.PersistAppointmentItemsInFolder(appointments);
                     }
                     else
@@ -356,11 +368,16 @@ namespace TorleRen.Outlook.Logic
                         if (mails != null)
                             CacheManagerProp.PersistMailsItemsInFolder(mails);
                     }
-                    folder.LastFolderIndexDate = indexTime;
+                    if (!interrupted)
+                        folder.LastFolderIndexDate = indexTime;
                     CacheManagerProp.PersistFolder(folder);
                     if (progress != null)
                         progress(1, folders.Count);
                 }
+                // Meetings the user ignored stay ignored.
+                if (ignoredMeetings != null)
+                    foreach (TorleRenDS.CalendarIndexRow meeting in ignoredMeetings)
+                        CacheManagerProp.UpdateAppointmentIgnoreState(meeting.EntryID, true);
 
                 CacheManagerProp.PersistCachedRecipients(BaseManager.CachedRecipients);
                 CacheManagerProp.AggregateResults();

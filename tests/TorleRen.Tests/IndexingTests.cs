@@ -93,5 +93,48 @@ namespace TorleRen.Tests
             Assert.Equal(deltaIndexDate, AddInManager.Instance.FoldersManagerProp.InternalMailFolders["INBOX"].LastFolderIndexDate);
             Assert.Equal(5, RunningAddIn.Count("SELECT COUNT(*) FROM Folders"));
         }
+
+        [Fact]
+        public void MeetingsComeInAfterABackgroundPassTheUserInterrupted()
+        {
+            RunningAddIn.Start();
+            AddInManager.Instance.CacheManagerProp.Reset();
+            // The user types in a terminal (a new one) while the background delta runs.
+            using (new FileStream("/dev/ptmx", FileMode.Open, FileAccess.ReadWrite))
+                AddInManager.Instance.DeltaReindex(null, null, null, null, true);
+            Assert.Equal(0, RunningAddIn.Count("SELECT COUNT(*) FROM CalendarIndex"));
+            Assert.True(AddInManager.Instance.FoldersManagerProp.PrivateCalendarFolders["CALENDAR"].LastFolderIndexDate < GlobalSettings.IndexingOptions.LastIndexDateTime);
+
+            // The idle time can't be set past 15 minutes here; a foreground delta reads as the next background one would.
+            AddInManager.Instance.DeltaReindex(null, null, null, null);
+
+            Assert.Equal(9, RunningAddIn.Count("SELECT COUNT(*) FROM CalendarIndex WHERE Subject = 'Weekly sync'"));
+            Assert.Equal(1, RunningAddIn.Count("SELECT COUNT(*) FROM CalendarIndex WHERE Subject = 'Contract review'"));
+        }
+
+        [Fact]
+        public void RepeatedDeltasKeepOneRowPerMeetingAndFreeSlot()
+        {
+            RunningAddIn.Start(app =>
+            {
+                var planning = (AppointmentItem)app.CreateItem(OlItemType.olAppointmentItem);
+                planning.Subject = "Planning";
+                planning.Organizer = "Dana Lee";
+                planning.Start = DateTime.Today.AddDays(3).AddHours(9);
+                planning.End = planning.Start.AddHours(1);
+                planning.RecipientList.Add(new Recipient { Name = "Dana Lee", Address = "dana@example.com" });
+                planning.Save();
+            });
+            AddInManager.Instance.FullReindex(null, null, null, null);
+            long rows = RunningAddIn.Count("SELECT COUNT(*) FROM CalendarIndex");
+            AddInManager.Instance.CacheManagerProp.UpdateAppointmentIgnoreState("A1", true);
+
+            AddInManager.Instance.DeltaReindex(null, null, null, null);
+            AddInManager.Instance.DeltaReindex(null, null, null, null);
+
+            Assert.Equal(rows, RunningAddIn.Count("SELECT COUNT(*) FROM CalendarIndex"));
+            Assert.Equal(9, RunningAddIn.Count("SELECT COUNT(*) FROM CalendarIndex WHERE Subject = 'Weekly sync'"));
+            Assert.Equal(1, RunningAddIn.Count("SELECT MIN(Ignore) FROM tblAggregatedMeetings WHERE EntryID = 'A1'"));
+        }
     }
 }
