@@ -29,6 +29,8 @@ namespace TorleRen.UI
             explorer.FolderSwitch += () => toolBar._oExplorer_FolderSwitch(explorer.CurrentFolder.DefaultItemType);
             _Application.ItemContextMenuDisplay += Application_ItemContextMenuDisplay;
             _Application.FolderContextMenuDisplay += Application_FolderContextMenuDisplay;
+            // The start checked the licence before the toolbar subscribed to its events.
+            AddInManagerProp.LicenseManager.CheckLicense();
             LogWriter.GetLogger().WriteInfo("End OutlookUIManager BuildCommandBars");
         }
 

@@ -64,12 +64,21 @@ namespace OutlookHost
                 string onLoad = _CustomUI.Values.Select(d => (string)d.Root.Attribute("onLoad")).FirstOrDefault(n => n != null);
                 if (onLoad != null) Call(onLoad, new RibbonUI());
             }
-            addIn.ThisAddIn_Startup(_App, EventArgs.Empty);
-            Console.WriteLine("add-in started on " + args[0] + (_Ribbon == null ? " (command bars)" : " (ribbon)"));
             var timer = new Timer { Interval = 50 };
             timer.Tick += delegate { AnswerWindow(); };
             timer.Start();
-            for (int i = 1; i < args.Length; )
+            int i = 1;
+            // Answers given first are for the windows the add-in shows as it starts.
+            while (i < args.Length && args[i] == "answer")
+            {
+                int end = i + 1;
+                while (end < args.Length && !Commands.Contains(args[end])) end++;
+                _Answers.Enqueue(args.Skip(i + 1).Take(end - i - 1).ToArray());
+                i = end;
+            }
+            addIn.ThisAddIn_Startup(_App, EventArgs.Empty);
+            Console.WriteLine("add-in started on " + args[0] + (_Ribbon == null ? " (command bars)" : " (ribbon)"));
+            while (i < args.Length)
             {
                 int end = i + 1;
                 while (end < args.Length && !Commands.Contains(args[end])) end++;

@@ -423,11 +423,10 @@ namespace TorleRen.Tests
                 Assert.True(Button(_App.ShowFolderContextMenu(deferred), "ContextMenuFolderReturnToInbox").Execute());
                 Assert.Equal("Inbox", Item("M2").Folder.Name);
 
-                // An expired licence leaves only purchase and register usable.
+                // Outlook starts on a trial that has ended: only purchase and register are usable.
                 var said = new List<string>();
                 Ui.Answer(said, DialogResult.No);
-                GlobalSettings.LicensingOptions.IsLicenseExpired = true;
-                AddInManager.Instance.LicenseManager.CheckLicense();
+                Start2007(app => GlobalSettings.LicensingOptions.TrialVersionEndTime = DateTime.Now.AddDays(-1));
                 Assert.Equal(ResourceManager.GetString(ResourcesStrings.PRODUCT_EXPIERD_RECONNECT), said.Single());
                 Assert.False(Button(Toolbar, "TorleRenCreateTask").Execute());
                 Assert.False(Button(Toolbar, "MainMenu1 Day").Enabled);
@@ -437,7 +436,9 @@ namespace TorleRen.Tests
             finally
             {
                 GlobalSettings.LicensingOptions.IsLicenseExpired = false;
+                GlobalSettings.LicensingOptions.TrialVersionEndTime = DateTime.Now.AddDays(30);
                 GlobalSettings.OutlookMenuOptions = new OMenuSettings();
+                CacheManager.GetCacheManager().SaveSettings();
             }
         }
 
