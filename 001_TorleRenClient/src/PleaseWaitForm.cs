@@ -37,10 +37,26 @@ namespace TorleRen.Client
             lock (this)
             {
                 _Closed = true;
+                if (IsHandleCreated)
+                {
+                    BeginInvoke(new MethodInvoker(Close));
+                }
             }
-            if (IsHandleCreated)
+        }
+
+        /// <summary>
+        /// A close that came after InternalShowMe looked but before the window had its handle
+        /// closes it once it loads.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            lock (this)
             {
-                BeginInvoke(new MethodInvoker(Close));
+                if (_Closed)
+                {
+                    BeginInvoke(new MethodInvoker(Close));
+                }
             }
         }
 

@@ -394,21 +394,44 @@ namespace TorleRen.Tests
         }
 
         [Fact]
-        public void FinishingTheConfigurationWizardSavesTheAnalysedContentAndEndsTheFirstRun()
+        public void ConfigurationWizardSavesTheAnalysedContentPrioritisesTheMeetingOrganisersAndFinishingEndsTheFirstRun()
         {
-            RunningAddIn.Start();
+            Application app = RunningAddIn.Start();
+            // Three meetings Bob set up this month make the calendar worth analysing, so the wizard
+            // asks for a category per organiser.
+            for (int day = 1; day <= 3; day++)
+                new AppointmentItem { Subject = "Budget", Organizer = "Bob Stone", CreationTime = DateTime.Now.AddDays(-day), Start = DateTime.Today.AddDays(-day), End = DateTime.Today.AddDays(-day).AddHours(1),
+                    RecipientList = { new Recipient { Name = "Bob Stone", Address = "bob@partner.co.uk" } } }.Move(app.Session.GetDefaultFolder(OlDefaultFolders.olFolderCalendar));
+            AddInManager.Instance.FullReindex(null, null, null, null);
+            RemoveInstalledCategories();
+            Rules.CreateDefaultCategories();
+            InternalCategory high = Rules.InstalledCategories.Values.Cast<InternalCategory>().Single(c => c.Importance == 1);
             GlobalSettings.GeneralOptions.IsFirstTimeRun = true;
             GlobalSettings.AccountAndStoresOptions.DefaultStores = new List<string>();
+            string organisers = null;
             Ui.WhenShown<ConfigurationWizard>(wizard =>
             {
                 Ui.Find<CheckedListBox>(wizard, "lstStores").SetItemChecked(0, true);
-                Ui.Find<Button>(wizard, "btnNext").PerformClick();
+                Button next = Ui.Find<Button>(wizard, "btnNext");
+                next.PerformClick();
+                DataGridView grid = Ui.Find<DataGridView>(wizard, "dataGrid");
+                organisers = next.Text + ": " + string.Join("; ", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["MeetingOrganizer"].Value + "," + r.Cells["NumberOfMeetings"].Value));
+                for (int i = 0; i < grid.Rows.Count; i++)
+                    grid.Rows[i].Cells["colCategoryPicker"].Value = high;
+                next.PerformClick();
             });
             Assert.Equal(DialogResult.OK, new ConfigurationWizard().ShowWizard());
+            // Under Mono the WPF steps are left out: after the organisers (dana's weekly sync
+            // counts by date) the wizard finishes, with their category as a calendar rule.
+            Assert.StartsWith("Finish: ", organisers);
+            Assert.Contains("Bob Stone,3", organisers);
+            Assert.Equal(1, RunningAddIn.Count("SELECT CalendarImportance FROM CachedRecipients WHERE MailAddress = 'bob@partner.co.uk'"));
             Assert.False(GlobalSettings.GeneralOptions.IsFirstTimeRun);
             Assert.Contains("\"IsFirstTimeRun\":false", Ui.Setting("GENERAL_SETTINGS"));
             Assert.Equal(new[] { "STORE1" }, GlobalSettings.AccountAndStoresOptions.DefaultStores);
             Assert.IsType<QuickConfiguration>(AddInManager.Instance.QuickConfigWindowWindow);
+            Rules.DeleteAllRules(null);
+            RemoveInstalledCategories();
         }
 
         [Fact]

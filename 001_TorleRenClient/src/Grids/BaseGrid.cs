@@ -364,7 +364,9 @@ namespace TorleRen.Client.Grids
             }
 
             _isUpdated = true;
-            InternalCategory category = (InternalCategory)_data.Rows[e.RowIndex][e.ColumnIndex];
+            // The picker, added before the table is bound, is the grid's first column, not the
+            // table's: its value is read from the column it is bound to.
+            InternalCategory category = (InternalCategory)_data.Rows[e.RowIndex]["colCategory"];
 
 
             // The ignore state goes to the cache whether or not rules are saved automatically.
