@@ -26,12 +26,13 @@ namespace TorleRen.Utils
         }
 
         /// <summary>
-        /// The SQLite connection string. It is set to the folder that holds the database file.
+        /// The SQLite connection string. It is set to the folder that holds the database file. A
+        /// query made while the index thread writes waits for its lock instead of failing at once.
         /// </summary>
         public static string ConnectionString
         {
             get { return _ConnectionString; }
-            set { _ConnectionString = "Data Source=" + value + _DBFileName; }
+            set { _ConnectionString = "Data Source=" + value + _DBFileName + ";BusyTimeout=30000"; }
         }
 
         /// <summary>

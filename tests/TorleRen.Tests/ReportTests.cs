@@ -2,12 +2,15 @@ using System;
 using System.Data;
 using System.Data.SQLite;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using TorleRen.Client.Grids;
 using TorleRen.Client.Grids.Domain;
 using TorleRen.Client.Logic;
 using TorleRen.Common;
 using TorleRen.Outlook.Logic;
+using TorleRen.Utils;
 using Xunit;
 
 namespace TorleRen.Tests
@@ -99,6 +102,21 @@ namespace TorleRen.Tests
             Assert.Equal("Carol White,4.5,9", GridRows(new TopOneOnOneMeetings(), "Name", "Duration", "Number"));
             Assert.Equal("dana@example.com,9", GridRows(new TopRecurringMeetings(), "Name", "Number"));
             Assert.Equal("dana@example.com,9; Bob Stone,1", GridRows(new TopMeetingSchedulers(), "MeetingOrganizer", "NumberOfMeetings"));
+        }
+
+        [Fact]
+        public void AReportMadeWhileTheIndexWritesWaitsForItsLock()
+        {
+            TorleRenLogic logic = Indexed();
+            using (var index = new SQLiteConnection(PluginCustomConfiguration.ConnectionString))
+            {
+                index.Open();
+                new SQLiteCommand("BEGIN EXCLUSIVE", index).ExecuteNonQuery();
+                Task<DataTable> organizers = Task.Run(() => logic.TopXMeetingsSchedulers(From, To, 14));
+                Thread.Sleep(300);
+                new SQLiteCommand("COMMIT", index).ExecuteNonQuery();
+                Assert.Equal("9,dana@example.com; 1,Bob Stone", Rows(organizers.Result, "NumberOfMeetings", "MeetingOrganizer"));
+            }
         }
 
         [Fact]
