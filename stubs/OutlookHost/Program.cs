@@ -9,8 +9,9 @@
 //                                       context menu of the items/folder)
 //   send SUBJECT TO                     send the draft with that subject (else a new mail)
 //   receive SUBJECT FROM                a new mail from FROM arrives in the inbox (NewMailEx)
-//   answer BUTTON [NAME=VALUE...]       in the top window, fill the fields, press BUTTON (answers
-//                                       are taken in order, several per window if it stays open)
+//   answer BUTTON [NAME=VALUE...]       in the top window, fill the fields (a grid column: pick VALUE in
+//                                       each row), press BUTTON (answers are taken in order, several
+//                                       per window if it stays open)
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -242,6 +243,8 @@ namespace OutlookHost
                 foreach (string field in answer.Skip(1))
                 {
                     string[] nv = field.Split(new[] { '=' }, 2);
+                    DataGridView grid = All(form).OfType<DataGridView>().FirstOrDefault(g => g.Columns.Contains(nv[0]));
+                    if (grid != null) { Pick(grid, nv[0], nv[1]); continue; }
                     Control c = SelectTab(form.Controls.Find(nv[0], true).Single());
                     if (c is CheckBox box) box.Checked = bool.Parse(nv[1]);
                     else if (c is RadioButton radio) { if (bool.Parse(nv[1])) radio.PerformClick(); }
@@ -265,6 +268,27 @@ namespace OutlookHost
                 if (_Answers.Count > 0 && _Answers.Peek() == answer) _Answers.Dequeue();
                 Console.WriteLine("answer " + answer[0] + " failed in window \"" + form.Text + "\": " + ex.GetType().Name + ": " + ex.Message);
             }
+        }
+
+        /// <summary>Clicks the column's cell in each row, the last first (a pick may reload the grid without its row), and
+        /// in the list that opens clicks the item with that text (a category by its name, as the list draws it).</summary>
+        static void Pick(DataGridView grid, string column, string text)
+        {
+            for (int row = grid.Rows.Count - 1; row >= 0; row--)
+            {
+                Console.WriteLine("row \"" + string.Join(" | ", grid.Rows[row].Cells.Cast<DataGridViewCell>().Where(c => c.Visible && c.FormattedValue.ToString() != "")
+                    .OrderBy(c => c.OwningColumn.DisplayIndex).Select(c => c.FormattedValue)) + "\": " + column + "=" + text);
+                Raise(grid, "OnCellMouseClick", new DataGridViewCellMouseEventArgs(grid.Columns[column].Index, row, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)));
+                ListBox list = All(TopWindow).OfType<ListBox>().Single();
+                list.SelectedItem = list.Items.Cast<object>().First(i => (i is TorleRen.Common.InternalCategory category ? category.Name : list.GetItemText(i)) == text);
+                Raise(list, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+            }
+        }
+
+        /// <summary>A mouse event, as the window system hands it to the control.</summary>
+        static void Raise(Control control, string handler, EventArgs e)
+        {
+            control.GetType().GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control, new object[] { e });
         }
 
         /// <summary>Selects the tab pages that hold the control, as a user clicks their tabs.</summary>
