@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Microsoft.Office.Interop.Outlook;
 using TorleRen.Client.Grids;
 using TorleRen.Client.Grids.Domain;
 using TorleRen.Client.Logic;
@@ -75,8 +76,10 @@ namespace TorleRen.Tests
             Assert.Equal("Bob Stone,1,SMTP:bob@partner.co.uk; Carol White,1,SMTP:carol@example.com",
                 Rows(logic.ReceivedEmailAnalysis(From, To), "FullName", "Number", "ID"));
             Assert.Equal("Bob Stone,1,SMTP:bob@partner.co.uk", Rows(logic.SentEmailAnalysis(From, To), "Name", "Number", "ID"));
-            // The inbox cleaner records today's inbox size at start-up (of whichever test's mailbox).
-            Assert.StartsWith(DateTime.Today.ToString("MM-dd") + ",", Rows(logic.HowManyEmailsIHaveInMyInbox(From, To), "Date", "Number"));
+            // Today's inbox size, recorded as the inbox cleaner's idle pass does.
+            int inbox = ((Folder)AddInManager.Instance.GetAccountDefualtFolder(OlDefaultFolders.olFolderInbox)).Items.Count;
+            AddInManager.Instance.CacheManagerProp.UpdateInboxMail(DateTime.Now.Date, inbox);
+            Assert.Equal(DateTime.Today.ToString("MM-dd") + "," + inbox, Rows(logic.HowManyEmailsIHaveInMyInbox(From, To), "Date", "Number"));
             // The query divides the minutes by 60 in integers, so 44 minutes give 0 hours; a single
             // day is kept by the outlier filter.
             Assert.Equal("11-02,0", Rows(logic.EmailResponseTimeTrend(From, To), "Date", "Duration"));
