@@ -1,14 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Outlook;
-using TorleRen.Client.Configuration.ConfigurationWizard;
-using TorleRen.Client.Controls;
-using TorleRen.Common;
-using TorleRen.Outlook.Logic;
 using TorleRen.Utils;
-using static TorleRen.Utils.Enums;
 
 namespace TorleRen.UI
 {
@@ -69,52 +63,24 @@ namespace TorleRen.UI
 
         /// <summary>
         /// On first run every guarded action is blocked and the configuration wizard is opened
-        /// instead (as RibbonManager.CheckConfigurationWizard).
+        /// instead.
         /// </summary>
         protected bool CheckConfigurationWizard()
         {
-            if (GlobalSettings.GeneralOptions.IsFirstTimeRun)
-            {
-                InlookMessageBox.ShowWarningMessageBox(ResourcesStrings.is_first_run_message, OutlookWin32Window.GetOutlookWindow());
-                ConfigurationWizard config = new ConfigurationWizard();
-                config.ShowWizard();
-                return false;
-            }
-            return true;
+            return RibbonManager.CheckConfigurationWizard();
         }
 
         protected bool ShowExistingWindow(string caption)
         {
-            IntPtr handle = (IntPtr)MachineUtils.FindWindowByCaption(IntPtr.Zero, caption);
-            if (handle != IntPtr.Zero)
-            {
-                MachineUtils.BringWindowToTop(handle);
-                MachineUtils.ShowWindow(handle, 3);
-                return true;
-            }
-            return false;
+            return RibbonManager.ShowExistingWindow(caption);
         }
 
         /// <summary>
-        /// Archives one mail now (as RibbonManager.CleanMailItem); the CleanItemDel of the task and
-        /// meeting buttons.
+        /// Archives one mail now; the CleanItemDel of the task and meeting buttons.
         /// </summary>
         public bool CleanMailItem(MailItem mItm, bool isSuggest)
         {
-            List<string> installedCategories = new List<string>();
-            if (!String.IsNullOrEmpty(mItm.Categories))
-            {
-                foreach (string split in mItm.Categories.Split(new string[] { "," }, StringSplitOptions.None))
-                {
-                    if (AddInManager.Instance.RulesManagerProp.InstalledCategories.Contains(split.Trim()))
-                        installedCategories.Add(split.Trim());
-                }
-            }
-            List<InternalRecipient> requiredArchiveAddress = AddInManager.Instance.CalendarManagerProp.FillRpctDetails(mItm.Parent as Folder, (mItm.Parent as Folder).StoreID, mItm.EntryID, mItm.SentOnBehalfOfName, false, 0, OlItemType.olMailItem, false, mItm.SentOnBehalfOfName);
-            InternalEMailItem mailItem = new InternalEMailItem(mItm.EntryID, mItm.ConversationTopic, mItm.ReceivedTime, mItm.SentOnBehalfOfName, installedCategories, requiredArchiveAddress.Count > 0 ? requiredArchiveAddress.First() : null);
-            mailItem.ParentFolderEntryId = ((Folder)mItm.Parent).EntryID;
-            mailItem.ParentFolderStoreId = ((Folder)mItm.Parent).StoreID;
-            return AddInManager.Instance.InboxCleanerProp.ArchiveSpecificMailItem(mailItem);
+            return RibbonManager.CleanMailItem(mItm, isSuggest);
         }
     }
 }

@@ -1489,7 +1489,7 @@ namespace TorleRen.UI
         /// clean the given mail item 
       /// </summary>
       /// <param name="mItm"></param>
-        public bool CleanMailItem(Outlook.MailItem mItm, bool isSuggest)
+        public static bool CleanMailItem(Outlook.MailItem mItm, bool isSuggest)
         {
             string categories = mItm.Categories;
             List<string> installedCategories = new List<string>();
@@ -2029,7 +2029,7 @@ namespace TorleRen.UI
         /// Check configuration wizard if first time run
         /// </summary>
         /// <returns></returns>
-        private bool CheckConfigurationWizard()
+        internal static bool CheckConfigurationWizard()
         {
             // On first run every guarded action is blocked and the configuration wizard is opened
             // instead.
@@ -2122,7 +2122,7 @@ namespace TorleRen.UI
         /// </summary>
         /// <param name="caption">Caption of searched window.</param>
         /// <returns>True - the window already opened.</returns>
-        private bool ShowExistingWindow(string caption)
+        internal static bool ShowExistingWindow(string caption)
         {
             IntPtr handle = (IntPtr)MachineUtils.FindWindowByCaption(IntPtr.Zero, caption);
 
