@@ -188,6 +188,16 @@ namespace TorleRen.Client
         {
             Clear();
 
+            // A reload while the previous load is still polling replaces that load, so its timer
+            // stops too.
+            if (uiUpdateTmr != null)
+            {
+                uiUpdateTmr.Stop();
+                uiUpdateTmr.Tick -= uiUpdateTmr_Tick;
+                uiUpdateTmr.Dispose();
+                uiUpdateTmr = null;
+            }
+
             // The Create methods also set ShowFilters. The grid is created last, so its setting
             // wins when more than one of them sets it. Each assignment of true reruns the domain
             // and priority setup.
@@ -220,12 +230,6 @@ namespace TorleRen.Client
             else
             {
                 HandleGetData(ChartSetting, _analysis);
-            }
-            // A reload while the previous load is still polling replaces that load, so its timer
-            // stops too.
-            if (uiUpdateTmr != null)
-            {
-                uiUpdateTmr.Stop();
             }
             uiUpdateTmr = new Timer();
             uiUpdateTmr.Interval = 500;
@@ -1064,6 +1068,7 @@ namespace TorleRen.Client
 
                     IRuleManager manager = RuleManagerFactory.GetRuleManager();
                     manager.UpdateRules(apply, form.CloseFormDel, true);
+                    iSelectedDomainPriority = category.Importance;
                     form.InternalShowMe(FindForm());
                 }
             }
