@@ -163,6 +163,8 @@ namespace TorleRen.Client.Configuration.ConfigurationWizard
             // Hiding the button keeps a second index from starting while this one runs.
             btnIndexNow.Visible = false;
             lblFoderName.Text = "";
+            // The bar is reset here, on the UI thread, before the index thread starts.
+            prgIndexing.Value = 0;
             new Thread(PerformFirstIndex).Start();
         }
 
@@ -173,7 +175,6 @@ namespace TorleRen.Client.Configuration.ConfigurationWizard
                 LogWriter.GetLogger().WriteInfo("Begin ConfigurationWizard StepInitiatialSetup PerformFirstIndex");
                 // Once an index starts, moving on requires a full progress bar.
                 _isIndexRequired = true;
-                prgIndexing.Value = 0;
                 _isIndexing = true;
                 // Index window runs from one month back to 15 days ahead.
                 DateTime minDate = DateTime.Now.AddMonths(-1);
@@ -184,6 +185,11 @@ namespace TorleRen.Client.Configuration.ConfigurationWizard
             catch (System.Exception ex)
             {
                 LogWriter.GetLogger().WriteError("Failed  ConfigurationWizard StepInitiatialSetup PerformFirstIndex", ex);
+                BeginInvoke(new MethodInvoker(() =>
+                {
+                    _isIndexing = false;
+                    ((InlookWizard)_OwnerWindow).EnableControls(true);
+                }));
             }
         }
     
@@ -216,6 +222,7 @@ namespace TorleRen.Client.Configuration.ConfigurationWizard
             ((InlookWizard)_OwnerWindow).EnableControls(false);
             // Wizard controls were just disabled. EndIndexMessage enables them again when indexing
             // ends.
+            prgIndexing.Value = 0;
             new Thread(PerformFirstIndex).Start();
 
         }
