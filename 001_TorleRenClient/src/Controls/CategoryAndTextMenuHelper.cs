@@ -25,7 +25,7 @@ namespace TorleRen.Client.Controls
         private bool _freeze;
 
         [DllImport("user32.dll", CharSet = CharSet.Auto, CallingConvention = CallingConvention.StdCall)]
-        public static extern void mouse_event(long dwFlags, long dx, long dy, long cButtons, long dwExtraInfo);
+        public static extern void mouse_event(uint dwFlags, int dx, int dy, uint cButtons, UIntPtr dwExtraInfo);
 
         protected override void Dispose(bool disposing)
         {
@@ -125,7 +125,7 @@ namespace TorleRen.Client.Controls
         {
             int X = 1;
             int Y = 1;
-            mouse_event(MOUSEEVENTF_LEFTDOWN | MOUSEEVENTF_LEFTUP, X, Y, 0, 0);
+            mouse_event(MOUSEEVENTF_LEFTDOWN | MOUSEEVENTF_LEFTUP, X, Y, 0, UIntPtr.Zero);
         }
 
         /// <summary>
