@@ -69,9 +69,9 @@ namespace TorleRen.Client.Controls
             // the value argument, so the grid's DataSource must be a DataTable that has this
             // column.
             DataTable dt = (DataTable)this.DataGridView.DataSource;
-            // The row count check avoids indexing an empty table; a row index beyond the table's
-            // rows still throws.
-            if (dt.Rows.Count > 0 && !Convert.IsDBNull(dt.Rows[rowIndex]["colCategory"]))
+            // The row index check skips rows the table does not hold, such as the new row or any
+            // row of an empty table.
+            if (rowIndex < dt.Rows.Count && !Convert.IsDBNull(dt.Rows[rowIndex]["colCategory"]))
             {
                 InternalCategory category = (InternalCategory)dt.Rows[rowIndex]["colCategory"];
 
@@ -115,7 +115,7 @@ namespace TorleRen.Client.Controls
         protected override Size GetPreferredSize(Graphics graphics, DataGridViewCellStyle cellStyle, int rowIndex, Size constraintSize)
         {
             DataTable dt = (DataTable)this.DataGridView.DataSource;
-            if (!Convert.IsDBNull(dt.Rows[rowIndex]["colCategory"]))
+            if (rowIndex < dt.Rows.Count && !Convert.IsDBNull(dt.Rows[rowIndex]["colCategory"]))
             {
                 InternalCategory category = (InternalCategory)dt.Rows[rowIndex]["colCategory"];
 
