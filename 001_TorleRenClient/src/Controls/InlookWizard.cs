@@ -99,6 +99,8 @@ namespace TorleRen.Client.Controls
 
 			foreach( InlookWizardStep step in lstShouldNotShow )
 			{
+				if( _steps.IndexOf( step ) <= _iCurrentStep )
+					_iCurrentStep--;
 				_steps.Remove( step );
 			}
             
