@@ -57,8 +57,7 @@ namespace TorleRen.Client.Outlook
 			try
 			{
 				// Only these four window types are handled. For any other type m_Cntx stays null,
-				// the next line throws, and the catch block ends the thread without ever
-				// signalling ev.
+				// the next line throws, and the catch block signals ev and ends the thread.
 				if (_formType == typeof(DalbenexAnalytics))
 				{
 					DalbenexAnalytics _InlookAnalytics = new DalbenexAnalytics(true);
@@ -95,7 +94,11 @@ namespace TorleRen.Client.Outlook
 
 				Application.Run(m_Cntx);
 			}
-			catch { }
+			catch
+			{
+				if (m_Ev != null && m_ThreadId == 0)
+					m_Ev.Set();
+			}
 		}
 	}
 }
