@@ -96,6 +96,7 @@ namespace TorleRen.Client.Settings
 
         public virtual void Dispose()
         {
+            base.Dispose();
         }
 
         #endregion
