@@ -38,6 +38,7 @@ namespace TorleRen.Client.Settings
         private bool _enablePerDepartment = true;
         private bool _enablePerConversationSubject = true;
         private bool _enablePerCustom = true;
+        private bool _isAdvancedMode;
 
         /// <summary>
         /// Created on the first Edit Custom click. It stays null until then.
@@ -411,9 +412,10 @@ namespace TorleRen.Client.Settings
 
         public bool IsAdvancedMode
         {
-            get { return rbAdvanced.Visible; }
+            get { return _isAdvancedMode; }
             set 
             { 
+                _isAdvancedMode = value;
                 rbAdvanced.Visible = !value;
                 btnView.Visible = !value;
                 // Under the Advanced licence the four extra options stay hidden whatever value is
@@ -437,8 +439,8 @@ namespace TorleRen.Client.Settings
                     if (AddInManager.Instance.LicenseManager.LicenseInfo.LicenseLevel == LicenseLevel.Professional)
                     {
                         // The group box ends 15 px below the last visible option. With designer
-                        // positions, rbPerDepartment gives 89 + 17 + 15 = 121.
-                        gpModeArchive.Height = rbPerDepartment.Location.Y + rbPerDepartment.Height + 15;
+                        // positions, rbFolderPerPriority gives 112 + 17 + 15 = 144.
+                        gpModeArchive.Height = rbFolderPerPriority.Location.Y + rbFolderPerPriority.Height + 15;
                     }
                     else
                     {
