@@ -53,10 +53,10 @@ namespace TorleRen.Client.Settings
             // throws here. Only the month of this date is read back on the next load; the year is
             // always the current one.
             GlobalSettings.GeneralOptions.FiscalYearStartDate = new DateTime(DateTime.Now.Year, (int)((ComboItemWithValue)cmbFiscalYear.SelectedItem).ComboValue, 1);
-            // The end date is the first day of the month before the start, in the following year.
+            // The end date is the first day of the month before the start month, one year after the start.
             // For example, a start of April gives 1 March of next year, and a start of January
-            // gives 1 December of next year.
-            GlobalSettings.GeneralOptions.FiscalYearEndDate = new DateTime(DateTime.Now.Year + 1, GlobalSettings.GeneralOptions.FiscalYearStartDate.AddMonths(-1).Month, 1);
+            // gives 1 December of this year.
+            GlobalSettings.GeneralOptions.FiscalYearEndDate = GlobalSettings.GeneralOptions.FiscalYearStartDate.AddYears(1).AddMonths(-1);
             GlobalSettings.GeneralOptions.FiscalYearUsesEndYearNumbering = rbEndYear.Checked;
             GlobalSettings.GeneralOptions.AutoMoveDeferredItemsToInbox = chkMoveDefer.Checked;
         }
