@@ -573,6 +573,7 @@ namespace TorleRen.Client.Settings
             this.cmbUnreadEmailPeriod.Name = "cmbUnreadEmailPeriod";
             this.cmbUnreadEmailPeriod.Size = new System.Drawing.Size(75, 21);
             this.cmbUnreadEmailPeriod.TabIndex = 30;
+            this.cmbUnreadEmailPeriod.SelectedIndexChanged += new System.EventHandler(this.cmbUnreadEmailPeriod_SelectedIndexChanged);
             // 
             // cmbReadEmailsPeriod
             // 
@@ -584,6 +585,7 @@ namespace TorleRen.Client.Settings
             this.cmbReadEmailsPeriod.Name = "cmbReadEmailsPeriod";
             this.cmbReadEmailsPeriod.Size = new System.Drawing.Size(75, 21);
             this.cmbReadEmailsPeriod.TabIndex = 29;
+            this.cmbReadEmailsPeriod.SelectedIndexChanged += new System.EventHandler(this.cmbReadEmailsPeriod_SelectedIndexChanged);
             // 
             // chkUnreadEmails
             // 
