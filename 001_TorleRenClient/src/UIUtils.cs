@@ -94,8 +94,9 @@ namespace TorleRen.Client
             // this var displays the string that has been fitted
             string parsedText;
 
-            Label label1 = new System.Windows.Forms.Label();
-            System.Drawing.Graphics graphics = label1.CreateGraphics();
+            using (Label label1 = new System.Windows.Forms.Label())
+            using (System.Drawing.Graphics graphics = label1.CreateGraphics())
+            {
 
             // if there's a default font available, use it; otherwise, use the system default
             if (thisFont == null)
@@ -159,6 +160,7 @@ namespace TorleRen.Client
             }
 
             return parsedText;
+            }
         }
 
         /// <summary>
