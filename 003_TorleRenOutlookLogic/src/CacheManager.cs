@@ -319,12 +319,11 @@ namespace TorleRen.Outlook.Logic
                     foreach (string categoryId in item.AssignedCategories)
                     {
                         cat = _OutlookDataManager.GetCategoryById(categoryId);
-                        if (cat != null)
+                        // An organizer can be null here when the item was not skipped above;
+                        // such an item has no organizer to rate.
+                        if (cat != null && item.Organizer != null)
                         {
                             recipient = null;
-                            // This reads item.Organizer.Address, and an organizer can be null here
-                            // when the item was not skipped above. In that case an exception ends
-                            // processing of this item, and the catch below logs it.
                             if (BaseManager.CachedRecipients.RecipientsByAddress.Contains(item.Organizer.Address))
                             {
                                 recipient = JsonConvert.DeserializeObject<InternalRecipient>(BaseManager.CachedRecipients.RecipientsByAddress[item.Organizer.Address].ToString());
@@ -362,7 +361,7 @@ namespace TorleRen.Outlook.Logic
                                 (int)recItem.Importance,
                                 recItem.ParentFolderEntryId,
                                 recItem.ParentFolderStoreId,
-                                item.Organizer.Address,
+                                item.Organizer == null ? string.Empty : item.Organizer.Address,
                                 recItem.NumOfOccurrences,
                                 (short)recItem.BusyStatus,
                                 (short)recItem.Sensitivity,
