@@ -693,9 +693,9 @@ namespace TorleRen.Outlook.Logic
                     if (recPat.Exceptions.Count > 0)
                     {
                         // Exceptions are added here in a second pass only when both their start
-                        // and end lie inside the range, like the table restriction. This is
-                        // separate from the per-date pass above, so an exception may be added by
-                        // both passes.
+                        // and end lie inside the range, like the table restriction. An exception
+                        // whose original date was already handled by the per-date pass above is
+                        // not added again.
                         foreach (Microsoft.Office.Interop.Outlook.Exception exception in recPat.Exceptions)
                         {
                             try
@@ -706,6 +706,7 @@ namespace TorleRen.Outlook.Logic
                                     if (
                                             (
                                                 (exception.AppointmentItem.Start >= startTime && exception.AppointmentItem.End <= endTime) && exception.AppointmentItem.MeetingStatus != OlMeetingStatus.olMeetingCanceled
+                                                && !recDates.Any(d => d.Date == exception.OriginalDate.Date && d.Date >= recPat.PatternStartDate && d.Date <= recPat.PatternEndDate)
                                             )
                                         )
                                     {
