@@ -591,8 +591,10 @@ namespace TorleRen.Outlook.Logic
                                     // another item type, the cast throws, this folder's loop
                                     // stops, and the outer catch logs it. The folder then stays in
                                     // place until a later pass.
-                                    foreach (MailItem mItem in dueFolder.Items)
+                                    Items dueItems = dueFolder.Items;
+                                    for (int i = dueItems.Count; i >= 1; i--)
                                     {
+                                        MailItem mItem = (MailItem)dueItems[i];
                                         try
                                         {
                                             // The item is marked unread before the move so it
@@ -726,7 +728,7 @@ namespace TorleRen.Outlook.Logic
                 // This closing log line repeats the "Begin" text.
                 LogWriter.GetLogger().WriteInfo("Begin FoldersManager CleanUnusedDeferredFolders");
             }
-            catch (ExecutionEngineException ex)
+            catch (Exception ex)
             {
                 LogWriter.GetLogger().WriteError("Failed FoldersManager CleanUnusedDeferredFolders", ex);
             }
