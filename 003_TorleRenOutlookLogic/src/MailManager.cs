@@ -126,14 +126,16 @@ namespace TorleRen.Outlook.Logic
                                         }
                                         else
                                         {
-                                            // First() throws when FillRpctDetails returns an empty
-                                            // list. The outer catch then returns an empty list for
-                                            // the whole folder.
-                                            userExchangeRecipient = FillRpctDetails(currentFolder, storeId, result[i, 0].ToString(), userExchangeEmailAddress, false, 0, Microsoft.Office.Interop.Outlook.OlItemType.olMailItem, isBackground, defaultAccount.AccountName).First();
+                                            // When FillRpctDetails returns an empty list, no
+                                            // recipient is added for this mail.
+                                            userExchangeRecipient = FillRpctDetails(currentFolder, storeId, result[i, 0].ToString(), userExchangeEmailAddress, false, 0, Microsoft.Office.Interop.Outlook.OlItemType.olMailItem, isBackground, defaultAccount.AccountName).FirstOrDefault();
                                         }
                                     }
-                                    userExchangeRecipient.IsTo = true;
-                                    toRecipients.Add(userExchangeRecipient);
+                                    if (userExchangeRecipient != null)
+                                    {
+                                        userExchangeRecipient.IsTo = true;
+                                        toRecipients.Add(userExchangeRecipient);
+                                    }
                                 }
                             }
                         }
