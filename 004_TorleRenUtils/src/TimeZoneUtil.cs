@@ -243,7 +243,7 @@ namespace TorleRen.Utils
                 }
                 skey = skey + "\\" + TimeZoneName;
                 string valueHolder;
-                valueHolder = Convert.ToString(Registry.LocalMachine.OpenSubKey(skey).GetValue(skey));
+                valueHolder = Convert.ToString(Registry.LocalMachine.OpenSubKey(skey).GetValue("Display"));
                 value = TrimNull(valueHolder);
             }
             catch (Exception ex)
@@ -341,7 +341,7 @@ namespace TorleRen.Utils
                         // For example, a month starting on Wednesday has iBuff = 3. The 2nd Sunday
                         // is (0 - 3 + 14) % 7 + 1 = 5, and 5 + 7 is the 12th. Adding wDay * 7
                         // keeps the left operand positive before the modulo.
-                        dTemp = DateAndTime.DateSerial(tziYear, tziDate.wMonth, (tziDate.wDayOfWeek - iBuff + tziDate.wDay * 7) % 7 + 1);
+                        dTemp = DateAndTime.DateSerial(tziYear, tziDate.wMonth, (tziDate.wDayOfWeek - iBuff + tziDate.wDay * 7) % 7 + 1 + (tziDate.wDay - 1) * 7);
                         BYDAYPARAM = tziDate.wDay;
                         break;
                     case 5:
@@ -400,6 +400,7 @@ namespace TorleRen.Utils
             try
             {
                 TimeZone currTimeZone = TimeZone.CurrentTimeZone;
+                GetTimeZoneInformation(ref m_tzi);
                 TimeZone.CurrentTimeZone.GetDaylightChanges(DateAndTime.Now.Year);
                 int currYear;
                 currYear = DateAndTime.Year(DateAndTime.Now);
@@ -446,27 +447,29 @@ namespace TorleRen.Utils
                     string dlsTimeOffset, stdTimeOffset;
                     // Offsets are sampled a day after each change so the transition hour itself is
                     // avoided. The value one day after daylight ends is stored as dlsTimeOffset
-                    // and fed to the STANDARD block. TotalHours formatted "00" gives whole hours
-                    // only, e.g. -5 gives "-0500".
-                    dlsTimeOffset = currTimeZone.GetUtcOffset(endDateTime.AddDays(1)).TotalHours.ToString("00") + "00";
-                    stdTimeOffset = currTimeZone.GetUtcOffset(startDateTime.AddDays(1)).TotalHours.ToString("00") + "00";
+                    // and fed to the STANDARD block. FormatUtcOffset gives signed hours and
+                    // minutes, e.g. -5 gives "-0500".
+                    dlsTimeOffset = FormatUtcOffset(currTimeZone.GetUtcOffset(endDateTime.AddDays(1)));
+                    stdTimeOffset = FormatUtcOffset(currTimeZone.GetUtcOffset(startDateTime.AddDays(1)));
                     m_ICS.StdTzOffsetFrom = stdTimeOffset;
                     m_ICS.StdTzOffsetTo = dlsTimeOffset;
                     // The end of daylight time is where the STANDARD observance begins.
                     m_ICS.StdDtStart = endDateTime;
-                    // ByDayVal is always 0 here, so the rule reads BYDAY=0 followed by the weekday
+                    // ByDayVal is the ordinal of the OS transition rule, followed by the weekday
                     // of the change date.
+                    GetTimezoneChangeDate(m_tzi.StandardDate, endYear, DateFormats.vbShortDate, ref mrByDayParm);
                     m_ICS.StdRRule = GetStdRRule(Month_Renamed: Conversions.ToShort(DateAndTime.Month(Conversions.ToDate(m_ICS.StdDtStart))), ByDayVal: mrByDayParm, DayName: Conversions.ToString(DateAndTime.Weekday(Conversions.ToDate(m_ICS.StdDtStart), FirstDayOfWeek.Sunday)));
                     m_ICS.DlsTzOffsetFrom = dlsTimeOffset;
                     m_ICS.DlsTzOffsetTo = stdTimeOffset;
                     m_ICS.DlsDtStart = startDateTime;
+                    GetTimezoneChangeDate(m_tzi.DaylightDate, startYear, DateFormats.vbShortDate, ref mrBuffer);
                     m_ICS.DlsRRule = GetStdRRule(Month_Renamed: Conversions.ToShort(DateAndTime.Month(Conversions.ToDate(m_ICS.DlsDtStart))), ByDayVal: mrBuffer, DayName: Conversions.ToString(DateAndTime.Weekday(Conversions.ToDate(m_ICS.DlsDtStart), FirstDayOfWeek.Sunday)));
                     // The early return skips the no-daylight branch below.
                     return value;
                 }
                 // Without daylight saving, FROM and TO are the same current offset.
-                m_ICS.StdTzOffsetFrom = currTimeZone.GetUtcOffset(DateAndTime.Now).TotalHours.ToString("00") + "00";
-                m_ICS.StdTzOffsetTo = currTimeZone.GetUtcOffset(DateAndTime.Now).TotalHours.ToString("00") + "00";
+                m_ICS.StdTzOffsetFrom = FormatUtcOffset(currTimeZone.GetUtcOffset(DateAndTime.Now));
+                m_ICS.StdTzOffsetTo = FormatUtcOffset(currTimeZone.GetUtcOffset(DateAndTime.Now));
             }
             catch (Exception ex)
             {
@@ -474,6 +477,13 @@ namespace TorleRen.Utils
                 Information.Err().Raise(Constants.vbObjectError + 10003, "GetTimeZoneData", Convert.ToString(Information.Erl()) + ":" + Convert.ToString(Information.Err().Number) + ":" + Information.Err().Description);
             }
             return value;
+        }
+
+        private static string FormatUtcOffset(TimeSpan offset)
+        {
+            string sign = offset < TimeSpan.Zero ? "-" : "+";
+            offset = offset.Duration();
+            return sign + offset.Hours.ToString("00") + offset.Minutes.ToString("00");
         }
 
         /// <summary>
@@ -547,7 +557,7 @@ namespace TorleRen.Utils
                     // is emitted that reuses the standard offsets. Because FROM equals TO, its
                     // July rule never changes local time.
                     tzString = tzString + "BEGIN:DAYLIGHT\r\nDTSTART:" + FormatICalDateTime(
-                        Conversions.ToDate(m_ICS.StdDtStart)) + "\r\nRRULE:" + GetStdRRule(Month_Renamed: 7, ByDayVal: 1) + "\r\nTZOFFSETFROM:" + m_ICS.StdTzOffsetFrom+"\r\nTZOFFSETTO:" + m_ICS.StdTzOffsetTo+"\r\nTZNAME:Daylight Savings Time\r\nEND:DAYLIGHT\r\n";
+                        m_BaseDate) + "\r\nRRULE:" + GetStdRRule(Month_Renamed: 7, ByDayVal: 1) + "\r\nTZOFFSETFROM:" + m_ICS.StdTzOffsetFrom+"\r\nTZOFFSETTO:" + m_ICS.StdTzOffsetTo+"\r\nTZNAME:Daylight Savings Time\r\nEND:DAYLIGHT\r\n";
                 }
                 value = tzString + "END:VTIMEZONE\r\n";
             }
