@@ -41,6 +41,7 @@ namespace TorleRen.Client.WPFClient
         {
             MemoryStream ms = new MemoryStream();
             radChart1.ExportToImage(ms);
+            ms.Position = 0;
             Bitmap returnBitmap=(Bitmap)System.Drawing.Image.FromStream(ms);
             return returnBitmap;
         }
