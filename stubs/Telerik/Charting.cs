@@ -22,7 +22,7 @@ namespace Telerik.Windows.Controls.Charting
 
     public enum AxisLayoutMode { Auto, AllLabelsOnOneLevel }
 
-    public enum DataPointMember { None, XCategory, YValue }
+    public enum DataPointMember { None, XValue, XCategory, YValue }
 
     public class ChartDefaultView : Control
     {

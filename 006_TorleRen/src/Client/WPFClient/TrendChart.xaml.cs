@@ -49,6 +49,7 @@ namespace TorleRen.Client.WPFClient
         {
             System.IO.MemoryStream stream = new System.IO.MemoryStream();
             radChart1.ExportToImage(stream);
+            stream.Position = 0;
 
             System.Drawing.Bitmap b = (System.Drawing.Bitmap)System.Drawing.Image.FromStream(stream);
 
@@ -365,7 +366,7 @@ namespace TorleRen.Client.WPFClient
             //Add ItemMappings to the SeriesMapping collection.
             //These mappings are used to map properties from CLR objects (such as 'Value') to data point members
             //that can be understood by the Chart (such as 'YValue').
-            mapping.ItemMappings.Add(new ItemMapping(m_strXField, DataPointMember.XCategory));
+            mapping.ItemMappings.Add(new ItemMapping(m_strXField, DataPointMember.XValue));
             mapping.ItemMappings.Add(new ItemMapping(m_strYField, DataPointMember.YValue));
 
 
