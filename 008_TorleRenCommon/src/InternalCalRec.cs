@@ -145,11 +145,14 @@ namespace TorleRen.Common
                 DateTime convLocalTime = convIgnoringDST.ToLocalTime();
                 TimeSpan tsRet = convLocalTime.TimeOfDay;
 
-                bool isAnalyzedInDaylight = IsInRangeOfDaylight(baseTime);
+                bool hasApptDaylight = appt.StartTimeZone.DaylightBias != 0;
+                TimeZoneInfo apptZone = hasApptDaylight ? TimeZoneInfo.FindSystemTimeZoneById(appt.StartTimeZone.ID) : null;
+                bool isAnalyzedInDaylight = hasApptDaylight && apptZone.IsDaylightSavingTime(DateTime.SpecifyKind(baseTime.Date + noconv.TimeOfDay, DateTimeKind.Unspecified));
+                bool isFirstInDaylight = hasApptDaylight && apptZone.IsDaylightSavingTime(convIgnoringDST);
 
-                if (appt.StartTimeZone.DaylightBias != 0 && isAnalyzedInDaylight != isBaseInDaylightRange)
+                if (hasApptDaylight && isAnalyzedInDaylight != isFirstInDaylight)
                 {
-                    int dayLightSaving = isBaseInDaylightRange ? -appt.StartTimeZone.DaylightBias : appt.StartTimeZone.DaylightBias;
+                    int dayLightSaving = isFirstInDaylight ? -appt.StartTimeZone.DaylightBias : appt.StartTimeZone.DaylightBias;
                     tsRet = tsRet.Add(TimeSpan.FromMinutes(dayLightSaving));
                 }
 
@@ -163,7 +166,7 @@ namespace TorleRen.Common
             tempDate += noconv.TimeOfDay;
             DateTime dtCorrectlyDST = TimeZoneInfo.ConvertTimeToUtc(tempDate, originalTimeZone);
             
-            return TimeZoneInfo.ConvertTime(dtCorrectlyDST, TimeZoneInfo.FindSystemTimeZoneById(TimeZone.CurrentTimeZone.StandardName)).TimeOfDay;
+            return TimeZoneInfo.ConvertTime(dtCorrectlyDST, TimeZoneInfo.Local).TimeOfDay;
         }
 
         /// <summary>
