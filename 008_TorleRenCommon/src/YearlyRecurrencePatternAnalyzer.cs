@@ -50,10 +50,10 @@ namespace TorleRen.Common
                     nextDate = new DateTime(nextStart.Year, _RecPattern.MonthOfYear, dayInMonth);
                 }
                 
-                DateTime dstOffset = nextDate + GetDaylightTimeDiff(nextStart);
+                DateTime dstOffset = nextDate + GetDaylightTimeDiff(nextDate);
 
                 if (dstOffset >= startTime)
-                    if (dstOffset >= GetPatternFullTime(true).ToUniversalTime().Date)
+                    if (dstOffset >= GetPatternFullTime(true).Date)
                         if (dstOffset <= endTime)
                         {
                             recurringDates.Add(dstOffset);
