@@ -1377,7 +1377,7 @@ namespace TorleRen.Outlook.Logic
                         {
                             // The mail subfolder's own items, then its subfolders through the
                             // recursion.
-                            foreach (var item in folder.Items)
+                            foreach (var item in folder.Items.Cast<object>().ToList())
                             {
                                 if (item is MailItem)
                                 {
@@ -1398,7 +1398,7 @@ namespace TorleRen.Outlook.Logic
                 }
 
                 // The folder's own mail is moved too; items that are not mail stay.
-                foreach (var item in f.Items)
+                foreach (var item in f.Items.Cast<object>().ToList())
                 {
                     if (item is MailItem)
                     {
