@@ -50,9 +50,9 @@ namespace TorleRen.Common
                     nextDate = new DateTime(nextStart.Year, nextStart.Month, dayInMonth);
                 }
 
-                // The daylight offset is taken for the month being stepped, not for the chosen
-                // day.
-                DateTime dstOffset = nextDate + GetDaylightTimeDiff(nextStart);
+                // The daylight offset is taken for the chosen day, which may fall after a change
+                // in the middle of the month.
+                DateTime dstOffset = nextDate + GetDaylightTimeDiff(nextDate);
 
                 if (dstOffset >= startTime)
                     if (dstOffset >= GetPatternFullTime(true).ToUniversalTime().ToLocalTime().Date)
