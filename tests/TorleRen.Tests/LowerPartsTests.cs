@@ -59,6 +59,21 @@ namespace TorleRen.Tests
         }
 
         [Fact]
+        public void AMeetingSetInAZoneWithDaylightSavingKeepsItsHourThere()
+        {
+            // Both meetings are set in New York: the weekly one at the hour it has there on 26
+            // October, before the change to winter time, the yearly one at its summer hour.
+            TimeZoneInfo newYork = TimeZoneInfo.FindSystemTimeZoneById("America/New_York");
+            Func<DateTime, DateTime, DateTime> onDayAtFirstHourThere = (day, first) =>
+                TimeZoneInfo.ConvertTime(day + TimeZoneInfo.ConvertTime(first, TimeZoneInfo.Local, newYork).TimeOfDay, newYork, TimeZoneInfo.Local);
+
+            Assert.Equal(new[] { new DateTime(2026, 10, 26), new DateTime(2026, 11, 2), new DateTime(2026, 11, 9) }.Select(d => onDayAtFirstHourThere(d, new DateTime(2026, 10, 26, 13, 0, 0))),
+                Dates("WEEKLYNY", new DateTime(2026, 10, 1), new DateTime(2026, 12, 1)));
+            Assert.Equal(new[] { onDayAtFirstHourThere(new DateTime(2026, 7, 4), new DateTime(2024, 7, 4, 16, 0, 0)) },
+                Dates("YEARLYNY", new DateTime(2026, 1, 1), new DateTime(2026, 12, 31)));
+        }
+
+        [Fact]
         public void NeverEndingPatternNeedsAnUpperBound()
         {
             Assert.ThrowsAny<System.Exception>(() => Dates("MONTHLY", new DateTime(2026, 1, 1), DateTime.MaxValue));
