@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Microsoft.Office.Interop.Outlook;
+using TorleRen.Common;
 using TorleRen.Outlook.Logic;
 using TorleRen.Utils;
 using Xunit;
@@ -110,6 +112,25 @@ namespace TorleRen.Tests
 
             Assert.Equal(9, RunningAddIn.Count("SELECT COUNT(*) FROM CalendarIndex WHERE Subject = 'Weekly sync'"));
             Assert.Equal(1, RunningAddIn.Count("SELECT COUNT(*) FROM CalendarIndex WHERE Subject = 'Contract review'"));
+        }
+
+        [Fact]
+        public void AMovedOccurrenceIsReadOnce()
+        {
+            RunningAddIn.Start(app =>
+            {
+                var moved = ((AppointmentItem)app.Session.GetItemFromID("A1")).GetRecurrencePattern().GetOccurrence(new DateTime(2026, 11, 9));
+                moved.Start = new DateTime(2026, 11, 10, 10, 0, 0);
+                moved.End = moved.Start.AddMinutes(30);
+                moved.Save();
+            });
+            InternalFolder calendar = AddInManager.Instance.FoldersManagerProp.PrivateCalendarFolders["CALENDAR"];
+
+            InternalAppointmentItem series = AddInManager.Instance.CalendarManagerProp.RetrieveSpecificFolderAppointmentItems(calendar.EntryID, calendar.StoreId,
+                new DateTime(2026, 11, 1), new DateTime(2027, 1, 1), false, null, false).Single(a => a.EntryId == "A1");
+
+            Assert.Equal(9, series.ChildRecurrances.Count);
+            Assert.Single(series.ChildRecurrances, r => r.StartTime == new DateTime(2026, 11, 10, 10, 0, 0));
         }
 
         [Fact]
