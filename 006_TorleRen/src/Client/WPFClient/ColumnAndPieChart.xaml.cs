@@ -96,6 +96,7 @@ namespace TorleRen.Client.WPFClient
         {
             System.IO.MemoryStream stream = new System.IO.MemoryStream();
             radChart1.ExportToImage(stream);
+            stream.Position = 0;
 
             System.Drawing.Bitmap b = (System.Drawing.Bitmap)System.Drawing.Image.FromStream(stream);
 
