@@ -14,43 +14,43 @@ namespace TorleRen.Data {
     [global::System.ComponentModel.Design.HelpKeywordAttribute("vs.data.DataSet")]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
     public partial class TorleRenDS : global::System.Data.DataSet {
-        private global::TorleRen.Data.TorleRenDSTableAdapters.FoldersTableAdapter fta;
+        private global::TorleRen.Data.TorleRenDSTableAdapters.FoldersTableAdapter _FoldersAdapter;
 
-        private global::TorleRen.Data.TorleRenDSTableAdapters.MailIndexTableAdapter mita;
+        private global::TorleRen.Data.TorleRenDSTableAdapters.MailIndexTableAdapter _MailIndexAdapter;
 
-        private global::TorleRen.Data.TorleRenDSTableAdapters.CalendarIndexTableAdapter cita;
+        private global::TorleRen.Data.TorleRenDSTableAdapters.CalendarIndexTableAdapter _CalendarIndexAdapter;
 
-        private global::TorleRen.Data.TorleRenDSTableAdapters.RecipientsTableAdapter rta;
+        private global::TorleRen.Data.TorleRenDSTableAdapters.RecipientsTableAdapter _RecipientsAdapter;
 
-        private global::TorleRen.Data.TorleRenDSTableAdapters.CachedRecipientsTableAdapter crta;
+        private global::TorleRen.Data.TorleRenDSTableAdapters.CachedRecipientsTableAdapter _CachedRecipientsAdapter;
 
         private CachedRecipientsDataTable _RecipsTbl;
 
-        private global::TorleRen.Data.TorleRenDSTableAdapters.CategoriesTableAdapter cta;
+        private global::TorleRen.Data.TorleRenDSTableAdapters.CategoriesTableAdapter _CategoriesAdapter;
 
-        private global::TorleRen.Data.TorleRenDSTableAdapters.tblAggregatedMeetingsTableAdapter tamt;
+        private global::TorleRen.Data.TorleRenDSTableAdapters.tblAggregatedMeetingsTableAdapter _AggregatedMeetingsAdapter;
 
-        private global::TorleRen.Data.TorleRenDSTableAdapters.tblAggregatedEmailsTableAdapter taet;
+        private global::TorleRen.Data.TorleRenDSTableAdapters.tblAggregatedEmailsTableAdapter _AggregatedEmailsAdapter;
 
-        private global::TorleRen.Data.TorleRenDSTableAdapters.tblSettingsTableAdapter tsta;
+        private global::TorleRen.Data.TorleRenDSTableAdapters.tblSettingsTableAdapter _SettingsAdapter;
 
         private global::System.Data.SQLite.SQLiteConnection conn;
 
         private CategoriesDataTable _TblCat;
 
-        private global::TorleRen.Data.TorleRenDSTableAdapters.tblMailItemsCategoriesTableAdapter mict;
+        private global::TorleRen.Data.TorleRenDSTableAdapters.tblMailItemsCategoriesTableAdapter _MailItemsCategoriesAdapter;
 
-        private global::TorleRen.Data.TorleRenDSTableAdapters.tblRuleTableAdapter ruta;
+        private global::TorleRen.Data.TorleRenDSTableAdapters.tblRuleTableAdapter _RuleAdapter;
 
-        private global::TorleRen.Data.TorleRenDSTableAdapters.InboxMailsTableAdapter imta;
+        private global::TorleRen.Data.TorleRenDSTableAdapters.InboxMailsTableAdapter _InboxMailsAdapter;
 
-        private global::TorleRen.Data.TorleRenDSTableAdapters.DomainItemsTableAdapter dita;
+        private global::TorleRen.Data.TorleRenDSTableAdapters.DomainItemsTableAdapter _DomainItemsAdapter;
 
-        private global::TorleRen.Data.TorleRenDSTableAdapters.tblDomainInfoTableAdapter tdita;
+        private global::TorleRen.Data.TorleRenDSTableAdapters.tblDomainInfoTableAdapter _DomainInfoAdapter;
 
-        private global::TorleRen.Data.TorleRenDSTableAdapters.UserArchivedFoldersTableAdapter uafta;
+        private global::TorleRen.Data.TorleRenDSTableAdapters.UserArchivedFoldersTableAdapter _UserArchivedFoldersAdapter;
 
-        private global::TorleRen.Data.TorleRenDSTableAdapters.SubjectArchiveFoldersTableAdapter safdt;
+        private global::TorleRen.Data.TorleRenDSTableAdapters.SubjectArchiveFoldersTableAdapter _SubjectArchiveFoldersAdapter;
 
         private CachedRecipientsDataTable tableCachedRecipients;
 
@@ -87,43 +87,43 @@ namespace TorleRen.Data {
         internal void Initialize() {
             try {
                 global::TorleRen.Utils.LogWriter.GetLogger().WriteInfo("Begin TorleRenDS Initialize");
-                this.fta = new global::TorleRen.Data.TorleRenDSTableAdapters.FoldersTableAdapter();
-                this.mita = new global::TorleRen.Data.TorleRenDSTableAdapters.MailIndexTableAdapter();
-                this.cita = new global::TorleRen.Data.TorleRenDSTableAdapters.CalendarIndexTableAdapter();
-                this.rta = new global::TorleRen.Data.TorleRenDSTableAdapters.RecipientsTableAdapter();
-                this.crta = new global::TorleRen.Data.TorleRenDSTableAdapters.CachedRecipientsTableAdapter();
-                this.cta = new global::TorleRen.Data.TorleRenDSTableAdapters.CategoriesTableAdapter();
-                this.tamt = new global::TorleRen.Data.TorleRenDSTableAdapters.tblAggregatedMeetingsTableAdapter();
-                this.tsta = new global::TorleRen.Data.TorleRenDSTableAdapters.tblSettingsTableAdapter();
-                this.mict = new global::TorleRen.Data.TorleRenDSTableAdapters.tblMailItemsCategoriesTableAdapter();
-                this.taet = new global::TorleRen.Data.TorleRenDSTableAdapters.tblAggregatedEmailsTableAdapter();
-                this.ruta = new global::TorleRen.Data.TorleRenDSTableAdapters.tblRuleTableAdapter();
-                this.imta = new global::TorleRen.Data.TorleRenDSTableAdapters.InboxMailsTableAdapter();
-                this.dita = new global::TorleRen.Data.TorleRenDSTableAdapters.DomainItemsTableAdapter();
-                this.tdita = new global::TorleRen.Data.TorleRenDSTableAdapters.tblDomainInfoTableAdapter();
-                this.uafta = new global::TorleRen.Data.TorleRenDSTableAdapters.UserArchivedFoldersTableAdapter();
-                this.safdt = new global::TorleRen.Data.TorleRenDSTableAdapters.SubjectArchiveFoldersTableAdapter();
+                this._FoldersAdapter = new global::TorleRen.Data.TorleRenDSTableAdapters.FoldersTableAdapter();
+                this._MailIndexAdapter = new global::TorleRen.Data.TorleRenDSTableAdapters.MailIndexTableAdapter();
+                this._CalendarIndexAdapter = new global::TorleRen.Data.TorleRenDSTableAdapters.CalendarIndexTableAdapter();
+                this._RecipientsAdapter = new global::TorleRen.Data.TorleRenDSTableAdapters.RecipientsTableAdapter();
+                this._CachedRecipientsAdapter = new global::TorleRen.Data.TorleRenDSTableAdapters.CachedRecipientsTableAdapter();
+                this._CategoriesAdapter = new global::TorleRen.Data.TorleRenDSTableAdapters.CategoriesTableAdapter();
+                this._AggregatedMeetingsAdapter = new global::TorleRen.Data.TorleRenDSTableAdapters.tblAggregatedMeetingsTableAdapter();
+                this._SettingsAdapter = new global::TorleRen.Data.TorleRenDSTableAdapters.tblSettingsTableAdapter();
+                this._MailItemsCategoriesAdapter = new global::TorleRen.Data.TorleRenDSTableAdapters.tblMailItemsCategoriesTableAdapter();
+                this._AggregatedEmailsAdapter = new global::TorleRen.Data.TorleRenDSTableAdapters.tblAggregatedEmailsTableAdapter();
+                this._RuleAdapter = new global::TorleRen.Data.TorleRenDSTableAdapters.tblRuleTableAdapter();
+                this._InboxMailsAdapter = new global::TorleRen.Data.TorleRenDSTableAdapters.InboxMailsTableAdapter();
+                this._DomainItemsAdapter = new global::TorleRen.Data.TorleRenDSTableAdapters.DomainItemsTableAdapter();
+                this._DomainInfoAdapter = new global::TorleRen.Data.TorleRenDSTableAdapters.tblDomainInfoTableAdapter();
+                this._UserArchivedFoldersAdapter = new global::TorleRen.Data.TorleRenDSTableAdapters.UserArchivedFoldersTableAdapter();
+                this._SubjectArchiveFoldersAdapter = new global::TorleRen.Data.TorleRenDSTableAdapters.SubjectArchiveFoldersTableAdapter();
 
                 this.conn = new System.Data.SQLite.SQLiteConnection(Utils.PluginCustomConfiguration.ConnectionString);
 
-                fta.Connection = conn;
-                mita.Connection = conn;
-                cita.Connection = conn;
-                rta.Connection = conn;
-                crta.Connection = conn;
-                cta.Connection = conn;
-                tamt.Connection = conn;
-                tsta.Connection = conn;
-                mict.Connection = conn;
-                taet.Connection = conn;
-                ruta.Connection = conn;
-                imta.Connection = conn;
-                dita.Connection = conn;
-                tdita.Connection = conn;
-                uafta.Connection = conn;
-                safdt.Connection = conn;
+                _FoldersAdapter.Connection = conn;
+                _MailIndexAdapter.Connection = conn;
+                _CalendarIndexAdapter.Connection = conn;
+                _RecipientsAdapter.Connection = conn;
+                _CachedRecipientsAdapter.Connection = conn;
+                _CategoriesAdapter.Connection = conn;
+                _AggregatedMeetingsAdapter.Connection = conn;
+                _SettingsAdapter.Connection = conn;
+                _MailItemsCategoriesAdapter.Connection = conn;
+                _AggregatedEmailsAdapter.Connection = conn;
+                _RuleAdapter.Connection = conn;
+                _InboxMailsAdapter.Connection = conn;
+                _DomainItemsAdapter.Connection = conn;
+                _DomainInfoAdapter.Connection = conn;
+                _UserArchivedFoldersAdapter.Connection = conn;
+                _SubjectArchiveFoldersAdapter.Connection = conn;
                
-                fta.Connection.Open();
+                _FoldersAdapter.Connection.Open();
 
                 global::TorleRen.Utils.LogWriter.GetLogger().WriteInfo("End TorleRenDS Initialize");
             }
@@ -143,13 +143,13 @@ namespace TorleRen.Data {
         internal void MailRetentionOperation() {
             try {
                 //do delete for items in this table also
-                dita.DeleteMoreThan2MonthsQuery();
+                _DomainItemsAdapter.DeleteMoreThan2MonthsQuery();
                 //clean categories table for references that are more than two months old
-                mict.DeleteMoreThan2MonthsQuery();
+                _MailItemsCategoriesAdapter.DeleteMoreThan2MonthsQuery();
                 //clean recipients
-                rta.DeleteMoreThan2MonthQuery();
+                _RecipientsAdapter.DeleteMoreThan2MonthQuery();
                 //do cleaning for emails last 
-                mita.DeleteMoreThan2MonthsQuery();
+                _MailIndexAdapter.DeleteMoreThan2MonthsQuery();
 
             }
             catch (Exception e) {
@@ -165,7 +165,7 @@ namespace TorleRen.Data {
         #region Folders Helper Methods
         internal bool UpdateFolderLastIndexDate(string folderEntryId,System.DateTime lastIndexDate) {
             try {
-                int rowsAffected = fta.UpdateFolderLastIndexDate(lastIndexDate,folderEntryId);
+                int rowsAffected = _FoldersAdapter.UpdateFolderLastIndexDate(lastIndexDate,folderEntryId);
                 if (rowsAffected > 0)
                     return true;
 
@@ -179,7 +179,7 @@ namespace TorleRen.Data {
 
         internal bool DeleteFolder(string entryId) {
             try {
-                int rowsAffected = fta.Delete(entryId);
+                int rowsAffected = _FoldersAdapter.Delete(entryId);
 
                 if (rowsAffected > 0)
                     return true;
@@ -195,12 +195,12 @@ namespace TorleRen.Data {
             try {
                 int rowsAffected = 0;
 
-                if (int.Parse(fta.CheckFolderExists(EntryId).ToString()) > 0) {
-                    rowsAffected = fta.Update(EntryId, name, desc, folderfullPath, (short)folderType, storeId, isShared, shareFolderName, lastIndexDate, isDeffered,EntryId);
+                if (int.Parse(_FoldersAdapter.CheckFolderExists(EntryId).ToString()) > 0) {
+                    rowsAffected = _FoldersAdapter.Update(EntryId, name, desc, folderfullPath, (short)folderType, storeId, isShared, shareFolderName, lastIndexDate, isDeffered,EntryId);
                     return true;
                 }
                 else {
-                    rowsAffected = fta.Insert(EntryId, name, desc, folderfullPath, (short)folderType, storeId, isShared, shareFolderName, lastIndexDate,isDeffered);
+                    rowsAffected = _FoldersAdapter.Insert(EntryId, name, desc, folderfullPath, (short)folderType, storeId, isShared, shareFolderName, lastIndexDate,isDeffered);
                     if (rowsAffected > 0)
                         return true;
                 }
@@ -223,7 +223,7 @@ namespace TorleRen.Data {
             Common.RecipientsContainer cachedRecipients = new global::TorleRen.Common.RecipientsContainer();
             
             try {
-                _RecipsTbl = this.crta.GetData();
+                _RecipsTbl = this._CachedRecipientsAdapter.GetData();
                 foreach (CachedRecipientsRow _Row in _RecipsTbl.Rows) {
                     if (!Convert.IsDBNull(_Row["MailAddress"])) {
                         if (!cachedRecipients.RecipientsByAddress.Contains(_Row.MailAddress))
@@ -242,7 +242,7 @@ namespace TorleRen.Data {
 
         public bool UpdateIgnoreRecipient(string recipId, bool ignore) {
             try {
-                int rowsAffected = crta.UpdateIgnoreRecipient(ignore,recipId);
+                int rowsAffected = _CachedRecipientsAdapter.UpdateIgnoreRecipient(ignore,recipId);
                 if (rowsAffected > 0)
                     return true;
 
@@ -260,9 +260,9 @@ namespace TorleRen.Data {
             try {
 
                 if (anlysisType == Utils.Enums.AnalysisType.Email)
-                    rowsAffectedMail = crta.UpdateUserMailImportance(importance, mailAddress);
+                    rowsAffectedMail = _CachedRecipientsAdapter.UpdateUserMailImportance(importance, mailAddress);
                 else if (anlysisType == Utils.Enums.AnalysisType.Calendar)
-                    rowsAffectedCalendar = crta.UpdateUserCalendarImportance(importance, mailAddress);
+                    rowsAffectedCalendar = _CachedRecipientsAdapter.UpdateUserCalendarImportance(importance, mailAddress);
 
                 if (rowsAffectedMail > 0 || rowsAffectedCalendar > 0)
                     return true;
@@ -277,8 +277,8 @@ namespace TorleRen.Data {
 
         public bool UpdateRecipientImportance(int oldImportance, int importance) {
             try {
-                int rowsAffectedMail = crta.UpdateExistingMailImportanceQuery(importance, oldImportance);
-                int rowsAffectedCalendar = crta.UpdateExistingCalendarImportanceQuery(importance, oldImportance);
+                int rowsAffectedMail = _CachedRecipientsAdapter.UpdateExistingMailImportanceQuery(importance, oldImportance);
+                int rowsAffectedCalendar = _CachedRecipientsAdapter.UpdateExistingCalendarImportanceQuery(importance, oldImportance);
 
                 if (rowsAffectedMail > 0 || rowsAffectedCalendar > 0)
                     return true;
@@ -293,7 +293,7 @@ namespace TorleRen.Data {
 
         public bool ResetIgnoreUsers() {
             try {
-                crta.ResetIgnoreList(); 
+                _CachedRecipientsAdapter.ResetIgnoreList(); 
                 return true;
             }
             catch (Exception e) {
@@ -304,8 +304,8 @@ namespace TorleRen.Data {
 
         public bool ResetIgnoredMeetingList() {
             try {
-                cita.ResetIgnoredMeetings();
-                tamt.ResetIgnoredMeetings();
+                _CalendarIndexAdapter.ResetIgnoredMeetings();
+                _AggregatedMeetingsAdapter.ResetIgnoredMeetings();
                 return true;
             }
             catch (Exception e) {
@@ -317,7 +317,7 @@ namespace TorleRen.Data {
         public CachedRecipientsDataTable GetIgnoredUsersList() {
             CachedRecipientsDataTable dataTable = null;
             try {
-                dataTable = crta.GetIgnoredList();
+                dataTable = _CachedRecipientsAdapter.GetIgnoredList();
                 return dataTable;
             }
             catch (Exception e) {
@@ -338,17 +338,17 @@ namespace TorleRen.Data {
             DateTime sentOn, string folderEntryId, string folderStoreId, List<string> categories,string conversationIndex, string conversationTopic) {
             try {
 
-                if (int.Parse(mita.CheckIfMailItemExists(subject, recievedTime, senderMailAddress).ToString()) > 0)
+                if (int.Parse(_MailIndexAdapter.CheckIfMailItemExists(subject, recievedTime, senderMailAddress).ToString()) > 0)
                     return false;
 
-                int rowsAffected = mita.Insert(entryId, subject, creationTime, messageClass, recievedTime, size, unRead, senderMailAddress, hasAttachments, folderEntryId, folderStoreId, sentOn, importance, conversationIndex, conversationTopic);
+                int rowsAffected = _MailIndexAdapter.Insert(entryId, subject, creationTime, messageClass, recievedTime, size, unRead, senderMailAddress, hasAttachments, folderEntryId, folderStoreId, sentOn, importance, conversationIndex, conversationTopic);
 
                 if (rowsAffected > 0) {
                     foreach (string catId in categories) {
-                        CategoriesDataTable dt = cta.GetCategoryById(catId);
+                        CategoriesDataTable dt = _CategoriesAdapter.GetCategoryById(catId);
                         if (dt.Rows.Count > 0) {
-                            if (int.Parse(mict.CheckMailItemCategoryExists(catId,entryId).ToString()) == 0)
-                                mict.Insert(catId,entryId);
+                            if (int.Parse(_MailItemsCategoriesAdapter.CheckMailItemCategoryExists(catId,entryId).ToString()) == 0)
+                                _MailItemsCategoriesAdapter.Insert(catId,entryId);
                             break; //ignore if more than a category match this email
                         }
                         else
@@ -368,9 +368,9 @@ namespace TorleRen.Data {
 
         internal bool UpdateCategoryForMailItem(string catId, string mailItemId) {
             try {
-                mict.DeleteMailItemCategory(mailItemId);
+                _MailItemsCategoriesAdapter.DeleteMailItemCategory(mailItemId);
                 if (!catId.Equals("NoSelection") && !catId.Equals("Ignore"))
-                    mict.Insert(catId, mailItemId);
+                    _MailItemsCategoriesAdapter.Insert(catId, mailItemId);
                 return true;
             }
             catch (Exception e) {
@@ -390,19 +390,19 @@ namespace TorleRen.Data {
             bool allDayEvent, string conversationIndex, string conversationTopic) {
             try {
 
-                if (int.Parse(cita.CheckIfAppointmentExists(entryId,startTime).ToString()) > 0)
+                if (int.Parse(_CalendarIndexAdapter.CheckIfAppointmentExists(entryId,startTime).ToString()) > 0)
                     return false;
 
-                int rowsAffected = cita.Insert(entryId, subject, creationTime, messageClass, isRecurring, startTime,
+                int rowsAffected = _CalendarIndexAdapter.Insert(entryId, subject, creationTime, messageClass, isRecurring, startTime,
                     endTime, duration, importance, parentFolderEntryId, parentFolderStoreId, organizer,
                     numOfOccurrences, busyStatus, sensitivity, allDayEvent,false, conversationIndex, conversationTopic);
 
                 if (rowsAffected > 0) {
                     foreach (string catId in categories) {
-                        CategoriesDataTable dt = cta.GetCategoryById(catId);
+                        CategoriesDataTable dt = _CategoriesAdapter.GetCategoryById(catId);
                         if (dt.Rows.Count > 0) {
-                            if (int.Parse(mict.CheckMailItemCategoryExists(catId, entryId).ToString()) == 0)
-                                mict.Insert(catId, entryId);
+                            if (int.Parse(_MailItemsCategoriesAdapter.CheckMailItemCategoryExists(catId, entryId).ToString()) == 0)
+                                _MailItemsCategoriesAdapter.Insert(catId, entryId);
                             break;
                         }
                         else
@@ -424,8 +424,8 @@ namespace TorleRen.Data {
 
         internal bool UpdateAppointmentIgnoreState(string entryId, bool ignore) {
             try {
-                int rowsAffected = cita.UpdateIgnoreStateForAppointment(ignore,entryId);
-                rowsAffected = tamt.UpdateIgnoreStateForAppointment(entryId);
+                int rowsAffected = _CalendarIndexAdapter.UpdateIgnoreStateForAppointment(ignore,entryId);
+                rowsAffected = _AggregatedMeetingsAdapter.UpdateIgnoreStateForAppointment(entryId);
 
                 if (rowsAffected > 0)
                     return true;
@@ -442,11 +442,11 @@ namespace TorleRen.Data {
             try {
                 int rowsAffected = 0;
 
-                if (int.Parse(tdita.IsDomainExists(domain).ToString()) > 0) {
-                    rowsAffected = tdita.UpdateDomainIgnoreStatus(ignore, domain);
+                if (int.Parse(_DomainInfoAdapter.IsDomainExists(domain).ToString()) > 0) {
+                    rowsAffected = _DomainInfoAdapter.UpdateDomainIgnoreStatus(ignore, domain);
                 }
                 else {
-                    rowsAffected = tdita.Insert(domain, ignore);
+                    rowsAffected = _DomainInfoAdapter.Insert(domain, ignore);
                 }
 
 
@@ -463,7 +463,7 @@ namespace TorleRen.Data {
 
         internal CalendarIndexDataTable GetIgnoredAppointments() {
             try {
-                return cita.GetIgnoredAppointments();
+                return _CalendarIndexAdapter.GetIgnoredAppointments();
             }
             catch (Exception e) {
                 global::TorleRen.Utils.LogWriter.GetLogger().WriteError("GetIgnoredAppointments failed", e);
@@ -473,7 +473,7 @@ namespace TorleRen.Data {
 
         internal tblDomainInfoDataTable GetIgnoredDomains() {
             try {
-                return tdita.GetIgnoredDomains();
+                return _DomainInfoAdapter.GetIgnoredDomains();
             }
             catch (Exception e) {
                 global::TorleRen.Utils.LogWriter.GetLogger().WriteError("GetIgnoredDomains failed", e);
@@ -487,8 +487,8 @@ namespace TorleRen.Data {
 
         internal void InsertRecipient(string parentEntryId, string name, string entryId, string address, int parentType, bool isOptional, int index, int dispType, DateTime appStartTime, bool isCC, bool isBCC, global::TorleRen.Utils.Enums.ToEnumeration toState) {
             try {
-                if (rta.FindByPK(entryId, parentEntryId, appStartTime).Rows.Count == 0)
-                    rta.Insert(entryId, name, (short)dispType, address, (short)parentType, parentEntryId, (decimal)index, isOptional, appStartTime, isCC, isBCC,Convert.ToInt32(toState));
+                if (_RecipientsAdapter.FindByPK(entryId, parentEntryId, appStartTime).Rows.Count == 0)
+                    _RecipientsAdapter.Insert(entryId, name, (short)dispType, address, (short)parentType, parentEntryId, (decimal)index, isOptional, appStartTime, isCC, isBCC,Convert.ToInt32(toState));
             }
             catch (Exception) {
                 throw;
@@ -502,7 +502,7 @@ namespace TorleRen.Data {
         internal Hashtable GetCategories() {
             Hashtable retVal = new Hashtable();
             try {
-                _TblCat = cta.GetData();
+                _TblCat = _CategoriesAdapter.GetData();
                 foreach (CategoriesRow _Row in this._TblCat) {
                     retVal.Add(_Row.Name, new global::TorleRen.Common.InternalCategory(_Row.CategoryId,_Row.Name, _Row.Color, _Row.ShortcutKey, _Row.Importance));
                 }
@@ -518,7 +518,7 @@ namespace TorleRen.Data {
         internal bool InsertNewCategory(global::TorleRen.Common.InternalCategory newCat) {
             int rowsAffected = 0;
             try {
-                rowsAffected = cta.Insert(newCat.CategoryId,newCat.Name.Trim(), Convert.ToInt32(newCat.Color), Convert.ToInt32(newCat.ShortcutKey), newCat.Importance);
+                rowsAffected = _CategoriesAdapter.Insert(newCat.CategoryId,newCat.Name.Trim(), Convert.ToInt32(newCat.Color), Convert.ToInt32(newCat.ShortcutKey), newCat.Importance);
                 if (rowsAffected > 0)
                     return true;
 
@@ -533,7 +533,7 @@ namespace TorleRen.Data {
         internal bool DeleteCategory(global::TorleRen.Common.InternalCategory deleteCat) {
             int rowsAffected = 0;
             try {
-                rowsAffected = cta.Delete(deleteCat.Name);
+                rowsAffected = _CategoriesAdapter.Delete(deleteCat.Name);
                 this.UpdateRecipientImportance(deleteCat.Importance, 999);
 
                 if (rowsAffected > 0)
@@ -550,14 +550,14 @@ namespace TorleRen.Data {
         internal bool UpdateCategory(string oldCatName, global::TorleRen.Common.InternalCategory newCat) {
             int rowsAffected = 0;
             try {
-                CategoriesRow _Row = this.cta.GetData().FindByName(oldCatName);
+                CategoriesRow _Row = this._CategoriesAdapter.GetData().FindByName(oldCatName);
                 if (_Row != null) {
                     _Row.Name = newCat.Name; 
                     _Row.CategoryId = newCat.CategoryId; 
                     _Row.Color = Convert.ToInt32(newCat.Color);
                     _Row.ShortcutKey = Convert.ToInt32(newCat.ShortcutKey);
                     _Row.Importance = newCat.Importance;
-                    rowsAffected = cta.Update(_Row);
+                    rowsAffected = _CategoriesAdapter.Update(_Row);
                 }
 
                 if (rowsAffected > 0)
@@ -573,14 +573,14 @@ namespace TorleRen.Data {
 
         internal global::TorleRen.Common.InternalCategory GetCategoryById(string catId) {
             try {
-                CategoriesDataTable dt = cta.GetCategoryById(catId);
+                CategoriesDataTable dt = _CategoriesAdapter.GetCategoryById(catId);
                 if (dt.Rows.Count > 0) {
                     CategoriesRow catRow = (dt.Rows[0] as CategoriesRow);
                     return new global::TorleRen.Common.InternalCategory(catRow.CategoryId, catRow.Name, catRow.Color, catRow.ShortcutKey, catRow.Importance);
                 }
             }
             catch (Exception) {
-                cta.GetCategoryById(catId);
+                _CategoriesAdapter.GetCategoryById(catId);
             }
             return null;
         }
@@ -589,12 +589,12 @@ namespace TorleRen.Data {
 
         internal void ClearDataStores() {
             try {
-                fta.DeleteAllQuery();
-                mita.DeleteAllQuery();
-                cita.DeleteAllQuery();
-                rta.DeleteAllQuery();
-                mict.DeleteAllQuery();
-                dita.DeleteAllQuery();
+                _FoldersAdapter.DeleteAllQuery();
+                _MailIndexAdapter.DeleteAllQuery();
+                _CalendarIndexAdapter.DeleteAllQuery();
+                _RecipientsAdapter.DeleteAllQuery();
+                _MailItemsCategoriesAdapter.DeleteAllQuery();
+                _DomainItemsAdapter.DeleteAllQuery();
             }
             catch (Exception e) {
                 global::TorleRen.Utils.LogWriter.GetLogger().WriteError("ClearDataStores failed", e);
@@ -603,9 +603,9 @@ namespace TorleRen.Data {
 
         internal void ClearCalendarDataStores() {
             try {
-                cita.DeleteAllQuery();
-                rta.DeleteCalendarRecipients();
-                dita.DeleteAllCalendarItems();
+                _CalendarIndexAdapter.DeleteAllQuery();
+                _RecipientsAdapter.DeleteCalendarRecipients();
+                _DomainItemsAdapter.DeleteAllCalendarItems();
             }
             catch (Exception e) {
                 global::TorleRen.Utils.LogWriter.GetLogger().WriteError("ClearCalendarDataStores failed", e);
@@ -618,8 +618,8 @@ namespace TorleRen.Data {
                 if (string.IsNullOrEmpty(domain))
                     return false;
 
-                if (int.Parse(dita.CheckIfDomainForItemExists(entryId,domain).ToString()) == 0)
-                    rowsAffected = dita.Insert(entryId, domain, (short)itemType);
+                if (int.Parse(_DomainItemsAdapter.CheckIfDomainForItemExists(entryId,domain).ToString()) == 0)
+                    rowsAffected = _DomainItemsAdapter.Insert(entryId, domain, (short)itemType);
 
                 if (rowsAffected > 0)
                     return true;
@@ -634,7 +634,7 @@ namespace TorleRen.Data {
 
         internal void UpdateRules(Hashtable installedRules) {
             try {
-                this.ruta.DeleteAllQuery();
+                this._RuleAdapter.DeleteAllQuery();
 
                 global::TorleRen.Common.InternalRule rule = null;
                 string serializedRule, compressedRule;
@@ -649,7 +649,7 @@ namespace TorleRen.Data {
 
                         serializedRule = Newtonsoft.Json.JsonConvert.SerializeObject(rule);
                         compressedRule = global::TorleRen.Utils.DataUtil.Compress(serializedRule);
-                        ruta.Insert(rule.GetDisplayName(), compressedRule);
+                        _RuleAdapter.Insert(rule.GetDisplayName(), compressedRule);
                     }
                     catch (Exception e) {
                         global::TorleRen.Utils.LogWriter.GetLogger().WriteError(string.Format("UpdateRule specifc failed", rule.GetDisplayName()), e);
@@ -664,7 +664,7 @@ namespace TorleRen.Data {
         internal Hashtable GetRules() {
             Hashtable installedRules = new Hashtable();
             try {
-                global::TorleRen.Data.TorleRenDS.tblRuleDataTable dt = this.ruta.GetData();
+                global::TorleRen.Data.TorleRenDS.tblRuleDataTable dt = this._RuleAdapter.GetData();
                 string decompressedRule;
                 global::TorleRen.Common.InternalRule rule;
                 foreach (TorleRenDS.tblRuleRow row in dt.Rows) {
@@ -698,12 +698,12 @@ namespace TorleRen.Data {
             try {
                 global::TorleRen.Utils.LogWriter.GetLogger().WriteInfo("Begin TorleRenDS AggregateResults");
 
-                this.tamt.DeleteAllQuery();
-                this.taet.DeleteAllQuery();
-                rowsAffected = this.tamt.InsertAggregateMeetingResults();
+                this._AggregatedMeetingsAdapter.DeleteAllQuery();
+                this._AggregatedEmailsAdapter.DeleteAllQuery();
+                rowsAffected = this._AggregatedMeetingsAdapter.InsertAggregateMeetingResults();
                 global::TorleRen.Utils.LogWriter.GetLogger().WriteInfo(string.Format("Aggregate Meetings Results succeeded with {0} results", rowsAffected));
 
-                rowsAffected = this.taet.InsertAggregatedEmailsResults();
+                rowsAffected = this._AggregatedEmailsAdapter.InsertAggregatedEmailsResults();
                 global::TorleRen.Utils.LogWriter.GetLogger().WriteInfo(string.Format("Aggregate Mails Results succeeded with {0} results", rowsAffected));
 
 
@@ -717,9 +717,9 @@ namespace TorleRen.Data {
             int rowsAffected = 0;
             try {
                 global::TorleRen.Utils.LogWriter.GetLogger().WriteInfo("Begin TorleRenDS UserArchiveAggregateResults");
-                this.uafta.DeleteAllQuery();
+                this._UserArchivedFoldersAdapter.DeleteAllQuery();
 
-                rowsAffected = this.uafta.AggregateUserArchiveInfo();
+                rowsAffected = this._UserArchivedFoldersAdapter.AggregateUserArchiveInfo();
                 global::TorleRen.Utils.LogWriter.GetLogger().WriteInfo(string.Format("User Archive Aggregate Results succeeded with {0} results", rowsAffected));
             }
             catch (Exception e) {
@@ -731,9 +731,9 @@ namespace TorleRen.Data {
             int rowsAffected = 0;
             try {
                 global::TorleRen.Utils.LogWriter.GetLogger().WriteInfo("Begin TorleRenDS SubjectArchiveAggregateResults");
-                this.safdt.DeleteAllQuery();
+                this._SubjectArchiveFoldersAdapter.DeleteAllQuery();
 
-                rowsAffected = this.safdt.AggregateSubjectArchiveInfo();
+                rowsAffected = this._SubjectArchiveFoldersAdapter.AggregateSubjectArchiveInfo();
                 global::TorleRen.Utils.LogWriter.GetLogger().WriteInfo(string.Format("Subject Archive Aggregate Results succeeded with {0} results", rowsAffected));
             }
             catch (Exception e) {
@@ -744,7 +744,7 @@ namespace TorleRen.Data {
 
         internal UserArchivedFoldersDataTable GetUserArchiveFolders(string userMailAddress) {
             try {
-                return this.uafta.GetUserArchiveFolderByMail(userMailAddress);
+                return this._UserArchivedFoldersAdapter.GetUserArchiveFolderByMail(userMailAddress);
             }
             catch (Exception e) {
                 global::TorleRen.Utils.LogWriter.GetLogger().WriteError("UserArchiveAggregateResults failed", e);
@@ -755,7 +755,7 @@ namespace TorleRen.Data {
 
         internal SubjectArchiveFoldersDataTable GetSubjectArchiveFolders(string subject) {
             try {
-                return this.safdt.GetArchiveFolderBySubject(subject);
+                return this._SubjectArchiveFoldersAdapter.GetArchiveFolderBySubject(subject);
             }
             catch (Exception e) {
                 global::TorleRen.Utils.LogWriter.GetLogger().WriteError("GetSubjectArchiveFolders failed", e);
@@ -765,13 +765,13 @@ namespace TorleRen.Data {
 
         internal void UpdateUserArchiveInfo(string folderId, string storeId, string folderName, string userMailAddress) {
             try {
-                UserArchivedFoldersDataTable dt = this.uafta.GetUserSpecificArchiveInfo(folderId, storeId, userMailAddress);
+                UserArchivedFoldersDataTable dt = this._UserArchivedFoldersAdapter.GetUserSpecificArchiveInfo(folderId, storeId, userMailAddress);
                 if (dt.Rows.Count > 0) {
                     int _NumOfEmails = (int)(dt.Rows[0] as UserArchivedFoldersRow).NumberOfEmails;
-                    this.uafta.Update(_NumOfEmails + 1, folderId, folderName, userMailAddress, DateTime.Now, storeId, folderId, userMailAddress, storeId);
+                    this._UserArchivedFoldersAdapter.Update(_NumOfEmails + 1, folderId, folderName, userMailAddress, DateTime.Now, storeId, folderId, userMailAddress, storeId);
                 }
                 else 
-                    this.uafta.Insert(1, folderId, folderName, userMailAddress, DateTime.Now, storeId);
+                    this._UserArchivedFoldersAdapter.Insert(1, folderId, folderName, userMailAddress, DateTime.Now, storeId);
                    
             }
             catch (Exception e) {
@@ -781,13 +781,13 @@ namespace TorleRen.Data {
 
         internal void UpdateSubjectArchiveInfo(string folderId, string storeId, string folderName, string subject) {
             try {
-                SubjectArchiveFoldersDataTable dt = this.safdt.GetSubjectSpecificArchiveInfo(folderId, storeId, subject);
+                SubjectArchiveFoldersDataTable dt = this._SubjectArchiveFoldersAdapter.GetSubjectSpecificArchiveInfo(folderId, storeId, subject);
                 if (dt.Rows.Count > 0) {
                     int _NumOfEmails = (int)(dt.Rows[0] as SubjectArchiveFoldersRow).NumberOfEmails;
-                    this.safdt.Update(folderId, subject, storeId, _NumOfEmails + 1, folderName, DateTime.Now, folderId, subject, storeId);
+                    this._SubjectArchiveFoldersAdapter.Update(folderId, subject, storeId, _NumOfEmails + 1, folderName, DateTime.Now, folderId, subject, storeId);
                 }
                 else 
-                    this.safdt.Insert(folderId, subject, storeId, 1, folderName, DateTime.Now);
+                    this._SubjectArchiveFoldersAdapter.Insert(folderId, subject, storeId, 1, folderName, DateTime.Now);
                    
             }
             catch (Exception e) {
@@ -799,7 +799,7 @@ namespace TorleRen.Data {
             int rowsAffected = 0;
             try {
                 string parseDomain = global::TorleRen.Utils.OutlookUtils.ParseDomain(rcp.Address);
-                rowsAffected = crta.Insert(rcp.EntryId,Newtonsoft.Json.JsonConvert.SerializeObject(rcp),rcp.Name,rcp.Address,false,rcp.MailImportance,rcp.CalendarImportance,parseDomain);
+                rowsAffected = _CachedRecipientsAdapter.Insert(rcp.EntryId,Newtonsoft.Json.JsonConvert.SerializeObject(rcp),rcp.Name,rcp.Address,false,rcp.MailImportance,rcp.CalendarImportance,parseDomain);
 
                 if (rowsAffected > 0)
                     return true;

@@ -13,7 +13,7 @@ namespace TorleRen.Data {
         internal void LoadSettings() {
             try {
                 LogWriter.GetLogger().WriteInfo("Begin TorleRenDS LoadSettings");
-                foreach (tblSettingsRow _Row in tsta.GetData().Rows) {
+                foreach (tblSettingsRow _Row in _SettingsAdapter.GetData().Rows) {
                     if (_Row.SettingsKey == GlobalSettings.GeneralOptions.PersistKeyName)
                         GlobalSettings.GeneralOptions = JsonConvert.DeserializeObject<GeneralSettings>(_Row.SettingsValue);
                     else if (_Row.SettingsKey == GlobalSettings.AccountAndStoresOptions.PersistKeyName)
@@ -58,9 +58,9 @@ namespace TorleRen.Data {
         // The indexing thread and the UI thread both save; the adapter's commands are shared.
         private void SaveSetting(string settingsKey, object settings) {
             string settingsValue = JsonConvert.SerializeObject(settings);
-            lock (tsta) {
-                if (tsta.Update(settingsKey, settingsValue, settingsKey) == 0)
-                    tsta.Insert(settingsKey, settingsValue);
+            lock (_SettingsAdapter) {
+                if (_SettingsAdapter.Update(settingsKey, settingsValue, settingsKey) == 0)
+                    _SettingsAdapter.Insert(settingsKey, settingsValue);
             }
         }
 
@@ -70,7 +70,7 @@ namespace TorleRen.Data {
 
         internal FoldersDataTable GetCachedFolders() {
             try {
-                return fta.GetData();
+                return _FoldersAdapter.GetData();
             }
             catch (Exception e) {
                 LogWriter.GetLogger().WriteError("GetCachedFolders failed", e);
@@ -80,7 +80,7 @@ namespace TorleRen.Data {
 
         internal FoldersDataTable GetDefferedFolders() {
             try {
-                return fta.GetDefferedFolders();
+                return _FoldersAdapter.GetDefferedFolders();
             }
             catch (Exception e) {
                 LogWriter.GetLogger().WriteError("GetDefferedFolders failed", e);
@@ -90,7 +90,7 @@ namespace TorleRen.Data {
 
         internal FoldersDataTable GetSearchedFolder(string partName) {
             try {
-                return fta.GetSearchedFolder(partName);
+                return _FoldersAdapter.GetSearchedFolder(partName);
             }
             catch (Exception e) {
                 LogWriter.GetLogger().WriteError("GetSearchedFolder failed", e);
@@ -103,9 +103,9 @@ namespace TorleRen.Data {
         // One row per day: the number of mails in the inbox, counted last at dtTimestamp.
         internal bool UpdateInboxMail(DateTime countTime, int count) {
             try {
-                int rowsAffected = imta.Update(countTime, count, DateTime.Now, countTime);
+                int rowsAffected = _InboxMailsAdapter.Update(countTime, count, DateTime.Now, countTime);
                 if (rowsAffected == 0)
-                    rowsAffected = imta.Insert(countTime, count, DateTime.Now);
+                    rowsAffected = _InboxMailsAdapter.Insert(countTime, count, DateTime.Now);
 
                 if (rowsAffected > 0)
                     return true;
@@ -130,7 +130,7 @@ namespace TorleRen.Data {
                     try {
                         string recipientInfo = recipEntry.Value.ToString();
                         InternalRecipient rcp = JsonConvert.DeserializeObject<InternalRecipient>(recipientInfo);
-                        if (crta.UpdateRecipientInfo(recipientInfo, rcp.Name, rcp.MailImportance, rcp.CalendarImportance,
+                        if (_CachedRecipientsAdapter.UpdateRecipientInfo(recipientInfo, rcp.Name, rcp.MailImportance, rcp.CalendarImportance,
                                 string.IsNullOrEmpty(rcp.EntryId) ? null : rcp.EntryId, rcp.Address) == 0)
                             InsertCachedRecipient(rcp);
                     }
@@ -145,7 +145,7 @@ namespace TorleRen.Data {
         // Either argument may be empty: the recipient is found by the other one.
         internal InternalRecipient GetRecipient(string id, string address) {
             try {
-                return FirstRecipient(crta.GetRecipient(string.IsNullOrEmpty(id) ? null : id, string.IsNullOrEmpty(address) ? null : address));
+                return FirstRecipient(_CachedRecipientsAdapter.GetRecipient(string.IsNullOrEmpty(id) ? null : id, string.IsNullOrEmpty(address) ? null : address));
             }
             catch (Exception e) {
                 LogWriter.GetLogger().WriteError("GetRecipient failed", e);
@@ -155,7 +155,7 @@ namespace TorleRen.Data {
 
         internal InternalRecipient GetRecipientByName(string name) {
             try {
-                return FirstRecipient(crta.GetRecipientByName(name));
+                return FirstRecipient(_CachedRecipientsAdapter.GetRecipientByName(name));
             }
             catch (Exception e) {
                 LogWriter.GetLogger().WriteError("GetRecipientByName failed", e);
