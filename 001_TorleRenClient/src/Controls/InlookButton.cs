@@ -6,7 +6,7 @@ namespace TorleRen.Client.Controls
     /// <summary>
     /// The shapes and styles of InlookButton.
     /// </summary>
-    public class emunType
+    public class InlookButtonEnums
     {
         public enum BtnShape
         {
@@ -26,8 +26,8 @@ namespace TorleRen.Client.Controls
     public class InlookButton : Button
     {
         private Point _AdjustImageLocation = new Point(0, 0);
-        private emunType.BtnShape _BtnShape = emunType.BtnShape.Rectangle;
-        private emunType.Style _BtnStyle = emunType.Style.NotSelected;
+        private InlookButtonEnums.BtnShape _BtnShape = InlookButtonEnums.BtnShape.Rectangle;
+        private InlookButtonEnums.Style _BtnStyle = InlookButtonEnums.Style.NotSelected;
 
         public Point AdjustImageLocation
         {
@@ -35,13 +35,13 @@ namespace TorleRen.Client.Controls
             set { _AdjustImageLocation = value; }
         }
 
-        public emunType.BtnShape BtnShape
+        public InlookButtonEnums.BtnShape BtnShape
         {
             get { return _BtnShape; }
             set { _BtnShape = value; }
         }
 
-        public emunType.Style BtnStyle
+        public InlookButtonEnums.Style BtnStyle
         {
             get { return _BtnStyle; }
             set { _BtnStyle = value; }

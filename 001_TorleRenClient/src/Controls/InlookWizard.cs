@@ -319,8 +319,8 @@ namespace TorleRen.Client.Controls
 			// btnCancel
 			//
 			btnCancel.AdjustImageLocation = new System.Drawing.Point(0, 0);
-			btnCancel.BtnShape = emunType.BtnShape.Rectangle;
-			btnCancel.BtnStyle = emunType.Style.NotSelected;
+			btnCancel.BtnShape = InlookButtonEnums.BtnShape.Rectangle;
+			btnCancel.BtnStyle = InlookButtonEnums.Style.NotSelected;
 			btnCancel.Location = new System.Drawing.Point(675, 4);
 			btnCancel.Name = "btnCancel";
 			btnCancel.Size = new System.Drawing.Size(75, 23);
@@ -332,8 +332,8 @@ namespace TorleRen.Client.Controls
 			// btnBack
 			//
 			btnBack.AdjustImageLocation = new System.Drawing.Point(0, 0);
-			btnBack.BtnShape = emunType.BtnShape.Rectangle;
-			btnBack.BtnStyle = emunType.Style.NotSelected;
+			btnBack.BtnShape = InlookButtonEnums.BtnShape.Rectangle;
+			btnBack.BtnStyle = InlookButtonEnums.Style.NotSelected;
 			btnBack.Location = new System.Drawing.Point(513, 4);
 			btnBack.Name = "btnBack";
 			btnBack.Size = new System.Drawing.Size(75, 23);
@@ -345,8 +345,8 @@ namespace TorleRen.Client.Controls
 			// btnNext
 			//
 			btnNext.AdjustImageLocation = new System.Drawing.Point(0, 0);
-			btnNext.BtnShape = emunType.BtnShape.Rectangle;
-			btnNext.BtnStyle = emunType.Style.NotSelected;
+			btnNext.BtnShape = InlookButtonEnums.BtnShape.Rectangle;
+			btnNext.BtnStyle = InlookButtonEnums.Style.NotSelected;
 			btnNext.Location = new System.Drawing.Point(594, 4);
 			btnNext.Name = "btnNext";
 			btnNext.Size = new System.Drawing.Size(75, 23);

@@ -103,8 +103,8 @@ namespace TorleRen.Client.Settings
             // btnCancel
             // 
             this.btnCancel.AdjustImageLocation = new System.Drawing.Point(0, 0);
-            this.btnCancel.BtnShape = TorleRen.Client.Controls.emunType.BtnShape.Rectangle;
-            this.btnCancel.BtnStyle = TorleRen.Client.Controls.emunType.Style.NotSelected;
+            this.btnCancel.BtnShape = TorleRen.Client.Controls.InlookButtonEnums.BtnShape.Rectangle;
+            this.btnCancel.BtnStyle = TorleRen.Client.Controls.InlookButtonEnums.Style.NotSelected;
             this.btnCancel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.btnCancel.Location = new System.Drawing.Point(917, 429);
             this.btnCancel.Name = "btnCancel";
@@ -117,8 +117,8 @@ namespace TorleRen.Client.Settings
             // btnOk
             // 
             this.btnOk.AdjustImageLocation = new System.Drawing.Point(0, 0);
-            this.btnOk.BtnShape = TorleRen.Client.Controls.emunType.BtnShape.Rectangle;
-            this.btnOk.BtnStyle = TorleRen.Client.Controls.emunType.Style.NotSelected;
+            this.btnOk.BtnShape = TorleRen.Client.Controls.InlookButtonEnums.BtnShape.Rectangle;
+            this.btnOk.BtnStyle = TorleRen.Client.Controls.InlookButtonEnums.Style.NotSelected;
             this.btnOk.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.btnOk.Location = new System.Drawing.Point(850, 429);
             this.btnOk.Name = "btnOk";
@@ -197,8 +197,8 @@ namespace TorleRen.Client.Settings
             // btnSimulate
             // 
             this.btnSimulate.AdjustImageLocation = new System.Drawing.Point(0, 0);
-            this.btnSimulate.BtnShape = TorleRen.Client.Controls.emunType.BtnShape.Rectangle;
-            this.btnSimulate.BtnStyle = TorleRen.Client.Controls.emunType.Style.NotSelected;
+            this.btnSimulate.BtnShape = TorleRen.Client.Controls.InlookButtonEnums.BtnShape.Rectangle;
+            this.btnSimulate.BtnStyle = TorleRen.Client.Controls.InlookButtonEnums.Style.NotSelected;
             this.btnSimulate.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.btnSimulate.Location = new System.Drawing.Point(526, 86);
             this.btnSimulate.Name = "btnSimulate";

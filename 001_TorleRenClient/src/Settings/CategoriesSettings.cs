@@ -586,8 +586,8 @@ namespace TorleRen.Client.Settings
             // btnNew
             // 
             this.btnNew.AdjustImageLocation = new System.Drawing.Point(0, 0);
-            this.btnNew.BtnShape = TorleRen.Client.Controls.emunType.BtnShape.Rectangle;
-            this.btnNew.BtnStyle = TorleRen.Client.Controls.emunType.Style.NotSelected;
+            this.btnNew.BtnShape = TorleRen.Client.Controls.InlookButtonEnums.BtnShape.Rectangle;
+            this.btnNew.BtnStyle = TorleRen.Client.Controls.InlookButtonEnums.Style.NotSelected;
             this.btnNew.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.btnNew.Location = new System.Drawing.Point(271, 23);
             this.btnNew.Name = "btnNew";
@@ -600,8 +600,8 @@ namespace TorleRen.Client.Settings
             // btnDelete
             // 
             this.btnDelete.AdjustImageLocation = new System.Drawing.Point(0, 0);
-            this.btnDelete.BtnShape = TorleRen.Client.Controls.emunType.BtnShape.Rectangle;
-            this.btnDelete.BtnStyle = TorleRen.Client.Controls.emunType.Style.NotSelected;
+            this.btnDelete.BtnShape = TorleRen.Client.Controls.InlookButtonEnums.BtnShape.Rectangle;
+            this.btnDelete.BtnStyle = TorleRen.Client.Controls.InlookButtonEnums.Style.NotSelected;
             this.btnDelete.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.btnDelete.Location = new System.Drawing.Point(271, 52);
             this.btnDelete.Name = "btnDelete";
@@ -614,8 +614,8 @@ namespace TorleRen.Client.Settings
             // btnRename
             // 
             this.btnRename.AdjustImageLocation = new System.Drawing.Point(0, 0);
-            this.btnRename.BtnShape = TorleRen.Client.Controls.emunType.BtnShape.Rectangle;
-            this.btnRename.BtnStyle = TorleRen.Client.Controls.emunType.Style.NotSelected;
+            this.btnRename.BtnShape = TorleRen.Client.Controls.InlookButtonEnums.BtnShape.Rectangle;
+            this.btnRename.BtnStyle = TorleRen.Client.Controls.InlookButtonEnums.Style.NotSelected;
             this.btnRename.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.btnRename.Location = new System.Drawing.Point(271, 214);
             this.btnRename.Name = "btnRename";
@@ -628,8 +628,8 @@ namespace TorleRen.Client.Settings
             // btnUp
             // 
             this.btnUp.AdjustImageLocation = new System.Drawing.Point(0, 0);
-            this.btnUp.BtnShape = TorleRen.Client.Controls.emunType.BtnShape.Rectangle;
-            this.btnUp.BtnStyle = TorleRen.Client.Controls.emunType.Style.NotSelected;
+            this.btnUp.BtnShape = TorleRen.Client.Controls.InlookButtonEnums.BtnShape.Rectangle;
+            this.btnUp.BtnStyle = TorleRen.Client.Controls.InlookButtonEnums.Style.NotSelected;
             this.btnUp.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.btnUp.Location = new System.Drawing.Point(12, 26);
             this.btnUp.Name = "btnUp";
@@ -642,8 +642,8 @@ namespace TorleRen.Client.Settings
             // btnDown
             // 
             this.btnDown.AdjustImageLocation = new System.Drawing.Point(0, 0);
-            this.btnDown.BtnShape = TorleRen.Client.Controls.emunType.BtnShape.Rectangle;
-            this.btnDown.BtnStyle = TorleRen.Client.Controls.emunType.Style.NotSelected;
+            this.btnDown.BtnShape = TorleRen.Client.Controls.InlookButtonEnums.BtnShape.Rectangle;
+            this.btnDown.BtnStyle = TorleRen.Client.Controls.InlookButtonEnums.Style.NotSelected;
             this.btnDown.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.btnDown.Location = new System.Drawing.Point(12, 55);
             this.btnDown.Name = "btnDown";
@@ -656,8 +656,8 @@ namespace TorleRen.Client.Settings
             // btnDeleteRules
             // 
             this.btnDeleteRules.AdjustImageLocation = new System.Drawing.Point(0, 0);
-            this.btnDeleteRules.BtnShape = TorleRen.Client.Controls.emunType.BtnShape.Rectangle;
-            this.btnDeleteRules.BtnStyle = TorleRen.Client.Controls.emunType.Style.NotSelected;
+            this.btnDeleteRules.BtnShape = TorleRen.Client.Controls.InlookButtonEnums.BtnShape.Rectangle;
+            this.btnDeleteRules.BtnStyle = TorleRen.Client.Controls.InlookButtonEnums.Style.NotSelected;
             this.btnDeleteRules.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.btnDeleteRules.Location = new System.Drawing.Point(452, 22);
             this.btnDeleteRules.Name = "btnDeleteRules";
@@ -678,8 +678,8 @@ namespace TorleRen.Client.Settings
             // btnClear
             // 
             this.btnClear.AdjustImageLocation = new System.Drawing.Point(0, 0);
-            this.btnClear.BtnShape = TorleRen.Client.Controls.emunType.BtnShape.Rectangle;
-            this.btnClear.BtnStyle = TorleRen.Client.Controls.emunType.Style.NotSelected;
+            this.btnClear.BtnShape = TorleRen.Client.Controls.InlookButtonEnums.BtnShape.Rectangle;
+            this.btnClear.BtnStyle = TorleRen.Client.Controls.InlookButtonEnums.Style.NotSelected;
             this.btnClear.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.btnClear.Location = new System.Drawing.Point(3, 324);
             this.btnClear.Name = "btnClear";
@@ -692,8 +692,8 @@ namespace TorleRen.Client.Settings
             // btnImport
             // 
             this.btnImport.AdjustImageLocation = new System.Drawing.Point(0, 0);
-            this.btnImport.BtnShape = TorleRen.Client.Controls.emunType.BtnShape.Rectangle;
-            this.btnImport.BtnStyle = TorleRen.Client.Controls.emunType.Style.NotSelected;
+            this.btnImport.BtnShape = TorleRen.Client.Controls.InlookButtonEnums.BtnShape.Rectangle;
+            this.btnImport.BtnStyle = TorleRen.Client.Controls.InlookButtonEnums.Style.NotSelected;
             this.btnImport.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.btnImport.Location = new System.Drawing.Point(194, 324);
             this.btnImport.Name = "btnImport";
@@ -706,8 +706,8 @@ namespace TorleRen.Client.Settings
             // btnRestoreDefaultCategories
             // 
             this.btnRestoreDefaultCategories.AdjustImageLocation = new System.Drawing.Point(0, 0);
-            this.btnRestoreDefaultCategories.BtnShape = TorleRen.Client.Controls.emunType.BtnShape.Rectangle;
-            this.btnRestoreDefaultCategories.BtnStyle = TorleRen.Client.Controls.emunType.Style.NotSelected;
+            this.btnRestoreDefaultCategories.BtnShape = TorleRen.Client.Controls.InlookButtonEnums.BtnShape.Rectangle;
+            this.btnRestoreDefaultCategories.BtnStyle = TorleRen.Client.Controls.InlookButtonEnums.Style.NotSelected;
             this.btnRestoreDefaultCategories.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.btnRestoreDefaultCategories.Location = new System.Drawing.Point(84, 324);
             this.btnRestoreDefaultCategories.Name = "btnRestoreDefaultCategories";

@@ -618,8 +618,8 @@ namespace TorleRen.Client.Settings
             // btnEditCustom
             // 
             this.btnEditCustom.AdjustImageLocation = new System.Drawing.Point(0, 0);
-            this.btnEditCustom.BtnShape = TorleRen.Client.Controls.emunType.BtnShape.Rectangle;
-            this.btnEditCustom.BtnStyle = TorleRen.Client.Controls.emunType.Style.NotSelected;
+            this.btnEditCustom.BtnShape = TorleRen.Client.Controls.InlookButtonEnums.BtnShape.Rectangle;
+            this.btnEditCustom.BtnStyle = TorleRen.Client.Controls.InlookButtonEnums.Style.NotSelected;
             this.btnEditCustom.Enabled = false;
             this.btnEditCustom.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(177)));
             this.btnEditCustom.Location = new System.Drawing.Point(182, 176);
@@ -671,8 +671,8 @@ namespace TorleRen.Client.Settings
             // btnView
             // 
             this.btnView.AdjustImageLocation = new System.Drawing.Point(0, 0);
-            this.btnView.BtnShape = TorleRen.Client.Controls.emunType.BtnShape.Rectangle;
-            this.btnView.BtnStyle = TorleRen.Client.Controls.emunType.Style.NotSelected;
+            this.btnView.BtnShape = TorleRen.Client.Controls.InlookButtonEnums.BtnShape.Rectangle;
+            this.btnView.BtnStyle = TorleRen.Client.Controls.InlookButtonEnums.Style.NotSelected;
             this.btnView.Enabled = false;
             this.btnView.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(177)));
             this.btnView.Location = new System.Drawing.Point(182, 136);

@@ -615,8 +615,8 @@ namespace TorleRen.Client.Settings
             // btnWizard
             // 
             this.btnWizard.AdjustImageLocation = new System.Drawing.Point(0, 0);
-            this.btnWizard.BtnShape = TorleRen.Client.Controls.emunType.BtnShape.Rectangle;
-            this.btnWizard.BtnStyle = TorleRen.Client.Controls.emunType.Style.NotSelected;
+            this.btnWizard.BtnShape = TorleRen.Client.Controls.InlookButtonEnums.BtnShape.Rectangle;
+            this.btnWizard.BtnStyle = TorleRen.Client.Controls.InlookButtonEnums.Style.NotSelected;
             this.btnWizard.Location = new System.Drawing.Point(329, 1);
             this.btnWizard.Name = "btnWizard";
             this.btnWizard.Size = new System.Drawing.Size(60, 23);
