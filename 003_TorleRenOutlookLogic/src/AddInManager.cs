@@ -49,7 +49,7 @@ namespace TorleRen.Outlook.Logic
         /// <summary>
         /// The quick configuration window (001) the configuration wizard creates when it finishes.
         /// </summary>
-        public System.Windows.Forms.Form QuickConfigWindowWindow { get; set; }
+        public System.Windows.Forms.Form QuickConfigWindow { get; set; }
         public LicenseManager LicenseManager { get; private set; }
         public Dictionary<string, InternalStoreInfo> CurrentStores { get; private set; }
         public bool IsInitalized { get; private set; }

@@ -429,7 +429,7 @@ namespace TorleRen.Tests
             Assert.False(GlobalSettings.GeneralOptions.IsFirstTimeRun);
             Assert.Contains("\"IsFirstTimeRun\":false", Ui.Setting("GENERAL_SETTINGS"));
             Assert.Equal(new[] { "STORE1" }, GlobalSettings.AccountAndStoresOptions.DefaultStores);
-            Assert.IsType<QuickConfiguration>(AddInManager.Instance.QuickConfigWindowWindow);
+            Assert.IsType<QuickConfiguration>(AddInManager.Instance.QuickConfigWindow);
             Rules.DeleteAllRules(null);
             RemoveInstalledCategories();
         }

@@ -121,7 +121,7 @@ namespace TorleRen.Client.Controls
                 // Only the configuration wizard creates the quick configuration window when it
                 // finishes.
                 if(this is ConfigurationWizard)
-                    AddInManager.Instance.QuickConfigWindowWindow = new QuickConfiguration();
+                    AddInManager.Instance.QuickConfigWindow = new QuickConfiguration();
                     
 				DialogResult = DialogResult.OK;
 				Close();
