@@ -27,6 +27,8 @@ namespace TorleRen.Tests
             // indexes when it says.
             CacheManager.GetCacheManager();
             GlobalSettings.IndexingOptions.IndexPeriod = Enums.IndexPeriod.Never;
+            // The sample mailbox begins on 2026-11-02: the analysis period reaches back to it on any later day.
+            GlobalSettings.AnalysisOptions.AnalyzeDurationInDays = Math.Max(45, (DateTime.Today - new DateTime(2026, 11, 1)).Days);
             if (prepare != null)
                 prepare(application);
             // The add-in's background workers must not count as the test's pending operations.
