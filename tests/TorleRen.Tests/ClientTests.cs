@@ -294,6 +294,39 @@ namespace TorleRen.Tests
         }
 
         [Fact]
+        public void AThirdCleaningLevelIsSwitchedOffWithTheSecondOrWhenTheSecondIsAllInOne()
+        {
+            RunningAddIn.Start();
+            GlobalSettings.InboxCleanerOptions = new TorleRen.Utils.InboxCleanerSettings();
+            bool level3AfterUncheckingLevel2 = true;
+            using (SettingsWindow window = Ui.OpenSettings(SettingsWindowTabs.INBOX_CLEANER_TAB))
+            {
+                Ui.WhenShown<AdvancedCleanerOptions>(advanced =>
+                {
+                    CheckBox level2 = Ui.Find<CheckBox>(advanced, "chkHierchy2"), level3 = Ui.Find<CheckBox>(advanced, "chkHierchy3");
+                    Ui.Find<RadioButton>(Ui.Find<CleanerFolderOptions>(advanced, "cleanerFolderOptionsLevel1"), "rbPersonPerFolder").PerformClick();
+                    level2.Checked = true;
+                    Ui.Find<RadioButton>(Ui.Find<CleanerFolderOptions>(advanced, "cleanerFolderOptionsLevel2"), "rbPerOrganization").PerformClick();
+                    level3.Checked = true;
+                    Ui.Find<RadioButton>(Ui.Find<CleanerFolderOptions>(advanced, "cleanerFolderOptionsLevel3"), "rbByConversation").PerformClick();
+                    level2.Checked = false;
+                    level3AfterUncheckingLevel2 = level3.Checked;
+                    level2.Checked = true;
+                    level3.Checked = true;
+                    Ui.Find<RadioButton>(Ui.Find<CleanerFolderOptions>(advanced, "cleanerFolderOptionsLevel2"), "rbAllInOneFolder").PerformClick();
+                    Ui.Find<Button>(advanced, "btnOk").PerformClick();
+                });
+                Ui.Find<RadioButton>(window, "rbAdvanced").PerformClick();
+                Ui.Find<Button>(window, "btnView").PerformClick();
+                window.BtnOk.PerformClick();
+            }
+            Assert.False(level3AfterUncheckingLevel2);
+            Assert.True(GlobalSettings.InboxCleanerOptions.IsLevel2Enabled);
+            Assert.Equal(AutoArchiveMode.OneFolder, GlobalSettings.InboxCleanerOptions.ArchiveModeLevel2);
+            Assert.False(GlobalSettings.InboxCleanerOptions.IsLevel3Enabled);
+        }
+
+        [Fact]
         public void ChoosingASimpleMethodLeavesAdvancedMode()
         {
             RunningAddIn.Start();

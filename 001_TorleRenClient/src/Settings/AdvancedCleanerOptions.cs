@@ -92,6 +92,9 @@ namespace TorleRen.Client.Settings
         {
             cleanerFolderOptionsLevel2.Enabled = chkHierchy2.Checked;
             chkHierchy3.Enabled = chkHierchy2.Checked;
+            // Level 3 nests in level 2, so it is switched off with it.
+            if (!chkHierchy2.Checked)
+                chkHierchy3.Checked = false;
             // The level 3 panel is usable only when its own box is checked and that box is itself
             // enabled by level 2.
             cleanerFolderOptionsLevel3.Enabled = chkHierchy3.Checked && chkHierchy3.Enabled;
@@ -223,6 +226,7 @@ namespace TorleRen.Client.Settings
                 // An all-in-one level 2 leaves nothing for level 3 to nest in.
                 case AutoArchiveMode.OneFolder:
                     chkHierchy3.Enabled = false;
+                    chkHierchy3.Checked = false;
                     cleanerFolderOptionsLevel3.Enabled = false;
                     break;
 
