@@ -715,15 +715,14 @@ namespace TorleRen.Outlook.Logic
             }
             else
             {
-                // SortedList throws on a duplicate key. Two categories with the same Importance
-                // therefore make this method throw, as does a category missing from
-                // InstalledCategories.
+                // Of two categories with the same Importance the later one is kept. A category
+                // missing from InstalledCategories throws; the cleaner passes installed ones only.
                 SortedList categories = new SortedList();
 
                 foreach (string category in email.AssignedCategories)
                 {
                     InternalCategory temp = (InternalCategory)_ParentAddInManager.RulesManagerProp.InstalledCategories[category];
-                    categories.Add(temp.Importance, temp);
+                    categories[temp.Importance] = temp;
                 }
 
                 // SortedList orders by ascending key, so index 0 holds the smallest Importance
@@ -735,7 +734,7 @@ namespace TorleRen.Outlook.Logic
         }
 
         /// <summary>
-        /// Maps a mail to its time bucket. Week, month, quarter and year use the mail's
+        /// Maps a mail to its time bucket. Every period uses the mail's
         /// ReceivedTime. An unknown period returns an empty string, which means the mail is not
         /// archived.
         /// </summary>
@@ -792,47 +791,46 @@ namespace TorleRen.Outlook.Logic
                     {
                         string subFolderName = string.Empty;
 
-                        // Fiscal year folders are computed from today's date, not from the mail's
-                        // received time. Every mail archived in one run therefore gets the same FY
-                        // folder.
-                        int emailDate = DateTime.Now.Month;     // Get current month
+                        // Like the other periods, the fiscal year is the one the mail was received
+                        // in.
+                        int emailDate = email.ReceivedTime.Month;
                         int fiscalStart = GlobalSettings.GeneralOptions.FiscalYearStartDate.Month;
                         int fiscalEnd = GlobalSettings.GeneralOptions.FiscalYearEndDate.Month;
 
-                        // Example: the fiscal year starts in October and ends in September. In
-                        // November 2023 the folder is FY2024 with end-year numbering and FY2023
-                        // without it. In March 2024 it is FY2024 with end-year numbering and
-                        // FY2023 without it.
+                        // Example: the fiscal year starts in October and ends in September. A mail
+                        // received in November 2023 goes to FY2024 with end-year numbering and
+                        // FY2023 without it; one received in March 2024 goes to FY2024 with end-year
+                        // numbering and FY2023 without it.
                         if (fiscalStart > fiscalEnd)     // Fiscal year cross calender year
                         {
                             if (emailDate >= fiscalStart)    // In the tail
                             {
                                 if (GlobalSettings.GeneralOptions.FiscalYearUsesEndYearNumbering)
                                 {
-                                    subFolderName = "FY" + (DateTime.Now.Year + 1);
+                                    subFolderName = "FY" + (email.ReceivedTime.Year + 1);
                                 }
                                 else
                                 {
-                                    subFolderName = "FY" + DateTime.Now.Year;
+                                    subFolderName = "FY" + email.ReceivedTime.Year;
                                 }
                             }
                             else    // In the head
                             {
                                 if (GlobalSettings.GeneralOptions.FiscalYearUsesEndYearNumbering)
                                 {
-                                    subFolderName = "FY" + DateTime.Now.Year;
+                                    subFolderName = "FY" + email.ReceivedTime.Year;
                                 }
                                 else
                                 {
-                                    subFolderName = "FY" + (DateTime.Now.Year - 1);
+                                    subFolderName = "FY" + (email.ReceivedTime.Year - 1);
                                 }
                             }
                         }
                         else    // Fiscal year within calendar year
                         {
                             // When the fiscal year sits inside the calendar year, the year is
-                            // always the current year, whatever the numbering setting is.
-                            return "FY" + DateTime.Now.Year;
+                            // the mail's year, whatever the numbering setting is.
+                            return "FY" + email.ReceivedTime.Year;
                         }
 
                         return subFolderName;

@@ -298,6 +298,33 @@ namespace TorleRen.Tests
         }
 
         [Fact]
+        public void AMailIsFiledUnderTheFiscalYearItCameInAndUnderOneOfTwoEquallyImportantCategories()
+        {
+            RunningAddIn.Start();
+            var bob = new InternalRecipient("BOB", "Bob Stone", "bob@partner.co.uk", OlDisplayType.olUser, false, 1);
+            GlobalSettings.GeneralOptions.FiscalYearStartDate = new DateTime(2020, 4, 1);
+            GlobalSettings.GeneralOptions.FiscalYearEndDate = new DateTime(2021, 3, 31);
+            GlobalSettings.GeneralOptions.FiscalYearUsesEndYearNumbering = false;
+            Assert.Equal("FY2020", AddIn.InboxCleanerProp.SimulateArchiveFolder(new InternalEMailItem("X3", "Budget", new DateTime(2021, 2, 10), "Bob Stone", new List<string>(), bob),
+                new InboxCleanerSettings { ArchiveMode = AutoArchiveMode.ByTime, TimePeriodArchivingInterval = TimePeriodArchiving.FiscalYear }));
+
+            var urgent = new InternalCategory(null, "Urgent", (int)OlCategoryColor.olCategoryColorRed, 0, 7);
+            var pressing = new InternalCategory(null, "Pressing", (int)OlCategoryColor.olCategoryColorOrange, 0, 7);
+            Rules.InsertNewCategory(urgent);
+            Rules.InsertNewCategory(pressing);
+            try
+            {
+                Assert.Contains(AddIn.InboxCleanerProp.SimulateArchiveFolder(new InternalEMailItem("X4", "Budget", DateTime.Now, "Bob Stone", new List<string> { "Urgent", "Pressing" }, bob),
+                    new InboxCleanerSettings { ArchiveMode = AutoArchiveMode.ByPriority }), new[] { "Urgent", "Pressing" });
+            }
+            finally
+            {
+                Rules.DeleteCategory(urgent);
+                Rules.DeleteCategory(pressing);
+            }
+        }
+
+        [Fact]
         public void TheCleanerTimerArchivesTheInboxWhenTheUserIsIdleAndNotifies()
         {
             InboxCleanerSettings options = GlobalSettings.InboxCleanerOptions;
