@@ -198,6 +198,9 @@ namespace TorleRen.Outlook.Logic
                     if (CachedRecipients.RecipientsByAddress.Contains(acc))
                     {
                         res = JsonConvert.DeserializeObject<InternalRecipient>(CachedRecipients.RecipientsByAddress[acc].ToString());
+                        // A cached copy is of this person; the position is this call's.
+                        res.IsOptional = isOptional;
+                        res.Index = index;
                         recips.Add(res);
                         return recips;
                     }
@@ -212,6 +215,8 @@ namespace TorleRen.Outlook.Logic
                 {            
                     LogWriter.GetLogger().WriteTrace($"BaseManager FillRpctDetails string recip = {((string.IsNullOrEmpty(recip)) ? "Empty Recip" : recip)} Resolved from DB");
 
+                    resInternalRecipient.IsOptional = isOptional;
+                    resInternalRecipient.Index = index;
                     recips.Add(resInternalRecipient);
                     return recips;
                 }
@@ -299,6 +304,8 @@ namespace TorleRen.Outlook.Logic
                     if (!string.IsNullOrEmpty(ae.Address) && _CachedRecipients.RecipientsByAddress.Contains(ae.Address))
                     {
                         InternalRecipient tmp = JsonConvert.DeserializeObject<InternalRecipient>(_CachedRecipients.RecipientsByAddress[ae.Address].ToString());
+                        tmp.IsOptional = isOptional;
+                        tmp.Index = index;
                         recips.Add(tmp);
                         return recips;
                     }
@@ -306,6 +313,8 @@ namespace TorleRen.Outlook.Logic
                     if (!string.IsNullOrEmpty(entryId) && _CachedRecipients.RecipientsById.Contains(entryId))
                     {
                         InternalRecipient tmp = JsonConvert.DeserializeObject<InternalRecipient>(_CachedRecipients.RecipientsById[entryId].ToString());
+                        tmp.IsOptional = isOptional;
+                        tmp.Index = index;
                         recips.Add(tmp);
                         return recips;
                     }
@@ -602,12 +611,18 @@ namespace TorleRen.Outlook.Logic
                             isMatch = true;
                             if (!string.IsNullOrEmpty(rp.Address) && _CachedRecipients.RecipientsByAddress.Contains(rp.Address))
                             {
-                                recips.Add(JsonConvert.DeserializeObject<InternalRecipient>(CachedRecipients.RecipientsByAddress[rp.Address].ToString()));
+                                InternalRecipient cached = JsonConvert.DeserializeObject<InternalRecipient>(CachedRecipients.RecipientsByAddress[rp.Address].ToString());
+                                cached.IsOptional = isOptional;
+                                cached.Index = index;
+                                recips.Add(cached);
                                 continue;
                             }
                             else if (!string.IsNullOrEmpty(rp.EntryID) && _CachedRecipients.RecipientsById.Contains(rp.EntryID))
                             {
-                                recips.Add(JsonConvert.DeserializeObject<InternalRecipient>(CachedRecipients.RecipientsById[rp.EntryID].ToString()));
+                                InternalRecipient cached = JsonConvert.DeserializeObject<InternalRecipient>(CachedRecipients.RecipientsById[rp.EntryID].ToString());
+                                cached.IsOptional = isOptional;
+                                cached.Index = index;
+                                recips.Add(cached);
                                 continue;
                             }
                             else

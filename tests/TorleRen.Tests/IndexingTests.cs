@@ -136,6 +136,33 @@ namespace TorleRen.Tests
         }
 
         [Fact]
+        public void AnAttendeeKeepsItsPlaceInEachMeeting()
+        {
+            var ids = new List<string>();
+            RunningAddIn.Start(app =>
+            {
+                var carol = ("Carol White", "carol@example.com");
+                var bob = ("Bob Stone", "bob@partner.co.uk");
+                foreach (var attendees in new[] { new[] { carol, bob }, new[] { bob, carol } })
+                {
+                    var meeting = (AppointmentItem)app.CreateItem(OlItemType.olAppointmentItem);
+                    meeting.Subject = "Seating";
+                    meeting.Organizer = "Dana Lee";
+                    meeting.Start = DateTime.Today.AddDays(-1).AddHours(9 + ids.Count);
+                    meeting.End = meeting.Start.AddHours(1);
+                    meeting.RecipientList.Add(new Recipient { Name = "Dana Lee", Address = "dana@example.com" });
+                    foreach (var (name, address) in attendees)
+                        meeting.RecipientList.Add(new Recipient { Name = name, Address = address });
+                    meeting.Save();
+                    ids.Add(meeting.EntryID);
+                }
+            });
+            AddInManager.Instance.FullReindex(null, null, null, null);
+
+            Assert.Equal(new long[] { 1, 2 }, ids.Select(id => RunningAddIn.Count("SELECT IndexInMessage FROM Recipients WHERE ParentEntryId = '" + id + "' AND Address = 'carol@example.com'")));
+        }
+
+        [Fact]
         public void RepeatedDeltasKeepOneRowPerMeetingAndFreeSlot()
         {
             RunningAddIn.Start(app =>
