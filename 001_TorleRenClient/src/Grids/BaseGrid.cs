@@ -867,8 +867,8 @@ namespace TorleRen.Client.Grids
         }
 
         /// <summary>
-        /// Hashtable.Add throws on a duplicate key, so two rows with the same UserID or Subject
-        /// stop the copy. For Domains the loop returns at once, leaving an empty table.
+        /// Rows with the same UserID or Subject share one entry, which keeps the last row's
+        /// category. For Domains the loop returns at once, leaving an empty table.
         /// </summary>
         private void KeepUnsavedRules()
         {
@@ -885,12 +885,12 @@ namespace TorleRen.Client.Grids
                     case RuleApplyTo.Sender:
                         string entryID = (String)_data.Rows[i]["UserID"];
                         InternalRecipient recipient = AddInManager.Instance.GetRecipientByEntryId(entryID);
-                        _UnsavedRules.Add(entryID, new RuleDefinition(_analysisType, recipient, category, _ruleApplyTo, string.Empty));
+                        _UnsavedRules[entryID] = new RuleDefinition(_analysisType, recipient, category, _ruleApplyTo, string.Empty);
                         break;
 
                     case RuleApplyTo.Subject:
                         String subject = (String)_data.Rows[i]["Subject"];
-                        _UnsavedRules.Add(subject, new RuleDefinition(_analysisType, null, category, _ruleApplyTo, subject));
+                        _UnsavedRules[subject] = new RuleDefinition(_analysisType, null, category, _ruleApplyTo, subject);
                         break;
 
                     default:
