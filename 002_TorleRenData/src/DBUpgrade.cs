@@ -70,13 +70,13 @@ namespace TorleRen.Data
 
             string strSQL;
 
-            strSQL = "SELECT COUNT(TABLE_NAME) AS Expr1 FROM  INFORMATION_SCHEMA.TABLES WHERE (TABLE_NAME = 'UserArchivedFolders')";
+            strSQL = "SELECT COUNT(name) AS Expr1 FROM sqlite_master WHERE (type = 'table' AND name = 'UserArchivedFolders')";
 
             SQLiteCommand cmd = new SQLiteCommand(strSQL, Conn);
             try
             {
                 int intCount = 0;
-                intCount = (int)cmd.ExecuteScalar();
+                intCount = Convert.ToInt32(cmd.ExecuteScalar());
 
                 if (intCount == 0)
                 {
@@ -118,13 +118,13 @@ namespace TorleRen.Data
 
             string strSQL;
 
-            strSQL = "SELECT COUNT(TABLE_NAME) AS Expr1 FROM  INFORMATION_SCHEMA.TABLES WHERE (TABLE_NAME = 'SubjectArchiveFolders')";
+            strSQL = "SELECT COUNT(name) AS Expr1 FROM sqlite_master WHERE (type = 'table' AND name = 'SubjectArchiveFolders')";
 
             SQLiteCommand cmd = new SQLiteCommand(strSQL, Conn);
             try
             {
                 int intCount = 0;
-                intCount = (int)cmd.ExecuteScalar();
+                intCount = Convert.ToInt32(cmd.ExecuteScalar());
 
                 if (intCount == 0)
                 {
