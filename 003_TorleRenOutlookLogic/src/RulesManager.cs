@@ -2362,7 +2362,7 @@ namespace TorleRen.Outlook.Logic
                         if (rule.ApplyRuleTo == RuleApplyTo.Sender && rule.AnalysisType == analysisType)
                         {
                             object[,] items = GetItems(startTime, endTime, recDispName, analysisType);
-                            if (items.Length > 0)
+                            if (items != null && items.Length > 0)
                             {
                                 // Single quotes are doubled because DataTable.Select uses string
                                 // literals in single quotes, e.g. O'Neil becomes 'O''Neil'.
@@ -2423,13 +2423,13 @@ namespace TorleRen.Outlook.Logic
                     if (analysisType == AnalysisType.Email)
                     {
                         // For mail the sender is matched on the display name, SentOnBehalfOfName,
-                        // not on the address.
-                        extraFilerParams = string.Format(" AND [SentOnBehalfOfName] = '{0}'", sender.Trim());
+                        // not on the address. A quote in a name is doubled inside the filter's quotes.
+                        extraFilerParams = string.Format(" AND [SentOnBehalfOfName] = '{0}'", sender.Trim().Replace("'", "''"));
                     }
                     else
                     {
                         // Not important
-                        extraFilerParams = string.Format(" AND [Organizer] = '{0}'", sender.Trim());
+                        extraFilerParams = string.Format(" AND [Organizer] = '{0}'", sender.Trim().Replace("'", "''"));
                     }
                 }
 
