@@ -157,9 +157,10 @@ namespace TorleRen.Client.WPFClient
 
 
             m_Data = tblData;
-            // This adds a column to the caller's own table. Passing the same table to Init twice
-            // throws, because a column with this name already exists.
-            m_Data.Columns.Add("FormatedXField", typeof(string));
+            // This adds a column to the caller's own table, once: the same table may come again
+            // to refresh the chart.
+            if (!m_Data.Columns.Contains("FormatedXField"))
+                m_Data.Columns.Add("FormatedXField", typeof(string));
 
             if (tblData.Rows.Count == 0)
             {
