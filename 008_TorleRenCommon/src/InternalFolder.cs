@@ -72,8 +72,7 @@ namespace TorleRen.Common
         }
 
         /// <summary>
-        /// Integer division, so any folder holding less than the full total yields 0 (e.g. 40 of
-        /// 200 gives 0, not 0.2); only a single folder holding everything gives 1.
+        /// The folder's share of the total as a whole percentage (e.g. 40 of 200 gives 20).
         /// </summary>
         public int CountRatioOutOfTotal
         {
@@ -81,7 +80,7 @@ namespace TorleRen.Common
             {
                 if (_TotalOutlookFolderCount == 0) return 0;
 
-                return _OutlookCount / _TotalOutlookFolderCount;
+                return _OutlookCount * 100 / _TotalOutlookFolderCount;
             }
         }
 
